@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class HeroStatusScene : MonoBehaviour {
+
+		private RectTransform _prefab;
+	// Use this for initialization
+	void Start () {
+		GameObject contentObj = GameObject.Find("Canvas/View/content");
+
+
+		var weaponObj = Resources.Load("Prefab/HeroStatus") as GameObject;
+
+		_prefab=weaponObj.GetComponent<RectTransform>();
+		RectTransform childTransform = Instantiate<RectTransform>(_prefab);
+		childTransform.SetParent(contentObj.transform, false);
+		
+		childTransform.name = "StatusContents";
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public interface  IInfiniteScrollSetup
+{
+	void OnPostSetupItems();
+	void OnUpdateItem(int itemCount, GameObject obj);
+}

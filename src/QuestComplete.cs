@@ -1,0 +1,226 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using System;
+using System.Data;
+using System.Numerics;
+
+public class QuestComplete : MonoBehaviour {
+
+	public RectTransform compText;
+	private string[] s;
+	private string st = "任务成功!\r\r\r\r\r\r\r\r\r";
+	public static int num = 0;
+
+	void Start () {
+		int qt = QuestMenuBase.Quest;
+		int pty = QuestMenuBase.goparty[qt-1];
+		
+		//恒久极值の初期化
+		General.TotalAtk = new BigInteger ("0");
+		General.TotalDef = new BigInteger ("0");
+		General.TotalSch = new BigInteger ("0");
+		
+		List<int> partyNums = new List<int> ();
+		
+		SqliteDatabase conn = new SqliteDatabase ("GameMaster.db");
+		string sql = "select * from party where id="+pty;
+		DataTable partyDT = conn.ExecuteQuery (sql);
+		foreach (DataRow drp in partyDT.Rows) {
+			if(drp["p1"] != null){
+				if((int)drp["p1"] != 0){
+					partyNums.Add((int)drp["p1"]);
+				}
+			}
+			if(drp["p2"] != null){
+				if((int)drp["p2"] != 0){
+					partyNums.Add((int)drp["p2"]);
+				}
+			}
+			if(drp["p3"] != null){
+				if((int)drp["p3"] != 0){
+					partyNums.Add((int)drp["p3"]);
+				}
+			}
+			if(drp["p4"] != null){
+				if((int)drp["p4"] != 0){
+					partyNums.Add((int)drp["p4"]);
+				}
+			}
+			if(drp["p5"] != null){
+				if((int)drp["p5"] != 0){
+					partyNums.Add((int)drp["p5"]);
+				}
+			}
+			
+		}
+		//party の配列からから要素を取る
+		for (int i = 0; i < partyNums.Count; i++) {
+			if(partyNums[i] == 0)
+			{
+				partyNums.RemoveAt(i);
+			}
+		}
+
+		for (int i=0;i<partyNums.Count;i++) {
+			General.GetStatus(partyNums[i]);
+			General.TotalAtk += General.atk;
+			General.TotalDef += General.def;
+			General.TotalSch += General.sch;
+		}
+		//成功率
+		int rank = QuestMenuBase.rank [qt-1];
+		int[] rankResult = new int[15]{
+			95,90,84,80,73,67,62,55,50,45,40,35,30,20,10
+		};
+		BigInteger rankPer=new BigInteger(rankResult[rank]*100);		
+		BigInteger pt = rankPer + General.TotalSch/100;
+		pt /= 100;
+		int ctP = UnityEngine.Random.Range(0,100);
+		int result = 0;
+		if(pt >= ctP){
+			result = 1;
+			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_quest_comp");
+		}else{
+			result = 0;
+			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_quest_faild");
+		}
+		//Goldの計算
+		BigInteger ctGold=new BigInteger("0");
+		BigInteger ctExp=new BigInteger("0");
+		BigInteger[] ctResult = new BigInteger[15]{
+			(BigInteger)100,
+			(BigInteger)300,
+			(BigInteger)800,
+			(BigInteger)3200,
+			(BigInteger)5000,
+			(BigInteger)7200,
+			(BigInteger)12800,
+			(BigInteger)16200,
+			(BigInteger)20100,
+			(BigInteger)24600,
+			(BigInteger)35400,
+			(BigInteger)42200,
+			(BigInteger)59700,
+			(BigInteger)86700,
+			(BigInteger)106700
+		};
+		BigInteger rnd = new BigInteger(UnityEngine.Random.Range(80,120));
+		ctGold = ctResult[qt-1] + General.TotalAtk;
+		ctGold = (ctGold * rnd)/100;
+		rnd = new BigInteger(UnityEngine.Random.Range(80,120));
+		ctExp = ctResult[qt-1] + General.TotalDef;
+		ctExp = (ctExp * rnd)/100;
+		
+		if(result == 1){
+			GameObject.Find("Canvas/Panel/Gold").GetComponent<Text>().text = ""+General.StringFormat(ctGold)+" Gold";
+			GameObject.Find("Canvas/Panel/Exp").GetComponent<Text>().text = ""+General.StringFormat(ctExp)+" Exp";
+		}else{
+			ctGold /= 3; ctExp /= 3;
+			GameObject.Find("Canvas/Panel/Gold").GetComponent<Text>().text = ""+General.StringFormat(ctGold)+" Gold";
+			GameObject.Find("Canvas/Panel/Exp").GetComponent<Text>().text = ""+General.StringFormat(ctExp)+" Exp";
+		}
+
+		General.AddMoney(ctGold);
+		General.AddExp(ctExp);
+		int rn = UnityEngine.Random.Range(0,100);
+
+		if(qt <= 5){
+			if(rnd <= 30){
+				num = 1;
+			}else if(rn > 30 && rn <= 75){
+				num = 2;
+			}else{
+				num = 3;
+			}
+		}else if(qt > 5 && qt <= 9){
+			if(rnd <= 25){
+				num = 1;
+			}else if(rn > 25 && rn <= 60){
+				num = 2;
+			}else if (rn > 60 && rn <= 85){
+				num = 3;
+			}else{
+				num = 4;
+			}
+		}else {
+			if(rnd <= 15){
+				num = 1;
+			}else if(rn > 15 && rn <= 40){
+				num = 2;
+			}else if (rn > 40 && rn <= 75){
+				num = 3;
+			}else if (rn > 75 && rn <= 90){
+				num = 4;
+			}else{
+				num = 5;
+			}
+		}
+		if(result == 0){
+			GameObject.Find("Canvas/QuestMes").gameObject.SetActive(false);
+			num -= 2;
+			if(num <= 0){
+				num = 0;
+			}
+		}else{
+			GameObject.Find("Canvas/failure").gameObject.SetActive(false);
+			StartCoroutine("PopupStart");
+		}
+		int hs =  partyNums.Count;
+		float hsl = (float)(hs - 1)*(0.125f);
+		for (int t = 0; t < partyNums.Count; t++) {
+			float hx = hsl - (0.25f*(float)t);
+			GameObject heroPref = (GameObject)Resources.Load("Prefab/AnimHero"); 
+			RectTransform rect1 = heroPref.GetComponent<RectTransform>();
+			SpriteRenderer sprit1 = rect1.GetComponent<SpriteRenderer>();
+			int hn = partyNums[t];
+			SpriteAnimation sp = rect1.GetComponent<SpriteAnimation>();
+			sp.clips.Clear();
+			sp.clips = new List<Sprite>();
+			if(result == 1){
+				sp.clips.Add(General.heros[partyNums[t]-1,24]);
+				sp.clips.Add(General.heros[partyNums[t]-1,25]);
+				sp.clips.Add(General.heros[partyNums[t]-1,26]);	
+				sp.clips.Add(General.heros[partyNums[t]-1,26]);	
+				sp.clips.Add(General.heros[partyNums[t]-1,26]);	
+				sp.isLoop = true;
+			}else{
+				sp.clips.Add(General.heros[partyNums[t]-1,30]);		
+				sp.isLoop = false;
+			}
+			GameObject cont = (GameObject)GameObject.Find("Canvas/Heros").gameObject;
+			var item = (RectTransform)Instantiate(rect1); 
+			item.transform.localScale = new Vector3(-103,103);
+			item.transform.SetParent( cont.transform , false); 
+			item.transform.name = "" + partyNums[t];
+		}
+		
+		sql = "update Quest set go=0,goparty=0,return='' where id="+qt;
+		conn.ExecuteQuery (sql);
+	}
+	private IEnumerator PopupStart()
+	{
+
+		Vector3 pos = new Vector3 (0.0f, 0.0f);
+		Vector3 tran = new Vector3 (1, 1);
+		s = new string[st.Length];
+		for(int t = 0; t < st.Length; t++){
+			s[t] = st.Substring (t, 1);
+		}
+		for (int t = 0; t < s.Length; t++) {
+			var text = Instantiate (compText, pos, Quaternion.identity)as RectTransform; 
+			Text g = text.GetComponent<Text>();
+			GameObject par = GameObject.Find("Canvas/QuestMes"); 
+			text.transform.SetParent(par.transform); 
+			g.text = s[t];
+			text.transform.localScale = tran;
+			yield return new WaitForSeconds(0.05f);
+		}
+
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,99 @@
+using UnityEngine;
+using UnityEngine.UI ;
+using System.Numerics;
+
+public class itemLevelUp : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    public void itemUp () {
+        GameObject g = transform.parent.gameObject;
+        BigInteger money = new BigInteger("" + g.transform.FindChild("TextGold").GetComponent<Text>().text);
+        if (General.Money >= money)
+        {
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
+            General.AddMoney(-money);
+            up();
+            Effect();
+            Refresh();
+            General.SavePrefs();
+        }
+    }
+
+    public void itemUp10 () {
+        GameObject g = transform.parent.gameObject;
+        bool flg = false;
+        for (int i = 0; i < 10; i++)
+        {
+            BigInteger money = new BigInteger(g.transform.FindChild("TextGold").GetComponent<Text>().text);
+            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
+            if (General.Money >= money)
+            {
+                General.AddMoney(-money);
+                up();
+                flg = true;
+            }
+        }
+        if (flg == true)
+        {
+            Effect();
+            Refresh();
+            General.SavePrefs();
+        }
+    }
+
+    private void up () {
+        int id = int.Parse ( transform.parent.gameObject.name ) ;
+        int itLv = ItemLevelupScrollContoroller.itemLv[id];
+        int rank = ItemLevelupScrollContoroller.itemRank[id];
+        itLv++;
+        ItemLevelupScrollContoroller.itemLv[id] = itLv;
+        ItemLevelupScrollContoroller.itemPlus[id] += rank + 1;
+
+        SqliteDatabase sql = new SqliteDatabase("GameMaster.db");
+        string query;
+        query = "update item set lv=" + itLv + ",plus=" + ItemLevelupScrollContoroller.itemPlus[id] + " where id=" + ItemLevelupScrollContoroller.itemid[id];
+        sql.ExecuteQuery(query);
+    }
+
+    private void Effect()
+    {
+        int id = int.Parse(transform.parent.gameObject.name);
+        GameObject g = transform.parent.gameObject;
+        Image Image = g.transform.FindChild("Image").GetComponent<Image>();
+        Object prefab = Resources.Load("Prefab/effect_LvUP");
+        GameObject prop = Instantiate(prefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
+        prop.transform.SetParent(Image.transform, false);
+    }
+
+    private void Refresh()
+    {
+        GameObject target = transform.parent.gameObject;
+        int id = int.Parse(target.transform.name);
+        target.transform.FindChild("Text").GetComponent<Text>().text = ItemLevelupScrollContoroller.itemName[id] + " Lv" + ItemLevelupScrollContoroller.itemLv[id];
+        string EffectText = string.Empty;
+        if (General.SelectedItemType == 7)
+        {
+            EffectText = "攻击力:" + (ItemLevelupScrollContoroller.itemNum[id] + ItemLevelupScrollContoroller.itemPlus[id]);
+        }
+        else if (General.SelectedItemType == 6)
+        {
+            EffectText = "技能:\r";
+        }
+        else
+        {
+            EffectText = "防御力:" + (ItemLevelupScrollContoroller.itemNum[id] + ItemLevelupScrollContoroller.itemPlus[id]);
+        }
+        target.transform.FindChild("TextDesc").GetComponent<Text>().text = EffectText;
+        target.transform.FindChild("LvlGold").GetComponent<Text>().text = "Gold:" + General.StringFormat(General.roop(500, ItemLevelupScrollContoroller.itemLv[id], 1.2F));
+        target.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.roop(500, ItemLevelupScrollContoroller.itemLv[id], 1.2F);
+    }
+}
