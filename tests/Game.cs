@@ -1,0 +1,79 @@
+// Runs the player on a fresh data folder with a script of commands, as a person would type them,
+// and gives back what it printed and what it saved.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Mono.Data.Sqlite;
+
+public sealed class Game : IDisposable
+{
+    public readonly string Data = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+    public string Output = "";
+
+    static string PlayerExe
+    {
+        get
+        {
+            var here = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            var config = new DirectoryInfo(here).Parent.Name;
+            return Path.GetFullPath(Path.Combine(here, "..", "..", "..", "..", "player", "bin", config, "net48", "player.exe"));
+        }
+    }
+
+    /// <summary>For tests that call the scripts here: General opens the database once, so the
+    /// folder stays for the whole run.</summary>
+    public static void UseDataFolderInProcess()
+    {
+        var data = Path.Combine(Path.GetTempPath(), "game-inprocess");
+        Directory.CreateDirectory(data);
+        UnityEngine.Application.persistentDataPath = data;
+        UnityEngine.Application.streamingAssetsPath = Path.Combine(Path.GetDirectoryName(PlayerExe), "StreamingAssets");
+    }
+
+    /// <summary>Plays the lines; the script always starts with a seed, for repeatable draws.</summary>
+    public string Play(params string[] lines)
+    {
+        var info = new ProcessStartInfo("mono", "\"" + PlayerExe + "\" \"" + Data + "\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+        };
+        using (var p = Process.Start(info))
+        {
+            p.StandardInput.WriteLine("seed 1");
+            foreach (var l in lines) p.StandardInput.WriteLine(l);
+            p.StandardInput.Close();
+            Output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+        }
+        return Output;
+    }
+
+    /// <summary>The value a text or find command printed for path, the last time.</summary>
+    public string Shown(string path)
+    {
+        var line = Output.Split('\n').LastOrDefault(l => l.StartsWith(path + ": "));
+        return line == null ? null : line.Substring(path.Length + 2).TrimEnd('\r');
+    }
+
+    public object Sql(string query)
+    {
+        using (var c = new SqliteConnection("Data Source=" + Path.Combine(Data, "GameMaster.db")))
+        {
+            c.Open();
+            using (var cmd = c.CreateCommand())
+            {
+                cmd.CommandText = query;
+                return cmd.ExecuteScalar();
+            }
+        }
+    }
+
+    public string Pref(string key)
+    {
+        var line = File.ReadAllLines(Path.Combine(Data, "PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "\t"));
+        return line == null ? null : System.Text.RegularExpressions.Regex.Unescape(line.Substring(key.Length + 1));
+    }
+
+    public void Dispose() { try { Directory.Delete(Data, true); } catch (IOException) { } }
+}
