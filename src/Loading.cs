@@ -113,6 +113,13 @@ public class Loading : MonoBehaviour
     {
         //以前のリストを削除
         General.EnemySprite.Clear();
+        General.EnemyHP.Clear();
+        General.EnemyPrise.Clear();
+        General.EnemyPay.Clear();
+        General.EnemyAttack.Clear();
+        General.EnemyDown.Clear();
+        General.EnemyOpen.Clear();
+        General.EnemyRank.Clear();
         string sqlQuery = string.Empty;
 
         SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");

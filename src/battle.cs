@@ -196,7 +196,7 @@ public class battle : MonoBehaviour {
 
             General.EnemyDown[General.NowDungeon - 1]++;
             string sql;
-            sql = "update enemyMasterN set DOWN=DOWN+1 where id=" + (General.NowDungeon - 1);
+            sql = "update enemyMasterN set DOWN=DOWN+1 where id=" + General.NowDungeon;
             SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
             sqlDB.ExecuteQuery(sql);
             BigInteger getGold = new System.Numerics.BigInteger("" + (General.EnemyPay[General.NowDungeon - 1] + General.EnemyDown[General.NowDungeon - 1]));
@@ -307,7 +307,7 @@ public class battle : MonoBehaviour {
 
             General.EnemyDown[General.NowDungeon - 1]++;
             string sql;
-            sql = "update enemyMasterN set DOWN=DOWN+1 where id=" + (General.NowDungeon - 1);
+            sql = "update enemyMasterN set DOWN=DOWN+1 where id=" + General.NowDungeon;
             SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
             sqlDB.ExecuteQuery(sql);
             BigInteger getGold = new System.Numerics.BigInteger("" + (General.EnemyPay[General.NowDungeon - 1] + General.EnemyDown[General.NowDungeon - 1]));

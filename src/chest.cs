@@ -123,7 +123,7 @@ public class chest : MonoBehaviour
 
         int rand = UnityEngine.Random.Range(0, 1000);
         int itemtype = 0;
-        int div = General.EnemyRank[General.NowDungeon];
+        int div = General.EnemyRank[General.NowDungeon - 1];
 
         if (div <= 10)
         {

@@ -75,5 +75,24 @@ public sealed class Game : IDisposable
         return line == null ? null : System.Text.RegularExpressions.Regex.Unescape(line.Substring(key.Length + 1));
     }
 
+    public void SetPref(string key, string value)
+    {
+        var file = Path.Combine(Data, "PlayerPrefs.txt");
+        var lines = File.ReadAllLines(file).Where(l => !l.StartsWith(key + "\t")).ToList();
+        lines.Add(key + "\t" + System.Text.RegularExpressions.Regex.Escape(value));
+        File.WriteAllLines(file, lines);
+    }
+
+    /// <summary>A new game played to the battle on main: the party formed, the first story read.</summary>
+    public void NewGameInMain()
+    {
+        Play("wait 1", "tap bg", "wait 2", "click MenuIcons/Home", "wait 1", "repeat 6 tap Canvas/MsgWindow", "wait 2");
+    }
+
+    /// <summary>The start of a later run: Loading, title, then main.</summary>
+    public static readonly string[] ToMain = { "wait 1", "tap bg", "wait 2" };
+
+    public string PlayFromTitle(params string[] lines) { return Play(ToMain.Concat(lines).ToArray()); }
+
     public void Dispose() { try { Directory.Delete(Data, true); } catch (IOException) { } }
 }
