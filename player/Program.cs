@@ -97,12 +97,12 @@ static class Program
         return go;
     }
 
-    /// <summary>A touch on a 2D collider: pressed at its centre, moved by dx, released.</summary>
+    /// <summary>A touch on an object, its 2D collider above all: pressed at its centre, moved by
+    /// dx, released.</summary>
     static void Tap(GameObject target, float dx)
     {
         var c = target.GetComponent<Collider2D>();
-        if (c == null) throw new ArgumentException(target.name + " has no collider");
-        var at = c.bounds.center;
+        var at = c != null ? c.bounds.center : target.transform.position;
         Input.Press(at, false, target);
         Engine.Frame();
         if (dx != 0)

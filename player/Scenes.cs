@@ -186,7 +186,7 @@ static partial class Scenes
         Prefab("Prefab/PAnimHero", () =>
         {
             Make(".", typeof(SpriteAnimation), typeof(PartyHeroOut));
-            Add<BoxCollider2D>(".").size = new Vector2(50, 50);
+            Add<BoxCollider2D>(".").size = new Vector2(0.5f, 0.5f);
             Add<PartyHeroOut>(".").Pup = Effect_up;
         });
     }
@@ -278,7 +278,7 @@ static partial class Scenes
     {
         var frame = Prefab("party/frame", () =>
         {
-            Make("Heros");
+            At("Heros", 0, -100);
             Label("MSG");
             Label("PartyName");
             Label("PartyStyle");

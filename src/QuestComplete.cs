@@ -127,7 +127,7 @@ public class QuestComplete : MonoBehaviour {
 		int rn = UnityEngine.Random.Range(0,100);
 
 		if(qt <= 5){
-			if(rnd <= 30){
+			if(rn <= 30){
 				num = 1;
 			}else if(rn > 30 && rn <= 75){
 				num = 2;
@@ -135,7 +135,7 @@ public class QuestComplete : MonoBehaviour {
 				num = 3;
 			}
 		}else if(qt > 5 && qt <= 9){
-			if(rnd <= 25){
+			if(rn <= 25){
 				num = 1;
 			}else if(rn > 25 && rn <= 60){
 				num = 2;
@@ -145,7 +145,7 @@ public class QuestComplete : MonoBehaviour {
 				num = 4;
 			}
 		}else {
-			if(rnd <= 15){
+			if(rn <= 15){
 				num = 1;
 			}else if(rn > 15 && rn <= 40){
 				num = 2;

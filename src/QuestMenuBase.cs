@@ -41,7 +41,7 @@ public class QuestMenuBase : MonoBehaviour {
 			id.Add((int)reader2["id"]);
 			nm.Add((string)reader2["Name"]);
 			t.Add((string)reader2["Time"]);
-			go.Add((int)reader2["Go"]);
+			go.Add((int)reader2["Go"] == 1 && DateTime.ParseExact((string)reader2["Return"], "yyyy/MM/dd HH:mm", null) <= DateTime.Now ? 2 : (int)reader2["Go"]);
 			goparty.Add((int)reader2["GoParty"]);
 			rt.Add((string)reader2["Return"]);
 			rank.Add((int)reader2["Rank"]);

@@ -132,7 +132,7 @@ public class test : MonoBehaviour {
 
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
-        string query = "update Quest set go=1,goparty=" + partyNum + ",Return='" + todayStr + "' where id=" + QuestMenuBase.Quest;
+        string query = "update Quest set go=1,goparty=" + partyNum + ",Return='" + QuestConfirm.ReturnDate + "' where id=" + QuestMenuBase.Quest;
         sqlDB.ExecuteQuery(query);
 
         if (General.heros[0, 0] == null) {

@@ -69,6 +69,8 @@ public sealed class Game : IDisposable
         }
     }
 
+    public long Int(string query) { return Convert.ToInt64(Sql(query)); }
+
     public string Pref(string key)
     {
         var line = File.ReadAllLines(Path.Combine(Data, "PlayerPrefs.txt")).FirstOrDefault(l => l.StartsWith(key + "\t"));

@@ -15,7 +15,7 @@ public class MainTests
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 5", "text Score/txtGold", "text Score/txtExp");
             Assert.Equal("21", g.Shown("Score/txtGold"));
             Assert.Equal("50", g.Shown("Score/txtExp"));
-            Assert.Equal(1L, g.Sql("select DOWN from enemyMasterN where id=1"));
+            Assert.Equal(1, g.Int("select DOWN from enemyMasterN where id=1"));
         }
     }
 
@@ -58,7 +58,7 @@ public class MainTests
             g.Sql("update Hero set Sch=100 where id=1");
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4", "text Canvas/MsgPanel/Text");
             Assert.EndsWith("Lv1 把 得到手了！", g.Shown("Canvas/MsgPanel/Text"));
-            Assert.Equal(1L, g.Sql("select count(*) from item"));
+            Assert.Equal(1, g.Int("select count(*) from item"));
         }
     }
 
@@ -106,8 +106,8 @@ public class MainTests
             Assert.Equal("missing", g.Shown("BattleCanvas/BattleScroll/Lock"));
             Assert.Contains(B + "/Text: 场景 10", g.Output);
             Assert.Equal("场景 3", g.Shown(B + "/Text"));
-            Assert.Equal(1L, g.Sql("select OPEN from enemyMasterN where id=10"));
-            Assert.Equal(1L, g.Sql("select get from achievement where id=28"));
+            Assert.Equal(1, g.Int("select OPEN from enemyMasterN where id=10"));
+            Assert.Equal(1, g.Int("select get from achievement where id=28"));
         }
     }
 
@@ -125,7 +125,7 @@ public class MainTests
             Assert.Contains("log: scene4", g.Output);
             Assert.Equal("scene is title", g.Output.Split('\n')[g.Output.Split('\n').Length - 2].TrimEnd('\r'));
             Assert.Equal("1", g.Pref("Dimengeion"));
-            Assert.Equal(1L, g.Sql("select count(*) from enemyMasterN where OPEN=1"));
+            Assert.Equal(1, g.Int("select count(*) from enemyMasterN where OPEN=1"));
         }
     }
 
