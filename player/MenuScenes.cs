@@ -7,6 +7,113 @@ static partial class Scenes
     static partial void MoreScenes()
     {
         QuestScenes();
+        HeroScenes();
+        ItemScenes();
+        EtcScenes();
+    }
+
+    static void HeroScenes()
+    {
+        Prefab("Prefab/HeroStatus", () =>
+        {
+            Make(".", typeof(ViewHeroStatus));
+            foreach (var t in new[] { "Level", "Attack", "Defence", "Search", "Hard", "HeroName", "Guild" }) Label(t);
+            for (int i = 1; i <= 3; i++) { Label("Skills/SkillName" + i); Label("Skills/SkillDesc" + i); }
+            Make("1_0", typeof(SpriteAnimation));
+            foreach (var slot in new[] { "Weapon", "Head", "Armor", "Shield", "Shoes", "Globe", "Accesory" })
+            {
+                Wire("Equip/" + slot, Add<HeroStatus>("Equip/" + slot), "ChangeWeapon");
+                Make("Equip/" + slot + "/110", typeof(SpriteRenderer));
+                Label("Equip/" + slot + "/itenName");
+                Label("Equip/" + slot + "/itemNum");
+            }
+            Wire("Return", Add<HeroStatus>("Return"), "Return");
+            var rename = Add<HeroNameChange>("NameChange");
+            Wire("NameChange", rename, "btnHeroNameChange_Click");
+            Add<InputField>("InputField").onEndEdit.AddPersistentListener(rename, "btnHeroNameChange_Finish");
+            Inactive("InputField");
+            var all = Add<equip_all>("EquipAll");
+            Wire("EquipAll/Release", all, "PressEquipReleaseButton");
+            Wire("EquipAll/Strongest", all, "Equip_Strongest");
+        });
+        var heroRow = Prefab("hero/row", () =>
+        {
+            Label("Lv");
+            Wire("ButtonHero", Add<HeroSelect>("ButtonHero"), "_HeroSelect");
+            Make("ButtonHero", typeof(Image));
+            Label("Pt");
+        });
+        Scene("hero", () =>
+        {
+            Make("tutorial_main", typeof(tutorialButtonShowHide));
+            Make("Canvas/View/content/Main");
+            Field(Add<PartyScrollController>("Canvas/View/content/Main/List"), "prefab", heroRow.transform);
+            Label("Canvas/View/content/Main/NewHero/Text");
+            Wire("Canvas/View/content/Main/NewHero", Add<NewHero>("Canvas/View/content/Main/NewHero"), "addNewHero");
+            Wire("Canvas/View/content/Menu/Status", Add<HeroList>("Canvas/View/content/Menu/Status"), "HeroClick");
+            Make("Canvas/View/content", typeof(HeroListContent), typeof(HeroListViewSelection));
+            Icons();
+        });
+        Scene("HeroStatus", () =>
+        {
+            Make("Canvas/View/content");
+            Make("HeroStatusScene", typeof(HeroStatusScene));
+        });
+    }
+
+    static void ItemScenes()
+    {
+        Prefab("Prefab/Dialog", () =>
+        {
+            var dialog = Add<itemSellDialog>(".");
+            Make("Image", typeof(Image));
+            foreach (var t in new[] { "sellName", "Text", "itemID", "sellMoney" }) Label(t);
+            Wire("OK", dialog, "sellOK");
+            Wire("Cancel", dialog, "sellCancel");
+        });
+        var itemRow = Prefab("item/row", () =>
+        {
+            var item = Add<Item>(".");
+            foreach (var f in new[] { "ItemNum", "id", "equip", "rank", "sellMoney" }) Field(item, f, Label(f));
+            Field(item, "ItemName", Label("Text"));
+            Field(item, "btn", Wire("btn", Add<ItemEquip>("btn"), "Equip"));
+            Field(item, "btnSell", Wire("btnSell", Add<ItemEquip>("btnSell"), "ItemSell"));
+            Field(item, "uiBackground", Add<Image>("bg"));
+            Field(item, "uiIcon", Add<Image>("icon"));
+            Field(item, "EquipHero", Add<Image>("EquipHero"));
+            Field(item, "tglSell", Add<Toggle>("ToggleSell"));
+            Make("ToggleSell").tag = "ItemListSellToggle";
+        });
+        Scene("ItemList", () =>
+        {
+            Make("Canvas", typeof(Canvas));
+            Label("Canvas/Debug");
+            Label("Canvas/Debug1");
+            var page = Add<itemPageSelectButton>("Canvas/Panel/page");
+            foreach (var m in new[] { "selectWeapon", "selectShield", "selectArmor", "selectHelm", "selectGlobe", "selectShoes", "selectAccesory" })
+                Wire("Canvas/Panel/page/" + m, page, m);
+            Wire("Canvas/btnReturn", Add<itemListReturnButton>("Canvas/btnReturn"), "Return");
+            Wire("Canvas/Panel/btnSell_All", Add<ItemEquip>("Canvas/Panel/btnSell_All"), "sell_All");
+            Make("Canvas/Panel/Panel", typeof(ScrollRect));
+            var scroll = Add<InfiniteScroll>("Canvas/Panel/Panel/Scroll Content");
+            Field(scroll, "itemPrototype", itemRow.transform);
+            Field(scroll, "instantateItemCount", 30);
+            Make("Canvas/Panel/Panel/Scroll Content", typeof(ItemControllerLimited));
+            Add<TestComboBox>("Canvas/Sort").comboBox = Add<ComboBox>("Canvas/Sort/ComboBox");
+            Make("ItemList", typeof(ItemList));
+        });
+    }
+
+    static void EtcScenes()
+    {
+        Scene("ETC", () =>
+        {
+            var menu = Add<ETCMenu>("ETCMenu");
+            foreach (var m in new[] { "ETC_ItemList", "Achievement", "Help", "Library", "OPTION", "btnReset" })
+                Wire("ETCMenu/" + m, menu, m);
+            Dialog();
+            Icons();
+        });
     }
 
     static void QuestScenes()

@@ -36,6 +36,9 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager>
 
 	public void ReturnLevel (float interval)
 	{
+		if (isFading) {
+			return;
+		}
 		int last = SceneChangeList.SceneChangeArray.Count - 1;
 		string scene = SceneChangeList.SceneChangeArray [last];
 		SceneChangeList.SceneChangeArray.RemoveAt (last);

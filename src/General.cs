@@ -254,7 +254,7 @@ public class General : MonoBehaviour {
 
 		
 		BigInteger weaponata = new BigInteger ("0");
-		query = "SELECT [attack]+[plus] AS atk FROM item INNER JOIN weapon ON item.typeid = " + id;
+		query = "SELECT [attack]+[plus] AS atk FROM weapon INNER JOIN (item INNER JOIN Hero ON item.id = Hero.Weapon) ON weapon.id = item.typeid WHERE Hero.id=" + id;
 		dt = sqlDB.ExecuteQuery (query);
 		foreach (DataRow d in dt.Rows) {
 			string s = ((int)d["atk"]).ToString();
@@ -286,7 +286,7 @@ public class General : MonoBehaviour {
 				kind = "globe";
 				break;
 			}
-			query = "SELECT [defence]+[plus] AS d FROM " + kind + " INNER JOIN (item INNER JOIN Hero ON item.typeid = Hero." + kind + ") ON " + kind + ".id = item.typeid WHERE Hero.id=" + id;
+			query = "SELECT [defence]+[plus] AS d FROM " + kind + " INNER JOIN (item INNER JOIN Hero ON item.id = Hero." + kind + ") ON " + kind + ".id = item.typeid WHERE Hero.id=" + id;
 			dt = sqlDB.ExecuteQuery (query);
 			foreach (DataRow d in dt.Rows) {
 				int dd = 0;

@@ -393,6 +393,7 @@ namespace UnityEngine
             var go = new GameObject(parent == null ? src.name + "(Clone)" : src.name);
             map[src] = go;
             go.SetActive(src.activeSelf);
+            go.tag = src.tag;
             var t = go.transform;
             map[src.transform] = t;
             t.localScale = src.transform.localScale;

@@ -157,7 +157,13 @@ namespace UnityEngine
     {
         public static void Log(object message) { Engine.Log("log: " + message); }
         public static void LogError(object message) { Engine.Log("error: " + message); }
-        public static void LogException(Exception e) { Engine.Log("exception: " + e); }
+        static readonly HashSet<string> shown = new HashSet<string>();
+
+        /// <summary>Each distinct exception once, as a collapsed console shows it.</summary>
+        public static void LogException(Exception e)
+        {
+            if (shown.Add(e.ToString())) Engine.Log("exception: " + e);
+        }
     }
 
     public static class Random

@@ -20,6 +20,19 @@ public class MainTests
     }
 
     [Fact]
+    public void PartyTotalsCountOnlyTheEquipmentWorn()
+    {
+        using (var g = new Game())
+        {
+            g.NewGameInMain();
+            g.Sql("insert into item values(1,7,9,1,0,0,0,1),(2,1,1,1,0,0,0,0),(3,1,4,1,0,0,0,1); update Hero set Weapon=1, Helm=3 where id=1");
+            g.PlayFromTitle("text " + B + "/HeroAtk", "text " + B + "/HeroDef");
+            Assert.Equal("攻击:690", g.Shown(B + "/HeroAtk"));
+            Assert.Equal("HP:970", g.Shown(B + "/HeroDef"));
+        }
+    }
+
+    [Fact]
     public void EveryTenthFloorIsABossThatKillsThePartyWhichComesBackAfterTenSeconds()
     {
         using (var g = new Game())
