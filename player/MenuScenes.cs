@@ -10,6 +10,61 @@ static partial class Scenes
         HeroScenes();
         ItemScenes();
         EtcScenes();
+        UpgradeScene();
+    }
+
+    static void UpgradeScene()
+    {
+        Prefab("Prefab/effect_LvUP", () => Make(".", typeof(LvUpAnimation)));
+        Prefab("Prefab/DimengeonDialog", () =>
+        {
+            var dialog = Add<dimengeonDialog>("Panel");
+            Wire("Panel/OK", dialog, "Dimengeon_OK");
+            Wire("Panel/Cancel", dialog, "cancel");
+        });
+        Prefab("Prefab/ItemLevelUpNode", () =>
+        {
+            foreach (var t in new[] { "Text", "TextDesc", "TextRank", "LvlGold", "TextGold", "textEquip" }) Label(t);
+            Make("Image", typeof(Image));
+            Make("EquipHero", typeof(Image));
+            Wire("btnLvUP", Add<itemLevelUp>("btnLvUP"), "itemUp");
+            Wire("btnLvUP10", Add<itemLevelUp>("btnLvUP10"), "itemUp10");
+        });
+        var skillRow = Prefab("upgrade/skill", () =>
+        {
+            foreach (var t in new[] { "TextName", "TextDesc", "LvlGold" }) Label(t);
+            Wire("btnLvUP", Add<SkillLvUp>("btnLvUP"), "SkillUp");
+            Wire("btnLvUP10", Add<SkillLvUp>("btnLvUP10"), "SkillUP10");
+            Make("Image", typeof(Image), typeof(LvUpSkillAnimation));
+        });
+        var heroRow = Prefab("upgrade/hero", () =>
+        {
+            foreach (var t in new[] { "Text", "id", "LExp", "Exp" }) Label(t);
+            Make("Image", typeof(Image), typeof(LvUpCharAnimation));
+            Wire("btnLvUp", Add<HeroLevelUpButton>("btnLvUp"), "LvUp");
+            Wire("btnLvUp10", Add<HeroLevelUpButton>("btnLvUp10"), "LvUp10");
+        });
+        var panel = Prefab("upgrade/LvUpContents", () =>
+        {
+            Make(".", typeof(UpGradeContent));
+            Make("ItemUpGrade/Content", typeof(ItemLevelupScrollContoroller));
+            var page = Add<itemPageSelectButton>("page");
+            foreach (var m in new[] { "ListChangeWeapon", "ListChangeShield", "ListChangeArmor", "ListChangeHelm", "ListChangeGlobe", "ListChangeShoes", "ListChangeAccesory" })
+                Wire("page/" + m, page, m);
+            Add<ItemUpgradeSort>("Sort").comboBox = Add<ComboBox>("Sort/ComboBox");
+            Wire("Return", Add<UpGradeMenu>("Return"), "PressSkillUpReturnButton");
+        });
+        Scene("upgrade", () =>
+        {
+            Make("Canvas", typeof(Canvas));
+            Make("tutorial_main", typeof(tutorialButtonShowHide));
+            var menu = Add<UpGradeMenu>("Canvas/View/content");
+            menu._prefab = (RectTransform)panel.transform;
+            Wire("Canvas/View/content/Menu/ItemUp", menu, "PressSkillUpButton");
+            Field(Add<ScrollController>("Canvas/View/content/Menu/Skills"), "prefab", skillRow.transform);
+            Field(Add<HeroLevelUpScrollController>("Canvas/View/content/Menu/Heroes"), "prefab", heroRow.transform);
+            Icons();
+        });
     }
 
     static void HeroScenes()
@@ -106,6 +161,54 @@ static partial class Scenes
 
     static void EtcScenes()
     {
+        Prefab("Prefab/medal", () => { Make(".", typeof(Image)); Add<BoxCollider2D>(".").size = new Vector2(40, 40); });
+        Scene("achievement", () =>
+        {
+            Make("Canvas/List");
+            Label("Canvas/TextNum");
+            Label("Canvas/Panel/Text");
+            Make("achievment_list", typeof(achievment_list));
+            Make("MedalDescription", typeof(MedalDescription));
+            Make("returnbutton_etc", typeof(returnbutton_etc));
+            Icons();
+        });
+        Scene("help", () =>
+        {
+            for (int i = 0; i < 12; i++)
+            {
+                Make("Canvas/Content/" + i, typeof(LayoutElement));
+                ((RectTransform)Make("Canvas/Content/" + i + "/Panel").transform).sizeDelta = new Vector2(300, 0);
+                Wire("Canvas/Content/" + i + "/Button", Add<help>("Canvas/Content/" + i + "/Button"), "HelpTest");
+            }
+            Make("returnbutton_etc", typeof(returnbutton_etc));
+            Icons();
+        });
+        Scene("library", () =>
+        {
+            var library = Add<enemyLibrary>("enemyLibrary");
+            var slider = Add<Slider>("Canvas/GameObject/Slider");
+            slider.minValue = 1;
+            slider.maxValue = 561;
+            Make("Canvas/GameObject/Image", typeof(Image));
+            foreach (var t in new[] { "monID", "monHP", "monDOWN", "monGold", "monExp", "monRank" }) Label("Canvas/GameObject/" + t);
+            Wire("Canvas/GameObject/Left", library, "monChangeL");
+            Wire("Canvas/GameObject/Right", library, "monChangeR");
+            Make("returnbutton_etc", typeof(returnbutton_etc));
+            Icons();
+        });
+        Scene("option", () =>
+        {
+            foreach (var t in new[] { "BGM:BGMon", "SE:SEon", "PUSH:PushOn", "SPATTTACK:spOn" })
+            {
+                var parts = t.Split(':');
+                var toggle = Make("Canvas/" + parts[0], typeof(Toggle), typeof(options));
+                toggle.GetComponent<Toggle>().onValueChanged.AddPersistentListener(toggle.GetComponent<options>(), parts[1]);
+            }
+            Label("startdate");
+            Make("option", typeof(option));
+            Make("returnbutton_etc", typeof(returnbutton_etc));
+            Icons();
+        });
         Scene("ETC", () =>
         {
             var menu = Add<ETCMenu>("ETCMenu");

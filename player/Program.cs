@@ -2,9 +2,9 @@
 // loads Loading and runs frames, taking one command a line on standard input:
 //   wait SECONDS | frames N | tap PATH | drag PATH DX | click PATH | hold PATH SECONDS
 //   type PATH TEXT | toggle PATH on|off | slider PATH VALUE | pick PATH INDEX | key NAME
-//   text PATH | find PATH | scene | seed N | repeat N COMMAND | quit
+//   text PATH | size PATH | find PATH | scene | seed N | repeat N COMMAND | quit
 // PATH is as GameObject.Find takes it. It prints each scene load, each Debug.Log line and what
-// text, find and scene ask for, and stops at the end of its input or when the game quits.
+// text, size, find and scene ask for, and stops at the end of its input or when the game quits.
 using System;
 using System.Globalization;
 using System.IO;
@@ -75,6 +75,7 @@ static class Program
                 Input.SetKey(key, false);
                 break;
             case "text": Console.WriteLine(rest + ": " + Find(rest).GetComponent<Text>().text.Replace("\r", "").Replace("\n", "\\n")); break;
+            case "size": var size = Find(rest).GetComponent<RectTransform>().sizeDelta; Console.WriteLine(rest + ": " + size.x + "x" + size.y); break;
             case "find": Console.WriteLine(rest + ": " + (GameObject.Find(rest) != null ? "found" : "missing")); break;
             case "scene": Console.WriteLine("scene is " + Application.loadedLevelName); break;
             case "seed": UnityEngine.Random.InitState(int.Parse(rest)); break;

@@ -3,8 +3,8 @@
  * steps along that row, one line per tap on MsgWindow, until it reaches "end". Start fills the
  * text, swaps the portrait for some scenes, repositions the hero group and sets Event_Run.
  * DestroyMessage removes the dialogue objects and resumes movement, then acts by scene: scene 1
- * loads main, scene 4 advances Dimengeion and loads Loading, and scene 3 spawns a new Event and
- * MsgWindow and moves on to scene 4.
+ * loads main, scene 4 moves to the next dimension (SkillLvUp.Dimengeon) and loads Loading, and
+ * scene 3 spawns a new Event and MsgWindow and moves on to scene 4.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -155,18 +155,13 @@ public class Event : MonoBehaviour {
 		
 		General.Event_Run = false;
 
-		// Only scenes 1 and 4 load another scene. Scene 4 saves the incremented Dimengeion before
-		// loading Loading.
+		// Only scenes 1 and 4 load another scene. Scene 4 saves the incremented Dimengeion, with
+		// its achievements, before loading Loading.
 		if(General._EventScene == 1){
 			SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("main",0.1f);
 		}
 		if(General._EventScene == 4){
-			PlayerPrefs.SetInt("dimengeonMove",1);
-			General.Dimengeion++;
-			Debug.Log("dimengeon->" + General.Dimengeion);
-			PlayerPrefs.SetInt("Dimengeion",General.Dimengeion);
-			PlayerPrefs.Save();
-			SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("Loading",0.5f);
+			SkillLvUp.Dimengeon();
 		}
 		//MaxSceneへ移動
 		GameObject.Find("BattleCanvas/MoveHero").GetComponent<HeroMoving>().state = HeroMoving.Hero_State.MoveFromout;

@@ -235,7 +235,7 @@ public class SkillLvUp : MonoBehaviour
 /// Sets the dimengeonMove pref and counts the move, granting achievement 34, 35 or 36 on the 1st,
 /// 5th and 20th move. It then saves prefs and fades to the Loading scene.
 /// </summary>
-void Dimengeon()
+public static void Dimengeon()
     {
         PlayerPrefs.SetInt("dimengeonMove", 1);
         General.Dimengeion++;

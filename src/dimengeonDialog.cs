@@ -13,12 +13,7 @@ public class dimengeonDialog : MonoBehaviour {
 	}
 
     public void Dimengeon_OK () {
-        PlayerPrefs.SetInt("dimengeonMove", 1);
-        General.Dimengeion ++ ;
-        Debug.Log ("dimengeon->" + General.Dimengeion);
-        PlayerPrefs.SetInt ("Dimengeion", General.Dimengeion) ;
-        PlayerPrefs.Save () ;
-        FadeManager.Instance.LoadLevel ("Loading", 0.5f) ;
+        SkillLvUp.Dimengeon () ;
     }
 
     public void cancel () {

@@ -30,6 +30,11 @@ public class HeroItemTests
             Assert.Equal("Guild 2", g.Shown(S + "/Guild"));
             Assert.Equal("Skill 2 Lv0", g.Shown(S + "/Skills/SkillName1"));
             Assert.Equal("missing", g.Shown(S));
+            g.PlayFromTitle("click MenuIcons/Hero", "wait 1", "click Canvas/View/content/Menu/Status", "wait 1", "text " + S + "/Level",
+                "click " + S + "/Return", "wait 1", "scene");
+            Assert.Contains("scene: HeroStatus", g.Output);
+            Assert.Equal("Lv:1", g.Shown(S + "/Level"));
+            Assert.Contains("scene is hero", g.Output);
         }
     }
 

@@ -138,6 +138,7 @@ public class MainTests
             Assert.Contains("log: scene4", g.Output);
             Assert.Equal("scene is title", g.Output.Split('\n')[g.Output.Split('\n').Length - 2].TrimEnd('\r'));
             Assert.Equal("1", g.Pref("Dimengeion"));
+            Assert.Equal(1, g.Int("select get from achievement where id=34"));
             Assert.Equal(1, g.Int("select count(*) from enemyMasterN where OPEN=1"));
         }
     }
