@@ -2,7 +2,7 @@
 // loads Loading and runs frames, taking one command a line on standard input:
 //   wait SECONDS | frames N | tap PATH | drag PATH DX | click PATH | hold PATH SECONDS
 //   type PATH TEXT | toggle PATH on|off | slider PATH VALUE | pick PATH INDEX | key NAME
-//   text PATH | size PATH | find PATH | scene | seed N | repeat N COMMAND | quit
+//   text PATH | size PATH | find PATH | scene | seed N | repeat N COMMAND | pause | quit
 // PATH is as GameObject.Find takes it. It prints each scene load, each Debug.Log line and what
 // text, size, find and scene ask for, and stops at the end of its input or when the game quits.
 using System;
@@ -79,6 +79,7 @@ static class Program
             case "find": Console.WriteLine(rest + ": " + (GameObject.Find(rest) != null ? "found" : "missing")); break;
             case "scene": Console.WriteLine("scene is " + Application.loadedLevelName); break;
             case "seed": UnityEngine.Random.InitState(int.Parse(rest)); break;
+            case "pause": Engine.Pause(); break;
             case "quit": Engine.Quit(); break;
             default: throw new ArgumentException("unknown command");
         }

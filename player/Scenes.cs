@@ -183,6 +183,7 @@ static partial class Scenes
         Prefab("Prefab/sword", () => Make(".", typeof(SpriteRenderer), typeof(TrainSword)));
         Prefab("Prefab/emote", () => Make(".", typeof(SpriteRenderer)));
         Prefab("Prefab/effect_up", () => Make(".", typeof(SpriteRenderer)));
+        for (int i = 1; i <= 7; i++) Prefab("Prefab/tutorial/tutorial_" + i, () => Make(".", typeof(Image)));
         Prefab("Prefab/PAnimHero", () =>
         {
             Make(".", typeof(SpriteAnimation), typeof(PartyHeroOut));
@@ -258,6 +259,7 @@ static partial class Scenes
             var ads = Add<UnityAdsScript>("Ads");
             Wire("Ads", ads, "ShowAds");
             Make("tutorial_main", typeof(tutorialButtonShowHide));
+            Wire("tutorial_main/Button", Add<test>("tutorial_main/Button"), "tutorial");
             TestPanel();
             Make("Main", typeof(Main));
         });

@@ -88,6 +88,12 @@ namespace UnityEngine
             if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadScene(s); }
         }
 
+        /// <summary>Sends the app to the background, as the home button does.</summary>
+        public static void Pause()
+        {
+            foreach (var mb in Behaviours()) mb.Invoke("OnApplicationPause", true);
+        }
+
         /// <summary>Ends the game as closing the app would: OnApplicationQuit, then the prefs saved.</summary>
         public static void Quit()
         {

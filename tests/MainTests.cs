@@ -101,6 +101,10 @@ public class MainTests
             Assert.DoesNotContain("scene is", g.Output);
             Assert.Equal("1", g.Pref("finishSW"));
             Assert.True(DateTime.Now - DateTime.FromBinary(long.Parse(g.Pref("finishDate"))) < TimeSpan.FromMinutes(1));
+            g.SetPref("finishSW", "0");
+            g.PlayFromTitle("pause", "scene");
+            Assert.DoesNotContain("scene is", g.Output);
+            Assert.Equal("1", g.Pref("finishSW"));
         }
     }
 
