@@ -336,8 +336,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopAllCoroutines() { coroutines.Clear(); }
-
         void Advance(Coroutine co)
         {
             bool more;

@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 640, height = 1136;
+        public static int width = 640;
     }
 
     public static class Input
@@ -113,7 +113,6 @@ namespace UnityEngine
         {
             return Values.TryGetValue(key, out var s) ? s : defaultValue;
         }
-        public static void DeleteAll() { Values.Clear(); }
         public static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(p => Regex.Escape(p.Key) + "\t" + Regex.Escape(p.Value)));

@@ -30,8 +30,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     public struct Color
@@ -64,16 +63,12 @@ namespace UnityEngine
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer, LinuxPlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
-    public enum KeyCode { None, Escape, Return, Space }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None, Escape }
 
     public struct Touch
     {
         public int fingerId;
-        public Vector2 position;
-        public TouchPhase phase;
     }
 }

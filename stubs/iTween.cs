@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, easeOutBounce, easeInOutQuad }
+    public enum EaseType { easeOutBounce }
 
     string kind;
     Hashtable args;
