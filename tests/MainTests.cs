@@ -20,6 +20,23 @@ public class MainTests
     }
 
     [Fact]
+    public void RareEnemyPaysThreeTimesAndEachDimensionAddsFivePercent()
+    {
+        using (var g = new Game())
+        {
+            g.NewGameInMain();
+            g.Sql("update Hero set Sch=1000 where id=1");
+            g.SetPref("Dimengeion", "2");
+            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 5", "text Score/txtGold", "find " + B + "/Enemy/rare", "text " + B + "/enemyHP",
+                "repeat 45 tap Train/bg3", "wait 15", "text Score/txtGold");
+            Assert.Contains("Score/txtGold: 23", g.Output);
+            Assert.Equal("found", g.Shown(B + "/Enemy/rare"));
+            Assert.Equal("HP:3150", g.Shown(B + "/enemyHP"));
+            Assert.Equal("95", g.Shown("Score/txtGold"));
+        }
+    }
+
+    [Fact]
     public void PartyTotalsCountOnlyTheEquipmentWorn()
     {
         using (var g = new Game())
@@ -59,6 +76,10 @@ public class MainTests
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 1.5", "text CutIn/TCanvas/Text", "wait 3", "text Score/txtGold");
             Assert.Equal("卫兵的荣耀", g.Shown("CutIn/TCanvas/Text"));
             Assert.Equal("63", g.Shown("Score/txtGold"));
+            g.SetPref("SPAttack_Skip", "1");
+            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 0.5", "find CutIn", "wait 3", "text Score/txtGold");
+            Assert.Equal("missing", g.Shown("CutIn"));
+            Assert.Equal("107", g.Shown("Score/txtGold"));
         }
     }
 
