@@ -29,8 +29,6 @@ public class Loading : MonoBehaviour
             General.InitialTable(General.Table[i]);
         }
 
-        EnemyLoad();
-
         //ダンジョン移動先がここの場合は
         if (PlayerPrefs.GetInt("dimengeonMove", 0) == 1)
         {
@@ -38,6 +36,8 @@ public class Loading : MonoBehaviour
             PlayerPrefs.Save();
             DimengeonLoad();
         }
+
+        EnemyLoad();
 
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("title", 0.2f);
     }

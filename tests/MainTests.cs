@@ -93,6 +93,10 @@ public class MainTests
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4", "text Canvas/MsgPanel/Text");
             Assert.EndsWith("Lv1 把 得到手了！", g.Shown("Canvas/MsgPanel/Text"));
             Assert.Equal(1, g.Int("select count(*) from item"));
+            g.Sql("update enemyMasterN set OPEN=1; update Hero set Atk=1000000 where id=1");
+            g.SetPref("NowDungeon", "561");
+            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4");
+            Assert.Equal(2, g.Int("select count(*) from item"));
         }
     }
 
@@ -184,6 +188,19 @@ public class MainTests
             Assert.EndsWith("Gold 得到了！", paid);
             Assert.InRange(int.Parse(paid.Substring(0, paid.IndexOf('G'))), 16, 24);
             Assert.Equal("1", g.Pref("TrainHero"));
+        }
+    }
+
+    [Fact]
+    public void LoadingAgainKeepsTheLastFloorTheLast()
+    {
+        using (var g = new Game())
+        {
+            g.NewGameInMain();
+            g.Sql("update enemyMasterN set OPEN=1");
+            g.SetPref("NowDungeon", "561");
+            g.PlayFromTitle("click test/toLoading", "wait 1", "tap bg", "wait 2", "click BattleCanvas/DungeonChangeDOWN", "text " + B + "/Text");
+            Assert.Equal("场景 561", g.Shown(B + "/Text"));
         }
     }
 

@@ -58,13 +58,16 @@ public class UpgradeEtcTests
         {
             g.Sql("update enemyMasterN set OPEN=1 where id<=5");
             g.PlayFromTitle("click MenuIcons/Skill", "wait 1", "click " + K + "3/btnLvUP", "click " + D + "Cancel", "wait 0.1", "find " + D.TrimEnd('/'),
-                "click " + K + "3/btnLvUP", "click " + D + "OK", "wait 2", "scene");
+                "click " + K + "3/btnLvUP", "click " + D + "OK", "wait 2", "scene", "tap bg", "wait 2",
+                "click Canvas 1/ScrollView/Content/1/ButtonHero", "click MenuIcons/Home", "wait 1",
+                "click BattleCanvas/DungeonChangeDOWN", "find BattleCanvas/BattleScroll/Lock");
             Assert.Equal("missing", g.Shown(D.TrimEnd('/')));
             Assert.Contains("scene is title", g.Output);
             Assert.Equal("1", g.Pref("Dimengeion"));
             Assert.Equal("0", g.Pref("Money"));
             Assert.Equal(1, g.Int("select get from achievement where id=34"));
             Assert.Equal(1, g.Int("select count(*) from enemyMasterN where OPEN=1"));
+            Assert.Equal("found", g.Shown("BattleCanvas/BattleScroll/Lock"));
         }
     }
 
