@@ -141,6 +141,8 @@ public class ETCMenu : MonoBehaviour {
 
 		General.Money = (System.Numerics.BigInteger)0;
 		General.Exp = (System.Numerics.BigInteger)0;
+		General._EventScene = 0;
+		Loading.EnemyLoad();
 	}
 
 }

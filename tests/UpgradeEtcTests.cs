@@ -96,11 +96,16 @@ public class UpgradeEtcTests
             g.Sql("update Hero set Lv=5 where id<=3; insert into item values(1,7,5,1,0,0,0,0); update hero_skill set lv=3");
             g.PlayFromTitle("click MenuIcons/Etc", "wait 1", "click ETCMenu/btnReset", "click DialogManager/Dialog/Button2", "quit");
             Assert.Equal(1, g.Int("select count(*) from item"));
-            g.PlayFromTitle("click MenuIcons/Etc", "wait 1", "click ETCMenu/btnReset", "click DialogManager/Dialog/Button1", "wait 0.5");
-            Assert.Equal("1,0,0,0", g.Sql("select (select count(*) from Hero where Lv>0)||','||(select count(*) from item)||','||" +
+            g.Sql("update enemyMasterN set OPEN=1 where id<=5");
+            g.PlayFromTitle("click MenuIcons/Etc", "wait 1", "click ETCMenu/btnReset", "click DialogManager/Dialog/Button1", "wait 0.5",
+                "click MenuIcons/Home", "wait 1", "click Canvas 1/ScrollView/Content/1/ButtonHero", "click MenuIcons/Home", "wait 1",
+                "find Canvas/MsgWindow", "repeat 6 tap Canvas/MsgWindow", "wait 2", "click BattleCanvas/DungeonChangeDOWN",
+                "find BattleCanvas/BattleScroll/Lock", "quit");
+            Assert.Equal("found", g.Shown("Canvas/MsgWindow"));
+            Assert.Equal("found", g.Shown("BattleCanvas/BattleScroll/Lock"));
+            Assert.Equal("1,0,0,1", g.Sql("select (select count(*) from Hero where Lv>0)||','||(select count(*) from item)||','||" +
                 "(select max(lv) from hero_skill)||','||(select p1 from Party where id=0)"));
             Assert.Equal("0", g.Pref("Money"));
-            Assert.Equal("0", g.Pref("Event"));
         }
     }
 
