@@ -17,21 +17,18 @@ namespace UnityEngine
         public static bool Quitting;
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         internal static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-        internal static readonly Dictionary<string, string> SceneNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         internal static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         internal static readonly List<Object> ToDestroy = new List<Object>();
         internal static int Building;
         static string pendingScene;
 
-        public static void RegisterScene(string name, Action build) { Scenes[name] = build; SceneNames[name] = name; }
+        public static void RegisterScene(string name, Action build) { Scenes[name] = build; }
 
         /// <summary>Builds a prefab outside the scene: build fills the given root object.</summary>
         public static GameObject RegisterPrefab(string path, Action<GameObject> build)
         {
             Building++;
             var root = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-            Objects.Remove(root);
-            root.IsAsset = true;
             Prefabs[path] = root;
             build(root);
             foreach (var t in root.transform.GetComponentsInChildren<Transform>(true))
@@ -51,13 +48,13 @@ namespace UnityEngine
             foreach (var go in Objects.ToList())
                 if (go.transform.parent == null && !go.Persistent) go.DestroyNow();
             Objects.RemoveAll(o => o.IsDestroyed);
-            Application.loadedLevelName = SceneNames[scene];
+            Application.loadedLevelName = Scenes.Keys.First(k => string.Equals(k, scene, StringComparison.OrdinalIgnoreCase));
             Log("scene: " + Application.loadedLevelName);
             int first = Objects.Count;
             Building++;
             build();
             Building--;
-            foreach (var go in Objects.Skip(first).ToList()) go.AwakeAll();
+            foreach (var go in Objects.Skip(first).Where(o => o.transform.parent == null).ToList()) go.AwakeAll();
         }
 
         /// <summary>Runs one frame: Start for new scripts, Update, coroutines, then the frame's
@@ -67,9 +64,9 @@ namespace UnityEngine
             Time.deltaTime = Step;
             Time.time += Step;
             Input.BeginFrame();
-            foreach (var mb in Behaviours()) if (!mb.started) { mb.started = true; mb.Call("Start"); }
+            foreach (var mb in Behaviours()) if (!mb.started) { mb.started = true; mb.Invoke("Start"); }
             Input.DispatchMouse();
-            foreach (var mb in Behaviours()) if (mb.started && !mb.IsDestroyed) mb.Call("Update");
+            foreach (var mb in Behaviours()) if (mb.started && !mb.IsDestroyed) mb.Invoke("Update");
             foreach (var mb in Behaviours()) mb.RunCoroutines();
             EndFrame();
             Input.EndFrame();
@@ -97,7 +94,7 @@ namespace UnityEngine
         /// <summary>Ends the game as closing the app would: OnApplicationQuit, then the prefs saved.</summary>
         public static void Quit()
         {
-            foreach (var mb in Behaviours()) mb.Call("OnApplicationQuit");
+            foreach (var mb in Behaviours()) mb.Invoke("OnApplicationQuit");
             PlayerPrefs.Save();
             Quitting = true;
         }
@@ -132,11 +129,14 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var o = Cloner.Clone(original);
-            (o as GameObject ?? ((Component)o).gameObject).transform.position = position;
+            OwnerOf(o).transform.position = position;
             return o;
         }
         public static void Destroy(Object o) { if (!ReferenceEquals(o, null)) Engine.ToDestroy.Add(o); }
-        public static void DontDestroyOnLoad(Object o) { (o as GameObject ?? ((Component)o).gameObject).transform.root.gameObject.Persistent = true; }
+        public static void DontDestroyOnLoad(Object o) { OwnerOf(o).transform.root.gameObject.Persistent = true; }
+
+        /// <summary>The object itself, or the object a component is on.</summary>
+        internal static GameObject OwnerOf(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
         public static Object FindObjectOfType(Type type)
         {
             return Engine.Objects.Where(g => !g.IsDestroyed && g.activeInHierarchy).SelectMany(g => g.components)
@@ -281,7 +281,6 @@ namespace UnityEngine
             try { return m.Invoke(this, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
         }
-        internal object Call(string method) { return Invoke(method); }
     }
 
     public class Behaviour : Component
@@ -319,7 +318,7 @@ namespace UnityEngine
         {
             if (awoken) return;
             awoken = true;
-            Call("Awake");
+            Invoke("Awake");
         }
 
         public Coroutine StartCoroutine(string method, object value = null)
@@ -380,14 +379,13 @@ namespace UnityEngine
     {
         public static Object Clone(Object original)
         {
-            var srcRoot = original as GameObject ?? ((Component)original).gameObject;
+            var srcRoot = Object.OwnerOf(original);
             var map = new Dictionary<Object, Object>();
             Engine.Building++;
             var root = Copy(srcRoot, null, map);
             foreach (var pair in map.ToList())
                 if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)pair.Value, map);
             Engine.Building--;
-            root.IsAsset = false;
             root.AwakeAll();
             return original is GameObject ? root : map[original];
         }
