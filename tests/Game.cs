@@ -49,6 +49,9 @@ public sealed class Game : IDisposable
         return Output;
     }
 
+    /// <summary>The last line printed.</summary>
+    public string LastLine { get { return Output.TrimEnd().Split('\n').Last().TrimEnd('\r'); } }
+
     /// <summary>The value a text or find command printed for path, the last time.</summary>
     public string Shown(string path)
     {
@@ -86,9 +89,11 @@ public sealed class Game : IDisposable
     }
 
     /// <summary>A new game played to the battle on main: the party formed, the first story read.</summary>
-    public void NewGameInMain()
+    public static Game InMain()
     {
-        Play("wait 1", "tap bg", "wait 2", "click MenuIcons/Home", "wait 1", "repeat 6 tap Canvas/MsgWindow", "wait 2");
+        var g = new Game();
+        g.Play("wait 1", "tap bg", "wait 2", "click MenuIcons/Home", "wait 1", "repeat 6 tap Canvas/MsgWindow", "wait 2");
+        return g;
     }
 
     /// <summary>The start of a later run: Loading, title, then main.</summary>

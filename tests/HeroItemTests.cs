@@ -10,8 +10,7 @@ public class HeroItemTests
     /// <summary>Heroes 1 to 3 recruited, two weapons and a helm in the bag, weapon item 2 worn by hero 2.</summary>
     static Game WithItems()
     {
-        var g = new Game();
-        g.NewGameInMain();
+        var g = Game.InMain();
         g.Sql("update Hero set Lv=1 where id<=3; insert into item values(1,7,5,1,2,0,0,0),(2,7,9,1,0,0,0,2),(3,1,4,1,0,0,0,0);" +
               "update Hero set Weapon=2 where id=2");
         return g;

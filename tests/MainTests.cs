@@ -9,9 +9,8 @@ public class MainTests
     [Fact]
     public void KillGivesGoldAndExpAndIsSavedOnItsFloor()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 5", "text Score/txtGold", "text Score/txtExp");
             Assert.Equal("21", g.Shown("Score/txtGold"));
             Assert.Equal("50", g.Shown("Score/txtExp"));
@@ -22,9 +21,8 @@ public class MainTests
     [Fact]
     public void RareEnemyPaysThreeTimesAndEachDimensionAddsFivePercent()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update Hero set Sch=1000 where id=1");
             g.SetPref("Dimengeion", "2");
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 5", "text Score/txtGold", "find " + B + "/Enemy/rare", "text " + B + "/enemyHP",
@@ -39,9 +37,8 @@ public class MainTests
     [Fact]
     public void PartyTotalsCountOnlyTheEquipmentWorn()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("insert into item values(1,7,9,1,0,0,0,1),(2,1,1,1,0,0,0,0),(3,1,4,1,0,0,0,1); update Hero set Weapon=1, Helm=3 where id=1");
             g.PlayFromTitle("text " + B + "/HeroAtk", "text " + B + "/HeroDef");
             Assert.Equal("攻击:690", g.Shown(B + "/HeroAtk"));
@@ -52,9 +49,8 @@ public class MainTests
     [Fact]
     public void EveryTenthFloorIsABossThatKillsThePartyWhichComesBackAfterTenSeconds()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update enemyMasterN set OPEN=1 where id<=11");
             g.SetPref("NowDungeon", "11");
             g.PlayFromTitle("text " + B + "/BOSS", "text " + B + "/enemyHP", "repeat 45 tap Train/bg3", "wait 2",
@@ -69,9 +65,8 @@ public class MainTests
     [Fact]
     public void SpecialAttackShowsItsNameAndDealsFiveTimesTheDamage()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update Hero set Skill1Lv=60 where id=1");
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 1.5", "text CutIn/TCanvas/Text", "wait 3", "text Score/txtGold");
             Assert.Equal("卫兵的荣耀", g.Shown("CutIn/TCanvas/Text"));
@@ -86,9 +81,8 @@ public class MainTests
     [Fact]
     public void ChestAddsAnItem()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update Hero set Sch=100 where id=1");
             g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4", "text Canvas/MsgPanel/Text");
             Assert.EndsWith("Lv1 把 得到手了！", g.Shown("Canvas/MsgPanel/Text"));
@@ -103,9 +97,8 @@ public class MainTests
     [Fact]
     public void OfflineEarningsPayEachWholeMinuteAway()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.SetPref("finishDate", DateTime.Now.AddMinutes(-61).ToBinary().ToString());
             g.PlayFromTitle("text Canvas/MsgPanel/Text", "text Score/txtGold");
             Assert.Equal("1220Gold 得到了！", g.Shown("Canvas/MsgPanel/Text"));
@@ -116,9 +109,8 @@ public class MainTests
     [Fact]
     public void EscapeAsksAndYesSavesTheLeaveTimeAndQuits()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.SetPref("finishSW", "0");
             g.PlayFromTitle("key Escape", "click DialogManager/Dialog/Button2", "find DialogManager/Dialog",
                 "key Escape", "click DialogManager/Dialog/Button1", "scene");
@@ -136,9 +128,8 @@ public class MainTests
     [Fact]
     public void ClosedFloorIsBoughtWithGoldAndFloorTenGivesItsMedal()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update enemyMasterN set OPEN=1 where id<=9");
             g.SetPref("NowDungeon", "9");
             g.PlayFromTitle("click BattleCanvas/DungeonChangeDOWN", "tap BattleCanvas/BattleScroll/Lock", "find BattleCanvas/BattleScroll/Lock",
@@ -156,16 +147,15 @@ public class MainTests
     [Fact]
     public void StoryAtTheLastFloorEndsInTheNextDimension()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update enemyMasterN set OPEN=1 where id<=560; update Hero set Atk=1000000 where id=1");
             g.SetPref("NowDungeon", "560");
             g.PlayFromTitle("click test/LenTest", "click BattleCanvas/DungeonChangeDOWN", "tap BattleCanvas/BattleScroll/Lock", "wait 2",
                 "repeat 6 tap Canvas/MsgWindow", "wait 2", "repeat 45 tap Train/bg3", "wait 3",
                 "repeat 7 tap Canvas/MsgWindow", "wait 1", "repeat 9 tap Canvas/MsgWindow", "wait 3", "scene");
             Assert.Contains("log: scene4", g.Output);
-            Assert.Equal("scene is title", g.Output.Split('\n')[g.Output.Split('\n').Length - 2].TrimEnd('\r'));
+            Assert.Equal("scene is title", g.LastLine);
             Assert.Equal("1", g.Pref("Dimengeion"));
             Assert.Equal(1, g.Int("select get from achievement where id=34"));
             Assert.Equal(1, g.Int("select count(*) from enemyMasterN where OPEN=1"));
@@ -175,9 +165,8 @@ public class MainTests
     [Fact]
     public void TrainingTapsGiveExpAndAVisitingFriendPaysGold()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update hero_skill set lv=1 where sid=49");
             g.PlayFromTitle("tap Train/bg3", "find Train/TrainHero/sword", "wait 4", "text Score/txtExp",
                 "wait 297", "find Train/friend", "wait 5.5", "text Canvas/MsgPanel/Text", "click TrainChange/Right");
@@ -194,9 +183,8 @@ public class MainTests
     [Fact]
     public void LoadingAgainKeepsTheLastFloorTheLast()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.Sql("update enemyMasterN set OPEN=1");
             g.SetPref("NowDungeon", "561");
             g.PlayFromTitle("click test/toLoading", "wait 1", "tap bg", "wait 2", "click BattleCanvas/DungeonChangeDOWN", "text " + B + "/Text");
@@ -207,9 +195,8 @@ public class MainTests
     [Fact]
     public void AdsAndDebugPanelRunFromMain()
     {
-        using (var g = new Game())
+        using (var g = Game.InMain())
         {
-            g.NewGameInMain();
             g.PlayFromTitle("click Ads", "click test/LenTest", "text Score/txtGold");
             Assert.Contains("log: ad shown (stand-in)", g.Output);
             Assert.Equal("100兆0000", g.Shown("Score/txtGold"));

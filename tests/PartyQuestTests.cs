@@ -9,8 +9,7 @@ public class PartyQuestTests
 
     static Game Recruited(int heroes)
     {
-        var g = new Game();
-        g.NewGameInMain();
+        var g = Game.InMain();
         g.Sql("update Hero set Lv=1 where id<=" + heroes);
         return g;
     }

@@ -11,8 +11,7 @@ public class UpgradeEtcTests
 
     static Game Rich(string money, string exp = "0")
     {
-        var g = new Game();
-        g.NewGameInMain();
+        var g = Game.InMain();
         g.SetPref("Money", money);
         g.SetPref("Exp", exp);
         return g;
@@ -119,7 +118,7 @@ public class UpgradeEtcTests
                 "tap Canvas/List/4", "text Canvas/Panel/Text", "tap Canvas/List/0", "key Escape", "wait 1", "scene");
             Assert.Equal("1/48", g.Shown("Canvas/TextNum"));
             Assert.Contains("Canvas/Panel/Text: Medal 5 won", g.Output);
-            Assert.Equal("scene is ETC", g.Output.TrimEnd().Split('\n')[g.Output.TrimEnd().Split('\n').Length - 1].TrimEnd('\r'));
+            Assert.Equal("scene is ETC", g.LastLine);
         }
     }
 
