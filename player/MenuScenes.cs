@@ -149,10 +149,9 @@ static partial class Scenes
                 Wire("Canvas/Panel/page/" + m, page, m);
             Wire("Canvas/btnReturn", Add<itemListReturnButton>("Canvas/btnReturn"), "Return");
             Wire("Canvas/Panel/btnSell_All", Add<ItemEquip>("Canvas/Panel/btnSell_All"), "sell_All");
-            Make("Canvas/Panel/Panel", typeof(ScrollRect));
             var scroll = Add<InfiniteScroll>("Canvas/Panel/Panel/Scroll Content");
+            Add<ScrollRect>("Canvas/Panel/Panel").content = (RectTransform)scroll.transform;
             Field(scroll, "itemPrototype", itemRow.transform);
-            Field(scroll, "instantateItemCount", 30);
             Make("Canvas/Panel/Panel/Scroll Content", typeof(ItemControllerLimited));
             Add<TestComboBox>("Canvas/Sort").comboBox = Add<ComboBox>("Canvas/Sort/ComboBox");
             Make("ItemList", typeof(ItemList));

@@ -1,7 +1,7 @@
 // The player: does the Unity host's part. It sets up the engine stand-in, registers the scenes,
 // loads Loading and runs frames, taking one command a line on standard input:
 //   wait SECONDS | frames N | tap PATH | drag PATH DX | click PATH | hold PATH SECONDS
-//   type PATH TEXT | toggle PATH on|off | slider PATH VALUE | pick PATH INDEX | key NAME
+//   type PATH TEXT | toggle PATH on|off | slider PATH VALUE | pick PATH INDEX | scroll PATH Y | key NAME
 //   text PATH | size PATH | find PATH | scene | seed N | repeat N COMMAND | pause | quit
 // PATH is as GameObject.Find takes it. It prints each scene load, each Debug.Log line and what
 // text, size, find and scene ask for, and stops at the end of its input or when the game quits.
@@ -68,6 +68,11 @@ static class Program
             case "toggle": Find(path).GetComponent<Toggle>().isOn = arg == "on"; Engine.Frame(); break;
             case "slider": Find(path).GetComponent<Slider>().value = Number(arg); Engine.Frame(); break;
             case "pick": Find(path).GetComponent<ComboBox>().OnItemClicked(int.Parse(arg)); Engine.Frame(); break;
+            case "scroll":
+                var content = Find(path).GetComponent<ScrollRect>().content;
+                content.localPosition = new Vector3(content.localPosition.x, Number(arg));
+                Engine.Frame();
+                break;
             case "key":
                 var key = (KeyCode)Enum.Parse(typeof(KeyCode), rest, true);
                 Input.SetKey(key, true);

@@ -222,6 +222,7 @@ static partial class Scenes
         Scene("main", () =>
         {
             Make("Canvas", typeof(Canvas)).transform.position = new Vector3(2000, 0);
+            Label("Canvas/Text");
             const string battle = "BattleCanvas/BattleScroll/content/0";
             Make("BattleCanvas", typeof(Canvas));
             Make(battle, typeof(Image), typeof(battle));

@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Fades the object's sprite or image from fromAlpha to toAlpha over duration seconds once Play
-/// is called. FinishFlg is 0 while the fade runs and 1 when it has ended.
+/// is called. FinishFlg is 0 while the fade runs and 1 when it has ended. A Play with the settings
+/// of the fade that is running lets it run on; other settings start a new fade.
 /// </summary>
 public class TweenAlphaSprite : MonoBehaviour
 {
@@ -13,9 +14,16 @@ public class TweenAlphaSprite : MonoBehaviour
 	public int FinishFlg = 1;
 	private float timer;
 	private bool playing;
+	private float playingFrom, playingTo, playingDuration;
 
 	public void Play ()
 	{
+		if (playing && fromAlpha == playingFrom && toAlpha == playingTo && duration == playingDuration) {
+			return;
+		}
+		playingFrom = fromAlpha;
+		playingTo = toAlpha;
+		playingDuration = duration;
 		timer = 0;
 		playing = true;
 		FinishFlg = 0;

@@ -61,6 +61,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
+        public static int FloorToInt(float v) { return (int)System.Math.Floor(v); }
     }
 
     public enum RuntimePlatform { LinuxPlayer, Android }

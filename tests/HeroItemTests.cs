@@ -50,16 +50,19 @@ public class HeroItemTests
     }
 
     [Fact]
-    public void SlotOpensTheListWhereAPickIsEquippedInPlaceOfTheOldOne()
+    public void SlotOpensTheListWhereAPickPastTheFirstRowsIsEquippedInPlaceOfTheOldOne()
     {
         using (var g = WithItems())
         {
+            // 31 stronger weapons list first, so the two lv 1 weapons are rows 31 and 32.
+            g.Sql("with recursive n(i) as (select 4 union all select i+1 from n where i<34) insert into item select i,7,3,2,0,0,0,0 from n");
             g.PlayFromTitle("click MenuIcons/Hero", "wait 1", "click Canvas/View/content/Main/List/2/ButtonHero", "wait 0.5",
-                "click " + S + "/Equip/Weapon", "wait 1", "scene", "text " + L + "/0/Text", "find " + L + "/1/btn",
-                "click " + L + "/0/btn", "wait 1", "text " + S + "/Equip/Weapon/itenName");
+                "click " + S + "/Equip/Weapon", "wait 1", "scene", "find " + L + "/31", "scroll Canvas/Panel/Panel 2400",
+                "text " + L + "/31/Text", "find " + L + "/32/btn", "click " + L + "/31/btn", "wait 1", "text " + S + "/Equip/Weapon/itenName");
             Assert.Contains("scene is ItemList", g.Output);
-            Assert.Equal("Weapon 5 Lv1", g.Shown(L + "/0/Text"));
-            Assert.Equal("missing", g.Shown(L + "/1/btn"));
+            Assert.Contains(L + "/31: missing", g.Output);
+            Assert.Equal("Weapon 5 Lv1", g.Shown(L + "/31/Text"));
+            Assert.Equal("missing", g.Shown(L + "/32/btn"));
             Assert.Equal("Weapon 5Lv:1", g.Shown(S + "/Equip/Weapon/itenName"));
             Assert.Equal(1, g.Int("select Weapon from Hero where id=2"));
             Assert.Equal("2,0", g.Sql("select (select equip from item where id=1)||','||(select equip from item where id=2)"));

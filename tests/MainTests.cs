@@ -84,8 +84,9 @@ public class MainTests
         using (var g = Game.InMain())
         {
             g.Sql("update Hero set Sch=100 where id=1");
-            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4", "text Canvas/MsgPanel/Text");
+            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 4", "text Canvas/MsgPanel/Text", "wait 2", "find chest(Clone)");
             Assert.EndsWith("Lv1 把 得到手了！", g.Shown("Canvas/MsgPanel/Text"));
+            Assert.Equal("missing", g.Shown("chest(Clone)"));
             Assert.Equal(1, g.Int("select count(*) from item"));
             g.Sql("update enemyMasterN set OPEN=1; update Hero set Atk=1000000 where id=1");
             g.SetPref("NowDungeon", "561");
@@ -197,9 +198,12 @@ public class MainTests
     {
         using (var g = Game.InMain())
         {
-            g.PlayFromTitle("click Ads", "click test/LenTest", "text Score/txtGold");
+            g.PlayFromTitle("click Ads", "click test/LenTest", "text Score/txtGold", "click test/deleteDataBase", "text Canvas/Text");
             Assert.Contains("log: ad shown (stand-in)", g.Output);
             Assert.Equal("100兆0000", g.Shown("Score/txtGold"));
+            Assert.Equal("DataBase Check Success", g.Shown("Canvas/Text"));
+            Assert.Equal(14, g.Int("select count(*) from sqlite_master where name in ('accesory','armor','globe','helm','Party','Quest'," +
+                "'shield','shoes','weapon','Hero','skill','item','guild_Name','guild_hero')"));
         }
     }
 }
