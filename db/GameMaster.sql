@@ -21,8 +21,8 @@ CREATE TABLE skill_master (id INTEGER PRIMARY KEY, name TEXT, desc TEXT, num INT
 WITH RECURSIVE s(n) AS (SELECT 1 UNION ALL SELECT n + 1 FROM s WHERE n < 48)
 INSERT INTO skill_master SELECT n, 'Skill ' || n, 'Raises attack, defence or search', n, 100 * n, 50,
   CASE n % 3 WHEN 0 THEN 50 ELSE 0 END, CASE n % 3 WHEN 1 THEN 50 ELSE 0 END, CASE n % 3 WHEN 2 THEN 50 ELSE 0 END FROM s;
-INSERT INTO skill_master VALUES (49, 'Training', 'More exp for each tap', 49, 100, 100, 0, 0, 0),
-  (50, 'Self training', 'Exp comes by itself, faster with each level', 50, 500, 100, 0, 0, 0),
+INSERT INTO skill_master VALUES (49, 'Training', 'More exp for each tap; from Lv1 exp also comes by itself', 49, 100, 100, 0, 0, 0),
+  (50, 'Self training', 'Exp comes by itself faster with each level, once Training is Lv1', 50, 500, 100, 0, 0, 0),
   (51, 'Auto move', 'The party walks by itself', 51, 1000, 1, 0, 0, 0),
   (52, 'Dimension move', 'Start over in the next dimension', 52, 1000000, 1, 0, 0, 0);
 

@@ -58,10 +58,10 @@ public class SkillLvUp : MonoBehaviour
         }
     }
     /// <summary>
-    /// Buys levels one at a time, up to ten, rechecking the growing cost on each pass, then plays
-    /// the sound, effect, database write and save once if at least one level was bought. For
-    /// example, 300 gold at a cost of 100 buys levels at 100 and 120, leaving 80, which is short of
-    /// 144. Skill id 52 gets no special handling here.
+    /// Buys levels one at a time, up to ten and while below the skill's max, rechecking the growing
+    /// cost on each pass, then plays the sound, effect, database write and save once if at least
+    /// one level was bought. For example, 300 gold at a cost of 100 buys levels at 100 and 120,
+    /// leaving 80, which is short of 144. Skill id 52 gets no special handling here.
     /// </summary>
     public void SkillUP10()
     {
@@ -80,7 +80,7 @@ public class SkillLvUp : MonoBehaviour
                 {
                     int gids = int.Parse(Prefab.name);
                     int Lv = ScrollController.SkillLv[gids];
-                    if (Lv <= 100)
+                    if (Lv < ScrollController.SkillMax[gids])
                     {
 
                         General.AddMoney(-need_gold);

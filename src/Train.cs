@@ -211,7 +211,8 @@ public class Train : MonoBehaviour
 			switch (talkstate) {
 			case 0:
 				// Integer Random.Range excludes its upper bound, so talknum is 3 or 4. The friend
-				// is picked from hero ids 1 to 63, leaving out the current training hero.
+				// is picked from hero ids 1 to 63, leaving out the current training hero; hero id n's
+				// sprites are row n - 1 of General.heros.
 				talknum = Random.Range (3, 5);
 				talking = false;
 				i = 0;
@@ -222,7 +223,7 @@ public class Train : MonoBehaviour
 						sakutyou.Add(t);
 					}
 				}
-				int heroid = sakutyou [Random.Range (0, sakutyou.Count)];
+				int heroid = sakutyou [Random.Range (0, sakutyou.Count)] - 1;
 				
 				trainstate = Train_State.talk;
 				TweenMove = 0;

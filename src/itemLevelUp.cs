@@ -39,6 +39,7 @@ public class itemLevelUp : MonoBehaviour {
             {
                 General.AddMoney(-money);
                 up();
+                Refresh();
                 flg = true;
             }
         }

@@ -169,11 +169,13 @@ public class MainTests
         using (var g = Game.InMain())
         {
             g.Sql("update hero_skill set lv=1 where sid=49");
-            g.PlayFromTitle("tap Train/bg3", "find Train/TrainHero/sword", "wait 4", "text Score/txtExp",
-                "wait 297", "find Train/friend", "wait 5.5", "text Canvas/MsgPanel/Text", "click TrainChange/Right");
+            // Seed 55 draws hero 63 as the friend, the last row of the hero sprites; the friend leaves after paying.
+            g.PlayFromTitle("tap Train/bg3", "find Train/TrainHero/sword", "wait 4", "text Score/txtExp", "seed 55",
+                "wait 297", "find Train/friend", "wait 5.5", "text Canvas/MsgPanel/Text", "wait 3", "find Train/friend", "click TrainChange/Right");
             Assert.Equal("found", g.Shown("Train/TrainHero/sword"));
             Assert.Equal("3", g.Shown("Score/txtExp"));
-            Assert.Equal("found", g.Shown("Train/friend"));
+            Assert.Contains("Train/friend: found", g.Output);
+            Assert.Equal("missing", g.Shown("Train/friend"));
             var paid = g.Shown("Canvas/MsgPanel/Text");
             Assert.EndsWith("Gold 得到了！", paid);
             Assert.InRange(int.Parse(paid.Substring(0, paid.IndexOf('G'))), 16, 24);

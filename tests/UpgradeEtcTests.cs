@@ -47,6 +47,13 @@ public class UpgradeEtcTests
             Assert.Equal("11,1", g.Sql("select (select lv from hero_skill where sid=49)||','||(select lv from hero_skill where sid=51)"));
             Assert.Equal(1, g.Int("select get from achievement where id=46"));
             Assert.Equal("5810", g.Shown("Score/txtGold"));
+            // +10 stops at the skill's max: hero 1's Skill 1 (row 4, max 50) from Lv45; skill 50's text names what turns it on.
+            g.SetPref("Money", "10000000");
+            g.Sql("update hero_skill set lv=45 where hid=1 and sid=(select Skill1id from Hero where id=1)");
+            g.PlayFromTitle("click MenuIcons/Skill", "wait 1", "click " + K + "4/btnLvUP10", "text " + K + "4/TextName", "text " + K + "1/TextDesc");
+            Assert.Equal("Skill 1 Lv:50", g.Shown(K + "4/TextName"));
+            Assert.Equal(50, g.Int("select lv from hero_skill where hid=1 and sid=(select Skill1id from Hero where id=1)"));
+            Assert.EndsWith("once Training is Lv1", g.Shown(K + "1/TextDesc"));
         }
     }
 
@@ -84,6 +91,8 @@ public class UpgradeEtcTests
             Assert.Equal("Helm 7 Lv11", g.Shown(P + "ItemUpGrade/Content/0/Text"));
             Assert.Equal("2,2;11,30", g.Sql("select (select lv||','||plus from item where id=1)||';'||(select lv||','||plus from item where id=2)"));
             Assert.Equal("missing", g.Shown(P.TrimEnd('/')));
+            // Lv1 +1 costs 500; Lv1 +10 costs 500, 600, 720 ... 2575, as ten +1 presses do.
+            Assert.Equal("86536", g.Pref("Money"));
         }
     }
 
