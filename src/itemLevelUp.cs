@@ -46,7 +46,6 @@ public class itemLevelUp : MonoBehaviour {
         if (flg == true)
         {
             Effect();
-            Refresh();
             General.SavePrefs();
         }
     }
