@@ -128,7 +128,7 @@ public class ItemEquip : MonoBehaviour {
 		tempMoneyNum.Clear ();
 		for (num = 0; num < ItemControllerLimited.itemid.Count; num++) {
 			targetObject = GameObject.Find ("Canvas/Panel/Panel/Scroll Content/" + num);
-			if (targetObject.transform.FindChild ("ToggleSell").GetComponent<Toggle> ().isOn) {
+			if (targetObject != null && targetObject.transform.FindChild ("ToggleSell").GetComponent<Toggle> ().isOn) {
 				selectedCounter++;
 				tempMoneyNum.Add(new BigInteger(targetObject.transform.FindChild("sellMoney").GetComponent<Text>().text));
 				ItemControllerLimited.sellIds.Add (int.Parse (targetObject.transform.FindChild ("id").GetComponent<Text> ().text));
