@@ -174,7 +174,7 @@ public class General : MonoBehaviour {
 
 	public static void GetHeroAttack(int partyID) {
 		SqliteDatabase sqlDB = new SqliteDatabase ("GameMaster.db");
-		string query = "select * from Party";
+		string query = "select * from Party where id=" + partyID;
 		DataTable dt = sqlDB.ExecuteQuery (query);
 		List<int> heros = new List<int>();
 		foreach (DataRow n in dt.Rows) {
@@ -199,12 +199,18 @@ public class General : MonoBehaviour {
 				heros.Add ((int)n["p5"]);
 			}
 		}
-		atk = new BigInteger("0");
-		def = new BigInteger("0");
-		sch = new BigInteger("0");
+		BigInteger partyAtk = new BigInteger("0");
+		BigInteger partyDef = new BigInteger("0");
+		BigInteger partySch = new BigInteger("0");
 		foreach (var h in heros) {
 			GetStatus (h);
+			partyAtk += atk;
+			partyDef += def;
+			partySch += sch;
 		}
+		atk = partyAtk;
+		def = partyDef;
+		sch = partySch;
 	}
 
 	//-- アタック、ディフェンス、スキルの取得
@@ -450,11 +456,10 @@ public class General : MonoBehaviour {
 			query = "update achievement set get=1 where id=" + id; 
 			sqlDBs.ExecuteQuery(query);
 			
+			GameObject msgCanvas = (GameObject)Resources.Load ("Prefab/msgCanvas");
+			
+			GameObject o = Instantiate (msgCanvas);
 		}
-		
-		GameObject msgCanvas = (GameObject)Resources.Load ("Prefab/msgCanvas");
-		
-		GameObject o = Instantiate (msgCanvas);
 	}
 
 	public static int GetItemAchievement(int type,int id) {

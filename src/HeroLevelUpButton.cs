@@ -98,7 +98,8 @@ public class HeroLevelUpButton : MonoBehaviour {
 					int get = 0;
 					int ct = 0;
 					foreach(DataRow d in dt.Rows) {
-						ct = (int)d["ct"];
+						// This hero's level 99 is saved only after up() returns, so it is counted here.
+						ct = (int)d["ct"] + 1;
 						if (ct == 10) {
 						query = "select get from achievement where id=40";
 						dt = sqlDB.ExecuteQuery (query);

@@ -15,7 +15,7 @@ public class HeroStatus : MonoBehaviour {
 	void Update () 
 	{
 		if(Application.platform==RuntimePlatform.Android)
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Return ();
 		}
@@ -29,9 +29,7 @@ public class HeroStatus : MonoBehaviour {
 			General.PartyToHeroStatus=0;
 			SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("party" , 0.1f);
 		}
-
-
-		if (Application.loadedLevelName == "hero" && General.PartyToHeroStatus==0) {
+		else if (Application.loadedLevelName == "hero" && General.PartyToHeroStatus==0) {
 			GameObject.Find ("tutorial_main").GetComponent<tutorialButtonShowHide> ().showStatus = 0;
 						GameObject contentObj = GameObject.Find ("Canvas/View/content");
 			iTween.MoveTo (contentObj, iTween.Hash ("x", 0, "time", 0.3f));

@@ -123,6 +123,7 @@ public class Item : MonoBehaviour {
 			// 売れる。
 			btn.gameObject.SetActive(false);
 			btnSell.gameObject.SetActive(true);
+			tglSell.gameObject.SetActive(true);
 			kosuu = kosuu + "  售卖额：" + General.StringFormat (sell_money);
 			sellMoney.text = "" + sell_money;
 		} else {

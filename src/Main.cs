@@ -155,7 +155,7 @@ public class Main : MonoBehaviour {
 			_past=System.Math.Floor(_past/60); //分に変更
 			BigInteger time=new BigInteger(string.Empty +_past);
 
-			if(time>0){
+			if(time>0 && General.TotalAtk>0){
 				//求める分数
 				BigInteger mintime=General.EnemyHP[General.NowDungeon-1]/General.TotalAtk;
 				if(mintime<=0) mintime =1;

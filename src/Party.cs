@@ -174,6 +174,7 @@ public class Party : MonoBehaviour
     {
         if ((Application.platform == RuntimePlatform.Android)
             && Input.GetKey(KeyCode.Escape)
+            && SceneChangeList.SceneChangeArray.Count > 0
             && SceneChangeList.SceneChangeArray[SceneChangeList.SceneChangeArray.Count - 1] == "quest") //戻る
         {
             SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("quest", 0.2f);

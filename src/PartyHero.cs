@@ -13,6 +13,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
     public float _intervalAction = 0.2f;
     public bool _callEventFirstPress;
     private float _nextTime = 0f;
+    private float _pressedTime = 0f;
 	private RectTransform prefab;
 	private int GuildNumCount;
 	private List<string> GuildNames = new List<string>();
@@ -30,7 +31,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
     // Update is called once per frame
     void Update () {
 		if(LongTouchFlg == 0){
-	        if (_pressed && _nextTime < Time.realtimeSinceStartup) {
+	        if (_pressed && _pressedTime + _nextTime < Time.realtimeSinceStartup) {
             	_onLongPress.Invoke();
 	            _nextTime += _intervalAction;
 				if(_nextTime >= LongTouchTime){
@@ -43,9 +44,9 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			string tmpnum = transform.parent.name;
 			int tmpint = int.Parse(tmpnum);
 			GameObject ParentObj = (GameObject)GameObject.Find( "Canvas 1/HeroDesc" );
-			ParentObj.GetComponent<Image>().color = new Color( 231f, 255f, 255f, 240f );
+			ParentObj.GetComponent<Image>().color = new Color( 231f / 255f, 1f, 1f, 240f / 255f );
 			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().text = "所属行会 [\r" + General.guildName[tmpint-1] + "]";
-			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().color = new Color( 0f, 0f, 0f, 255f );
+			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().color = new Color( 0f, 0f, 0f, 1f );
 			if( transform.parent.FindChild( "Pt" ).GetComponent<Text>().text == string.Empty ) {
 			} else{
 				float fw, moveX;
@@ -70,6 +71,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
     {
 		if(Party.onCondition == 0){
 	        _pressed = true;
+	        _pressedTime = Time.realtimeSinceStartup;
     	    if (_callEventFirstPress)
         	{
             	_onLongPress.Invoke();
@@ -92,7 +94,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			flg = 1;
 		}
 		// ちょっとした長さで押したかどうかを判定
-		if( _nextTime < LongTouchTime ) {
+		if( _nextTime < LongTouchTime && Party.onCondition == 0 ) {
 			int tmpFlg = 0;
 			int checkFlg = 0;
 			int tmpid = 0;
@@ -251,7 +253,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		foreach (DataRow valuesRow in valuesTable.Rows) {
 			tmpParty.Add( ( int )valuesRow["id"] );
 		}
-		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=2))";
+		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + tmpCnt + "))";
 		valuesTable = sqlDB.ExecuteQuery( sqlselect );
 		int tmpmaster = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {

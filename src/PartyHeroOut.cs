@@ -104,7 +104,7 @@ public class PartyHeroOut : MonoBehaviour {
 		foreach (DataRow valuesRow in valuesTable.Rows) {
 			tmpParty.Add( ( int )valuesRow["id"] );
 		}
-		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=2))";
+		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + tmpCnt + "))";
 		valuesTable = sqlDB.ExecuteQuery( sqlselect );
 		int tmpmaster = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {

@@ -102,7 +102,7 @@ public class QuestConfirm : MonoBehaviour {
 		gameObject.transform.FindChild ("Def").GetComponent<Text> ().text = "防御力：" + General.TotalDef/100;
 		gameObject.transform.FindChild ("Sch").GetComponent<Text> ().text = "探索力：" + General.TotalSch/100;
 		
-		int Sctime = int.Parse("" + General.TotalSch)/100;
+		double Sctime = (double)(General.TotalSch/100);
 		int cnh,cnm,cns;
 		string[] sp = Time.Split (":"[0]);
 		cnh = int.Parse (sp [0]);

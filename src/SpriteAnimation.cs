@@ -1,7 +1,8 @@
 /*
  * Shows the sprites in clips in turn on the attached SpriteRenderer, advancing one frame each time
  * interval seconds build up. After the last frame it wraps to the first if isLoop is set;
- * otherwise it holds the last frame and sets isFinish, which other code can poll.
+ * otherwise it holds the last frame, calls onFinished once (which destroys the object when
+ * destroyOnFinished is set) and sets isFinish, which other code can poll.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -35,10 +36,6 @@ public class SpriteAnimation : MonoBehaviour {
 	void Start () {
 		currentClip = 0;
 		isFinish = false;
-
-		if (onFinished != null) {
-			onFinished();
-		}
 	}
 
 	void Update(){
@@ -61,6 +58,9 @@ public class SpriteAnimation : MonoBehaviour {
 			}
 			else {
 				currentClip = clips.Count - 1;
+				if (!isFinish && onFinished != null) {
+					onFinished();
+				}
 				isFinish=true;
 			}
 		}

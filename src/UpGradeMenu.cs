@@ -17,7 +17,7 @@ public class UpGradeMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Application.platform == RuntimePlatform.Android){
-			if(Input.GetKey(KeyCode.Escape)){
+			if(Input.GetKeyDown(KeyCode.Escape)){
 				SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
 				GameObject content = GameObject.Find("Canvas/View/content");
 				GameObject lvUpContent = GameObject.Find("Canvas/View/content/LvUpContents");

@@ -294,7 +294,7 @@ public class chest : MonoBehaviour
                     resrank = 5;
                     break;
             }
-            int restemp = UnityEngine.Random.Range(1, 12);
+            int restemp = UnityEngine.Random.Range(1, 13);
             if (restemp >= 10)
             {
                 resrank = 1;

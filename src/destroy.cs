@@ -42,6 +42,9 @@ public class destroy : MonoBehaviour {
     }
 
     void OnApplicationPause( bool pauseStatus ) {
+        // Only going to the background leaves the game; the call on resuming, and the one each
+        // script gets as it starts, leave it running.
+        if( !pauseStatus ) return;
         General.SavePrefs();
         PlayerPrefs.SetInt("finishSW", 1);
         DateTime dt = DateTime.Now;

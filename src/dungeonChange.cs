@@ -44,6 +44,7 @@ public class dungeonChange : MonoBehaviour {
 
 	void OnMouseUp() {
         touch = false;
+        Move = 0;
     }
 
     public void Slider_Change () {
@@ -66,11 +67,6 @@ public class dungeonChange : MonoBehaviour {
             {
                 General.NowDungeon = 1;
             }
-            GameObject LockPanel = GameObject.Find("BattleCanvas/BattleScroll/Lock");
-            if (LockPanel != null)
-            {
-                Destroy(LockPanel.gameObject);
-            }
             DungeonChange ();
         }
     }
@@ -89,8 +85,12 @@ public class dungeonChange : MonoBehaviour {
     }
 
     public void DungeonChange () {
+        GameObject oldLock = GameObject.Find("BattleCanvas/BattleScroll/Lock");
+        if (oldLock != null)
+        {
+            Destroy(oldLock.gameObject);
+        }
         GameObject.Find("BattleCanvas/DungeonChangeUP").gameObject.transform.localPosition = new Vector3(152, 172.6f);
-        Move = 0;
         battle b = GameObject.Find("BattleCanvas/BattleScroll/content/0").GetComponent<RectTransform >().GetComponent<battle>();
         string str = string.Empty;
         if (General.Dimengeion > 0)

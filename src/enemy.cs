@@ -137,7 +137,7 @@ public class enemy : MonoBehaviour {
         hp = hpMax;
         rare = 0;
         int ran = UnityEngine.Random.Range(0, 1000);
-        int total = 1 + int.Parse("" + General.TotalSch) / 100;
+        BigInteger total = 1 + General.TotalSch / 100;
 
         if (ran <= total)
         {
@@ -153,6 +153,12 @@ public class enemy : MonoBehaviour {
         {
             rare = 0;
             hpMax = General.EnemyHP[fieldid];
+            hp = hpMax;
+        }
+        // BOSS, as in LoadEnemy
+        if (fieldid % 10 == 0 && fieldid > 0)
+        {
+            hpMax *= 5;
             hp = hpMax;
         }
         tweenAlpha.fromAlpha = 0f;

@@ -43,6 +43,7 @@ public class fade : MonoBehaviour {
         case FADE_STATE.FADE_WAIT :
             currentTime += Time.deltaTime ;
             if ( currentTime > waittime ) {
+                currentTime -= waittime ;
                 fadeState = FADE_STATE.FADE_OUT ;
             }
             break ;

@@ -34,9 +34,9 @@ public class itemLevelUp : MonoBehaviour {
         for (int i = 0; i < 10; i++)
         {
             BigInteger money = new BigInteger(g.transform.FindChild("TextGold").GetComponent<Text>().text);
-            SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
             if (General.Money >= money)
             {
+                SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
                 General.AddMoney(-money);
                 up();
                 Refresh();

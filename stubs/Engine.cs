@@ -319,6 +319,8 @@ namespace UnityEngine
             if (awoken) return;
             awoken = true;
             Invoke("Awake");
+            // As in Unity, each script gets OnApplicationPause(false) as it starts, after Awake.
+            Invoke("OnApplicationPause", false);
         }
 
         public Coroutine StartCoroutine(string method, object value = null)

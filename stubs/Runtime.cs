@@ -26,7 +26,7 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static Touch[] touches = new Touch[0];
         static bool down, held, up, nextDown, nextUp;
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         static GameObject mouseTarget;
         internal static bool OverUI;
 
@@ -40,7 +40,7 @@ namespace UnityEngine
         }
         public static void Move(Vector3 position) { mousePosition = position; }
         public static void Release() { nextUp = true; }
-        public static void SetKey(KeyCode key, bool pressed) { if (pressed) keys.Add(key); else keys.Remove(key); }
+        public static void SetKey(KeyCode key, bool pressed) { if (!pressed) keys.Remove(key); else if (keys.Add(key)) keysDown.Add(key); }
 
         internal static void BeginFrame()
         {
@@ -48,7 +48,7 @@ namespace UnityEngine
             if (down) held = true;
             if (up) held = false;
         }
-        internal static void EndFrame() { if (up) OverUI = false; down = up = false; }
+        internal static void EndFrame() { if (up) OverUI = false; down = up = false; keysDown.Clear(); }
 
         internal static void DispatchMouse()
         {
@@ -66,6 +66,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
     }
 
     public static class Application

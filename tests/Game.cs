@@ -92,7 +92,7 @@ public sealed class Game : IDisposable
     public static Game InMain()
     {
         var g = new Game();
-        g.Play("wait 1", "tap bg", "wait 2", "click MenuIcons/Home", "wait 1", "repeat 6 tap Canvas/MsgWindow", "wait 2");
+        g.Play("wait 1", "tap bg", "wait 2", "click MenuIcons/Home", "wait 1", "repeat 7 tap Canvas/MsgWindow", "wait 2");
         return g;
     }
 

@@ -153,7 +153,7 @@ public class MainTests
             g.Sql("update enemyMasterN set OPEN=1 where id<=560; update Hero set Atk=1000000 where id=1");
             g.SetPref("NowDungeon", "560");
             g.PlayFromTitle("click test/LenTest", "click BattleCanvas/DungeonChangeDOWN", "tap BattleCanvas/BattleScroll/Lock", "wait 2",
-                "repeat 6 tap Canvas/MsgWindow", "wait 2", "repeat 45 tap Train/bg3", "wait 3",
+                "repeat 7 tap Canvas/MsgWindow", "wait 2", "repeat 45 tap Train/bg3", "wait 3",
                 "repeat 7 tap Canvas/MsgWindow", "wait 1", "repeat 9 tap Canvas/MsgWindow", "wait 3", "scene");
             Assert.Contains("log: scene4", g.Output);
             Assert.Equal("scene is title", g.LastLine);

@@ -17,7 +17,7 @@ public class StartTests
         using (var g = new Game())
         {
             g.Play("wait 1", "tap bg", "wait 2", "scene", "find Canvas/ScrollView/content/0/Heros/1",
-                "click MenuIcons/Home", "wait 1", "repeat 6 tap Canvas/MsgWindow", "wait 3",
+                "click MenuIcons/Home", "wait 1", "repeat 7 tap Canvas/MsgWindow", "wait 3",
                 "repeat 45 tap Train/bg3", "wait 5", "text Score/txtGold", "scene");
             Assert.Contains("scene: title", g.Output);
             Assert.Contains("scene is party", g.Output);

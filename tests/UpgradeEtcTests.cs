@@ -107,7 +107,7 @@ public class UpgradeEtcTests
             g.Sql("update enemyMasterN set OPEN=1 where id<=5");
             g.PlayFromTitle("click MenuIcons/Etc", "wait 1", "click ETCMenu/btnReset", "click DialogManager/Dialog/Button1", "wait 0.5",
                 "click MenuIcons/Home", "wait 1", "click Canvas 1/ScrollView/Content/1/ButtonHero", "click MenuIcons/Home", "wait 1",
-                "find Canvas/MsgWindow", "repeat 6 tap Canvas/MsgWindow", "wait 2", "click BattleCanvas/DungeonChangeDOWN",
+                "find Canvas/MsgWindow", "repeat 7 tap Canvas/MsgWindow", "wait 2", "click BattleCanvas/DungeonChangeDOWN",
                 "find BattleCanvas/BattleScroll/Lock", "quit");
             Assert.Equal("found", g.Shown("Canvas/MsgWindow"));
             Assert.Equal("found", g.Shown("BattleCanvas/BattleScroll/Lock"));
