@@ -105,7 +105,7 @@ static class Program
     }
 
     /// <summary>A touch on an object, its 2D collider above all: pressed at its centre, moved by
-    /// dx, released.</summary>
+    /// dx and held there a frame, as a swipe is, released.</summary>
     static void Tap(GameObject target, float dx)
     {
         var c = target.GetComponent<Collider2D>();
@@ -115,6 +115,7 @@ static class Program
         if (dx != 0)
         {
             Input.Move(at + new Vector3(dx, 0));
+            Engine.Frame();
             Engine.Frame();
         }
         Input.Release();

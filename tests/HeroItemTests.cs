@@ -105,12 +105,13 @@ public class HeroItemTests
     {
         using (var g = WithItems())
         {
-            // Nine more weapons: 11 outrun the list's 9 rows; scrolled by two rows, rows 2 to 10 show items 4 to 12.
+            // Nine more weapons: 11 outrun the list's 9 rows; scrolled by two rows, rows 2 to 10 show items 4 to 12,
+            // row 10 in the row that showed the worn item 2.
             g.Sql("with recursive n(i) as (select 4 union all select i+1 from n where i<12) insert into item select i,7,5,1,0,0,0,0 from n");
             g.PlayFromTitle("click MenuIcons/Etc", "wait 1", "click ETCMenu/ETC_ItemList", "wait 1", "find " + L + "/1/btnSell",
                 "click Canvas/Panel/btnSell_All", "find Canvas/sellDialog",
                 "click " + L + "/0/btnSell", "text Canvas/sellDialog/Text", "click Canvas/sellDialog/Cancel", "wait 0.1", "find Canvas/sellDialog",
-                "scroll Canvas/Panel/Panel 200", "toggle " + L + "/2/ToggleSell on", "toggle " + L + "/9/ToggleSell on",
+                "scroll Canvas/Panel/Panel 200", "toggle " + L + "/2/ToggleSell on", "toggle " + L + "/9/ToggleSell on", "toggle " + L + "/10/ToggleSell on",
                 "click Canvas/Panel/btnSell_All", "text Canvas/sellDialog/sellName", "text Canvas/sellDialog/Text", "click Canvas/sellDialog/OK",
                 "wait 0.5", "click Canvas/Panel/page/selectHelm", "wait 0.5", "click " + L + "/0/btnSell", "click Canvas/sellDialog/OK", "wait 0.5",
                 "click Canvas/btnReturn", "wait 0.5", "click Canvas/btnReturn", "wait 0.5", "click Canvas/btnReturn", "wait 0.5",
@@ -119,10 +120,10 @@ public class HeroItemTests
             Assert.Equal("missing", g.Shown(L + "/1/btnSell"));
             Assert.Equal(2, g.Output.Split('\n').Count(l => l.TrimEnd('\r') == "Canvas/sellDialog: missing"));
             Assert.Contains("Canvas/sellDialog/Text: 300G\\n确定要卖掉吗？", g.Output);
-            Assert.Equal("2 个物品选择", g.Shown("Canvas/sellDialog/sellName"));
-            Assert.Equal("合计600G\\n确定要卖掉吗？", g.Shown("Canvas/sellDialog/Text"));
-            Assert.Equal("1,2,5,6,7,8,9,10,12", string.Join(",", g.Sql("select group_concat(id) from item")));
-            Assert.Equal("900", g.Shown("Score/txtGold"));
+            Assert.Equal("3 个物品选择", g.Shown("Canvas/sellDialog/sellName"));
+            Assert.Equal("合计900G\\n确定要卖掉吗？", g.Shown("Canvas/sellDialog/Text"));
+            Assert.Equal("1,2,5,6,7,8,9,10", string.Join(",", g.Sql("select group_concat(id) from item")));
+            Assert.Equal("1200", g.Shown("Score/txtGold"));
         }
     }
 

@@ -59,6 +59,9 @@ public class MainTests
             Assert.Equal("HP:85250", g.Shown(B + "/enemyHP"));
             Assert.Contains(B + "/counter: found", g.Output);
             Assert.Equal("missing", g.Shown(B + "/counter"));
+            g.Sql("update Hero set Atk=100000 where id=1");
+            g.PlayFromTitle("repeat 45 tap Train/bg3", "wait 2", "text " + B + "/enemyHP");
+            Assert.Equal("HP:85250", g.Shown(B + "/enemyHP"));
         }
     }
 
@@ -120,8 +123,9 @@ public class MainTests
             Assert.Equal("1", g.Pref("finishSW"));
             Assert.True(DateTime.Now - DateTime.FromBinary(long.Parse(g.Pref("finishDate"))) < TimeSpan.FromMinutes(1));
             g.SetPref("finishSW", "0");
-            g.PlayFromTitle("pause", "scene");
-            Assert.DoesNotContain("scene is", g.Output);
+            g.PlayFromTitle("scene", "pause", "scene");
+            Assert.Contains("scene is main", g.Output);
+            Assert.StartsWith("log: finish/", g.LastLine);
             Assert.Equal("1", g.Pref("finishSW"));
         }
     }
@@ -135,11 +139,13 @@ public class MainTests
             g.SetPref("NowDungeon", "9");
             g.PlayFromTitle("click BattleCanvas/DungeonChangeDOWN", "tap BattleCanvas/BattleScroll/Lock", "find BattleCanvas/BattleScroll/Lock",
                 "click test/LenTest", "tap BattleCanvas/BattleScroll/Lock", "wait 2", "find BattleCanvas/BattleScroll/Lock",
-                "text " + B + "/Text", "slider Canvas/Slider_dungeon 3", "text " + B + "/Text");
+                "text " + B + "/Text", "slider Canvas/Slider_dungeon 3", "text " + B + "/Text", "drag BattleCanvas/DungeonChangeUP 100",
+                "text " + B + "/Text");
             Assert.Contains("BattleCanvas/BattleScroll/Lock: found", g.Output);
             Assert.Equal("missing", g.Shown("BattleCanvas/BattleScroll/Lock"));
             Assert.Contains(B + "/Text: 场景 10", g.Output);
-            Assert.Equal("场景 3", g.Shown(B + "/Text"));
+            Assert.Contains(B + "/Text: 场景 3", g.Output);
+            Assert.Equal("场景 2", g.Shown(B + "/Text"));
             Assert.Equal(1, g.Int("select OPEN from enemyMasterN where id=10"));
             Assert.Equal(1, g.Int("select get from achievement where id=28"));
         }

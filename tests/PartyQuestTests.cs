@@ -17,16 +17,20 @@ public class PartyQuestTests
     [Fact]
     public void TapsPutHeroesInAndOutOfThePartyAndGuildMatesShowTheirGuild()
     {
-        using (var g = Recruited(10))
+        using (var g = Recruited(19))
         {
+            // Heroes 1, 10 and 19 are guild 1: 19 out leaves two, who keep the effect. A hold shorter than the
+            // long press is a tap.
             g.PlayFromTitle("click MenuIcons/Party", "wait 1", "click " + Rows + "10/ButtonHero", "wait 0.1",
-                "text PanelCanvas/MsgPanel/Text", "find " + Frames + "0/Heros/1/effect_up", "hold " + Rows + "10/ButtonHero 6",
-                "text Canvas 1/HeroDesc/Text", "click " + Rows + "10/ButtonHero", "text " + Rows + "10/Pt",
+                "text PanelCanvas/MsgPanel/Text", "click " + Rows + "19/ButtonHero", "click " + Rows + "19/ButtonHero", "wait 0.1",
+                "find " + Frames + "0/Heros/1/effect_up", "hold " + Rows + "10/ButtonHero 6",
+                "text Canvas 1/HeroDesc/Text", "hold " + Rows + "10/ButtonHero 1", "text " + Rows + "10/Pt",
                 "repeat 5 click " + Rows + "2/ButtonHero", "click " + Rows + "3/ButtonHero", "click " + Rows + "4/ButtonHero",
                 "click " + Rows + "5/ButtonHero", "click " + Rows + "6/ButtonHero", "text " + Rows + "6/Pt");
             Assert.Equal("Guild 1", g.Shown("PanelCanvas/MsgPanel/Text"));
             Assert.Equal("found", g.Shown(Frames + "0/Heros/1/effect_up"));
             Assert.Equal("所属行会 [Guild 1]", g.Shown("Canvas 1/HeroDesc/Text"));
+            Assert.Equal("", g.Shown(Rows + "10/Pt"));
             Assert.Equal("", g.Shown(Rows + "6/Pt"));
             Assert.Equal("1,2,3,4,5", g.Sql("select p1||','||p2||','||p3||','||p4||','||p5 from Party where id=0"));
         }
@@ -65,6 +69,12 @@ public class PartyQuestTests
             var back = DateTime.ParseExact(shown, "yyyy/MM/dd HH:mm", null) - DateTime.Now;
             Assert.InRange(back.TotalMinutes, 27, 30);
             Assert.Equal("2,0", g.Sql("select p1||','||p2 from Party where id=1"));
+            // A party whose search total passes the int range comes back at once.
+            g.Sql("update Hero set Lv=1, Sch=30000000 where id=3");
+            g.PlayFromTitle("click MenuIcons/Quest", "wait 1", "click Canvas/ScrollView/Content/2", "wait 1", "click Party/Right",
+                "click " + Rows + "3/ButtonHero", "click PartyCndButton/condition", "wait 1", "text Canvas/Time");
+            back = DateTime.ParseExact(g.Shown("Canvas/Time").Substring("任务完成時間： ".Length), "yyyy/MM/dd HH:mm", null) - DateTime.Now;
+            Assert.InRange(back.TotalMinutes, -1, 0);
         }
     }
 

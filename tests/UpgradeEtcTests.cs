@@ -30,6 +30,11 @@ public class UpgradeEtcTests
             Assert.Equal(12, g.Int("select Lv from Hero where id=1"));
             Assert.Equal(1, g.Int("select get from achievement where id=37"));
             Assert.Equal("717", g.Shown("Score/txtExp"));
+            // Nine heroes at Lv99: hero 1 reaching it makes ten, medal 40.
+            g.Sql("update Hero set Lv=99 where id between 2 and 10; update Hero set Lv=98 where id=1");
+            g.SetPref("Exp", "1000000000000");
+            g.PlayFromTitle("click MenuIcons/Skill", "wait 1", "click " + H + "1/btnLvUp");
+            Assert.Equal(1, g.Int("select get from achievement where id=40"));
         }
     }
 
