@@ -24,7 +24,7 @@ public class ETCMenu : MonoBehaviour {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
 		// View type 3 is set before the load so it is already in place when the ItemList scene
 		// starts.
-		General.ItemListViewType = 3;
+		General.ItemListViewType = (int)Common.ItemListViewType.equip;
 		SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("ItemList", 0.2f);
 	}
 

@@ -47,7 +47,7 @@ public class General : MonoBehaviour {
 	public static List<Sprite> EnemySprite = new List<Sprite>();
 	public static List<BigInteger> EnemyHP = new List<BigInteger>();
 	public static List<BigInteger> EnemyPay = new List<BigInteger>();
-	public static List<BigInteger> EnemyPrise = new List<BigInteger>();
+	public static List<BigInteger> EnemyPrice = new List<BigInteger>();
 	public static List<BigInteger> EnemyAttack = new List<BigInteger>();
 	public static List<int> EnemyOpen = new List<int>();
 	public static List<int> EnemyRank = new List<int>();
@@ -164,9 +164,9 @@ public class General : MonoBehaviour {
 
 	public static void HeroLoad() {
 		for(int i=0;i<=63;i++){
-			Sprite[] sheeps = Resources.LoadAll<Sprite>("Sprite/hero/" + (i + 1));
-			for (int j = 0; j < sheeps.Length; j++) {
-				heros[i, j] = sheeps[j];
+			Sprite[] sheets = Resources.LoadAll<Sprite>("Sprite/hero/" + (i + 1));
+			for (int j = 0; j < sheets.Length; j++) {
+				heros[i, j] = sheets[j];
 			}
 		}
 		HitPoint = TotalDef;
@@ -215,9 +215,9 @@ public class General : MonoBehaviour {
 
 	//-- アタック、ディフェンス、スキルの取得
 	public static void GetStatus(int id) {
-		BigInteger Att = new BigInteger("0");
-		BigInteger Deffence = new BigInteger("0");
-		BigInteger skill = new BigInteger("0");
+		BigInteger attack = new BigInteger("0");
+		BigInteger defence = new BigInteger("0");
+		BigInteger search = new BigInteger("0");
 		string query = "select * from hero where id=" + id;
 		SqliteDatabase sqlDB = new SqliteDatabase ("GameMaster.db");
 		int weapon = 0;
@@ -235,9 +235,9 @@ public class General : MonoBehaviour {
 		int skill3lv = 0;
 		DataTable dt = sqlDB.ExecuteQuery (query);
 		foreach (DataRow d in dt.Rows) {
-			Att = new BigInteger("" + d["Atk"]);
-			Deffence = new BigInteger("" + d["Def"]);
-			skill = new BigInteger("" + d["Sch"]);
+			attack = new BigInteger("" + d["Atk"]);
+			defence = new BigInteger("" + d["Def"]);
+			search = new BigInteger("" + d["Sch"]);
 			weapon = (int)d["Weapon"];
 			armor = (int)d["Armor"];
 			globe = (int)d["Globe"];
@@ -253,13 +253,13 @@ public class General : MonoBehaviour {
 			skill3lv = (int)d["Skill3Lv"];
 		}
 		
-		Att = Att * 100;
+		attack = attack * 100;
 
-		Deffence = Deffence * 100;
-		skill = skill * 100;
+		defence = defence * 100;
+		search = search * 100;
 
 		
-		BigInteger weaponata = new BigInteger ("0");
+		BigInteger weaponAtk = new BigInteger ("0");
 		query = "SELECT [attack]+[plus] AS atk FROM weapon INNER JOIN (item INNER JOIN Hero ON item.id = Hero.Weapon) ON weapon.id = item.typeid WHERE Hero.id=" + id;
 		dt = sqlDB.ExecuteQuery (query);
 		foreach (DataRow d in dt.Rows) {
@@ -267,11 +267,11 @@ public class General : MonoBehaviour {
 			if (s == null) {
 				s = "" + 0;
 			}
-			weaponata = new BigInteger (s);
+			weaponAtk = new BigInteger (s);
 		}
 		
-		BigInteger globedef = new BigInteger ("0");
-		BigInteger shielddef = new BigInteger ("0");
+		BigInteger equipDef = new BigInteger ("0");
+		BigInteger equipSch = new BigInteger ("0");
 		string kind = "";
 		#region item BIG defender
 		for (int i = 1; i < 6; i++) {
@@ -298,19 +298,19 @@ public class General : MonoBehaviour {
 				int dd = 0;
 				dd = (int)d["d"];
 				if (i >= 4) {
-					shielddef = shielddef + dd;
+					equipSch = equipSch + dd;
 				} else {
-					globedef = globedef + dd;
+					equipDef = equipDef + dd;
 				}
 			}
 		}
 		#endregion
 
-		BigInteger skililv = new BigInteger ("0");
+		BigInteger skillAtk = new BigInteger ("0");
 		
-		BigInteger skility = new BigInteger ("0");
+		BigInteger skillDef = new BigInteger ("0");
 		
-		BigInteger skilliq = new BigInteger ("0");
+		BigInteger skillSch = new BigInteger ("0");
 
 		query = "SELECT Round(Sum([atk]+([atk]*([lv]*0.75)))) AS a, Round(Sum([def]+([def]*([lv]*0.75)))) AS d, Round(Sum([sch]+([sch]*([lv]*0.75)))) AS s FROM skill INNER JOIN hero_skill ON skill.id = hero_skill.sid GROUP BY hero_skill.hid HAVING hero_skill.hid=" + id;
 		dt = sqlDB.ExecuteQuery (query);
@@ -319,17 +319,17 @@ public class General : MonoBehaviour {
 			if (s == null) {
 				s = "" + 0;
 			}
-			skililv = new BigInteger (""+s);
+			skillAtk = new BigInteger (""+s);
 			s = ((double)d["d"]).ToString();
 			if (s == null) {
 				s = "" + 0;
 			}
-			skility = new BigInteger (""+s);
+			skillDef = new BigInteger (""+s);
 			s = ((double)d["s"]).ToString();
 			if (s == null) {
 				s = "" + 0;
 			}
-			skilliq = new BigInteger (""+s);
+			skillSch = new BigInteger (""+s);
 		}
 		#region acsesory Skills
 		query = "select accesory from hero where id=" + id;
@@ -346,27 +346,27 @@ public class General : MonoBehaviour {
 				if (s == null) {
 					s = "" + 0;
 				}
-				skililv += new BigInteger (""+s);
+				skillAtk += new BigInteger (""+s);
 				
 				s = ((double)i["d"]).ToString();
 				if (s == null) {
 					s = "" + 0;
 				}
-				skility += new BigInteger (""+s);
+				skillDef += new BigInteger (""+s);
 				
 				s = ((double)i["s"]).ToString();
 				if (s == null) {
 					s = "" + 0;
 				}
-				skilliq += new BigInteger (""+s);
+				skillSch += new BigInteger (""+s);
 			}
 		}
 		#endregion
 		
 		BigInteger kakusei = new BigInteger (Dimengeion * 4);
-		atk = Att + weaponata + skililv + kakusei;
-		def = Deffence + globedef + skility + kakusei;
-		sch = skill + shielddef + skilliq + kakusei;
+		atk = attack + weaponAtk + skillAtk + kakusei;
+		def = defence + equipDef + skillDef + kakusei;
+		sch = search + equipSch + skillSch + kakusei;
 	}
 	public static int SPAttackRate(int id) {
 		string query = "select Skill1Lv+Skill2Lv AS slv from hero where id=" + id;
@@ -429,13 +429,12 @@ public class General : MonoBehaviour {
 	}
 	
 	public static BigInteger roop (BigInteger a,int loop,float b) {
-		BigInteger c = (BigInteger)0;
 		b *= 100;
 		BigInteger bb = new BigInteger ("" + b);
-		c = a; 
+		BigInteger c = a;
 		for(int i=0;i<loop - 1;i++) {
 			c *= bb;
-			c /= (BigInteger)100; 
+			c /= 100;
 		}
 		return c;
 	}
@@ -550,8 +549,8 @@ public class General : MonoBehaviour {
 			var num = number % 10;
 			var num2 = int.Parse ("" + num);
 			
-			if (section == 0 && number % (BigInteger)10000 > 0) {
-				strNumber = suffixes[(int)suffixCount / 4 + suffixes2] + strNumber;
+			if (section == 0 && number % 10000 > 0) {
+				strNumber = suffixes[suffixCount / 4 + suffixes2] + strNumber;
 			}
 			
 			strNumber = suffixnums[num2] + strNumber;

@@ -4,7 +4,7 @@ public class GetExpText : MonoBehaviour {
 
 	// Use this for initialization
 	float timer;
-	float _speed = 1f;
+	float _lifetime = 1f;
 	void Start () {
 	
 	}
@@ -13,7 +13,7 @@ public class GetExpText : MonoBehaviour {
 	void Update () {
 		timer += Time.deltaTime;
 		
-		if (timer >= _speed) {
+		if (timer >= _lifetime) {
 			Destroy(gameObject);
 		} else {
 			float y = gameObject.transform.position.y;

@@ -28,9 +28,9 @@ public class HeroListContent : MonoBehaviour {
 		RectTransform childTransform = Instantiate<RectTransform>(_prefab);
 		childTransform.SetParent(contentObj.transform, false);
 		childTransform.name = "StatusContents";
-		RectTransform childTransformPapaLook = contentObj.transform.FindChild ("StatusContents").transform.GetComponent<RectTransform>();
-		float maxChildAreaWidth = childTransformPapaLook.position.x;
-		iTween.MoveTo(contentObj, iTween.Hash("x", maxChildAreaWidth * 2, "time", 0.3f));
+		RectTransform statusTransform = contentObj.transform.FindChild ("StatusContents").transform.GetComponent<RectTransform>();
+		float statusX = statusTransform.position.x;
+		iTween.MoveTo(contentObj, iTween.Hash("x", statusX * 2, "time", 0.3f));
 	}
 
 	public void PressSkillUpReturnButton()

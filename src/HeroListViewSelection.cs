@@ -6,9 +6,7 @@ public class HeroListViewSelection : MonoBehaviour {
 	void Start () {
 		if(General.ReturnView==1)
 		{
-			int PrentID = General.SelectedHero;
 			General.ItemListViewType=1;
-			General.SelectedHero = PrentID;
 
 			GameObject go = GameObject.Find("Canvas/View/content");
 			HeroListContent hlc = go.GetComponent<HeroListContent> ();

@@ -16,9 +16,9 @@ public class HeroSelect : MonoBehaviour {
 	{
 		GameObject.Find ("tutorial_main").GetComponent<tutorialButtonShowHide> ().showStatus = 1;
 		
-		int PrentID = int.Parse(transform.parent.name);
+		int heroID = int.Parse(transform.parent.name);
 		General.ItemListViewType=1;
-		General.SelectedHero = PrentID;
+		General.SelectedHero = heroID;
 		
 		GameObject go = GameObject.Find("Canvas/View/content");
 		HeroListContent hlc = go.GetComponent<HeroListContent> ();

@@ -8,9 +8,9 @@ public class HeroStatusScene : MonoBehaviour {
 		GameObject contentObj = GameObject.Find("Canvas/View/content");
 
 
-		var weaponObj = Resources.Load("Prefab/HeroStatus") as GameObject;
+		var statusObj = Resources.Load("Prefab/HeroStatus") as GameObject;
 
-		_prefab=weaponObj.GetComponent<RectTransform>();
+		_prefab=statusObj.GetComponent<RectTransform>();
 		RectTransform childTransform = Instantiate<RectTransform>(_prefab);
 		childTransform.SetParent(contentObj.transform, false);
 		

@@ -4,5 +4,5 @@ using UnityEngine.UI;
 public interface  IInfiniteScrollSetup
 {
 	void OnPostSetupItems();
-	void OnUpdateItem(int itemCount, GameObject obj);
+	void OnUpdateItem(int itemIndex, GameObject obj);
 }

@@ -51,35 +51,35 @@ public class Item : MonoBehaviour {
 		}
 	}
 
-	public void UpdateItem (int count)
+	public void UpdateItem (int index)
 	{
 		// 装備名を装備区SCENEから探して来たリストから探して来て書く。
-		if(General.SelectedItemType == 6) {
+		if(General.SelectedItemType == (int)Common.ItemType.accesory) {
 			// Accessories are stored with level 0, so their name is shown without the Lv suffix.
-			string item = "" + ItemControllerLimited.itemName [count];
+			string item = "" + ItemControllerLimited.itemName [index];
 			ItemName.text = item;
 		} else {
-			string item = "" + ItemControllerLimited.itemName [count] + " Lv" + ItemControllerLimited.itemLv [count];
+			string item = "" + ItemControllerLimited.itemName [index] + " Lv" + ItemControllerLimited.itemLv [index];
 			ItemName.text = item;
 		}
-		rank.text = "★" + ItemControllerLimited.itemrank[count];
+		rank.text = "★" + ItemControllerLimited.itemrank[index];
 
 		// The stat line depends on the type: 7 shows attack, 6 shows the skill name and level, 1
 		// to 3 show defence, and 4 and 5 show exploration.
-		string kosuu = "";
+		string statText = "";
 		// 装備のタイプによって、テキストを変更。
-        if (General.SelectedItemType == 7) {
+        if (General.SelectedItemType == (int)Common.ItemType.weapon) {
 			// 武器
-			kosuu = "攻击力:" + (ItemControllerLimited.itemNum [count]).ToString ();
-		} else if (General.SelectedItemType == 6) {
+			statText = "攻击力:" + (ItemControllerLimited.itemNum [index]).ToString ();
+		} else if (General.SelectedItemType == (int)Common.ItemType.accesory) {
 			// 飾り
-			kosuu = "技能:\r" + ItemControllerLimited.itemSkillName [count] + " Lv:" + ItemControllerLimited.itemSkillLv [count];
+			statText = "技能:\r" + ItemControllerLimited.itemSkillName [index] + " Lv:" + ItemControllerLimited.itemSkillLv [index];
 		} else if (General.SelectedItemType < 4) {
 			// 防御
-			kosuu = "防御力:" + (ItemControllerLimited.itemNum [count]).ToString ();
+			statText = "防御力:" + (ItemControllerLimited.itemNum [index]).ToString ();
 		} else {
 			// 探索
-			kosuu = "探索力:" + (ItemControllerLimited.itemNum [count]).ToString ();
+			statText = "探索力:" + (ItemControllerLimited.itemNum [index]).ToString ();
 		}
 
 
@@ -110,21 +110,20 @@ public class Item : MonoBehaviour {
 				break;
 		}
 
-		id.text = ""+ItemControllerLimited.itemid[count];
+		id.text = ""+ItemControllerLimited.itemid[index];
 		equip.text = "";
 		// The last scene in SceneChangeList sets the mode: coming from ETC or ItemList the row can
 		// be sold, otherwise it can be equipped.
 		string scene = SceneChangeList.SceneChangeArray [SceneChangeList.SceneChangeArray.Count - 1];
-		BigInteger sell_money = BigInteger.Parse("0");
 		// The price is rank times 50 plus General.roop of 250, the level and 1.2; a rank 3 item
 		// gets 150 on top of the roop term, while accessories have rank 0 and get only that term.
-		sell_money = ItemControllerLimited.itemrank [count] * 50 + General.roop(BigInteger.Parse("" + 250), ItemControllerLimited.itemLv[count], 1.2f);
+		BigInteger sell_money = ItemControllerLimited.itemrank [index] * 50 + General.roop(250, ItemControllerLimited.itemLv[index], 1.2f);
 		if (scene == "ETC" || scene == "ItemList") {
 			// 売れる。
 			btn.gameObject.SetActive(false);
 			btnSell.gameObject.SetActive(true);
 			tglSell.gameObject.SetActive(true);
-			kosuu = kosuu + "  售卖额：" + General.StringFormat (sell_money);
+			statText = statText + "  售卖额：" + General.StringFormat (sell_money);
 			sellMoney.text = "" + sell_money;
 		} else {
 			// 売れないので、装備する。
@@ -145,7 +144,7 @@ public class Item : MonoBehaviour {
 			// itemequip and itemequipHero are parallel, so index i gives the hero wearing the
 			// matching id; the loop breaks on the first match so that a later mismatch cannot hide
 			// the marker again.
-			if (ItemControllerLimited.itemid [count] == ItemControllerLimited.itemequip [i]) {
+			if (ItemControllerLimited.itemid [index] == ItemControllerLimited.itemequip [i]) {
 				// 装備されている場合は、売るボタンとか、装備するボタンを非表示に
 				tglSell.gameObject.SetActive(false);
 				btn.gameObject.SetActive(false);
@@ -162,10 +161,10 @@ public class Item : MonoBehaviour {
 			}
 		}
 
-		ItemNum.text = kosuu;
+		ItemNum.text = statText;
 		// itemSrc entries already have .png removed, because Resources.Load takes a path without
 		// the extension.
-		string src = "sprite/item/" + path + "/" + ItemControllerLimited.itemSrc[count];
+		string src = "sprite/item/" + path + "/" + ItemControllerLimited.itemSrc[index];
 		uiIcon.sprite = Resources.Load<Sprite> (src);
 	}
 }

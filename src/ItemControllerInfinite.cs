@@ -9,16 +9,15 @@ using UnityEngine.EventSystems;
 [RequireComponent (typeof(InfiniteScroll))]
 public class ItemControllerInfinite : UIBehaviour, IInfiniteScrollSetup {
 
-	//示例8
 	public void OnPostSetupItems ()
 	{
 		GetComponent<InfiniteScroll> ().onUpdateItem.AddListener (OnUpdateItem);
 		GetComponentInParent<ScrollRect> ().movementType = ScrollRect.MovementType.Unrestricted;
 	}
 		
-	public void OnUpdateItem (int itemCount, GameObject obj)
+	public void OnUpdateItem (int itemIndex, GameObject obj)
 	{
 		Item item = obj.GetComponentInChildren <Item> ();
-		item.UpdateItem (itemCount);
+		item.UpdateItem (itemIndex);
 	}
 }

@@ -228,7 +228,7 @@ public class ItemControllerLimited : MonoBehaviour, IInfiniteScrollSetup {
 					itemSrc.Add (DropItemTable);
 					itemName.Add ((string)row ["name"]);
 					itemrank.Add ((int)row ["rank"]);
-					if (General.SelectedItemType == 7) {
+					if (General.SelectedItemType == (int)Common.ItemType.weapon) {
 						// The stored stat is the base value plus plus; for example, attack 40 with
 						// plus 5 stores 45, and armour uses defence the same way.
 						itemNum.Add ((int)row ["attack"] + (int)row ["plus"]);
@@ -247,7 +247,6 @@ public class ItemControllerLimited : MonoBehaviour, IInfiniteScrollSetup {
 		}
 	}
 
-	//示例8
 	public void OnPostSetupItems ()
 	{
 		var infiniteScroll = GetComponent<InfiniteScroll> ();
@@ -261,16 +260,16 @@ public class ItemControllerLimited : MonoBehaviour, IInfiniteScrollSetup {
         myRectTransform.sizeDelta = sd;
 	}
 
-	public void OnUpdateItem (int itemCount, GameObject obj)
+	public void OnUpdateItem (int itemIndex, GameObject obj)
 	{
 		// Scroll slots past either end of the list are hidden instead of being filled from an
 		// out-of-range index.
-		if (itemCount < 0 || itemCount >= max) {
+		if (itemIndex < 0 || itemIndex >= max) {
 			obj.SetActive (false);
 		} else {
 			obj.SetActive (true);
 			Item item = obj.GetComponentInChildren <Item> ();
-			item.UpdateItem (itemCount);
+			item.UpdateItem (itemIndex);
 		}
 	}
 }

@@ -9,7 +9,6 @@ using UnityEngine.EventSystems;
 [RequireComponent (typeof(InfiniteScroll))]
 public class ItemControllerLoop : UIBehaviour, IInfiniteScrollSetup {
 
-	//示例3
 	bool isSetuped;
 	public void OnPostSetupItems ()
 	{
@@ -17,12 +16,12 @@ public class ItemControllerLoop : UIBehaviour, IInfiniteScrollSetup {
 		isSetuped = true;
 	}
 
-	public void OnUpdateItem (int itemCount, GameObject obj)
+	public void OnUpdateItem (int itemIndex, GameObject obj)
 	{
 		if (isSetuped) {
 			return;
 		}
 		Item item = obj.GetComponentInChildren <Item> ();
-		item.UpdateItem (itemCount);
+		item.UpdateItem (itemIndex);
 	}
 }

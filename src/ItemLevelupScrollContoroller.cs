@@ -41,7 +41,7 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
     private void Start()
     {
         //Type指定 武器
-        General.SelectedItemType = 7;
+        General.SelectedItemType = (int)Common.ItemType.weapon;
 
         LoadItemList();
 
@@ -89,11 +89,11 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
         String hp = string.Empty;
 
         //武器か否か
-        if (General.SelectedItemType == 7)
+        if (General.SelectedItemType == (int)Common.ItemType.weapon)
         {
             hp = "攻击力:" + (itemNum[id] + itemPlus[id]);
         }
-        else if (General.SelectedItemType == 6)
+        else if (General.SelectedItemType == (int)Common.ItemType.accesory)
         {
             hp = "技能:\r";
         }
@@ -237,7 +237,7 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
         string type = string.Empty;
         if (General.SelectedItemType == 0)
         {
-            General.SelectedItemType = 7;
+            General.SelectedItemType = (int)Common.ItemType.weapon;
         }
 
         switch (General.SelectedItemType)
@@ -304,7 +304,7 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         if (General.SelectedItemType > 0)
         {
-            if (General.SelectedItemType == 7)
+            if (General.SelectedItemType == (int)Common.ItemType.weapon)
             {
                 sqlQuery = "SELECT item.id, item.type, item.typeid, item.lv, rank,item.plus, weapon.src, weapon.name, weapon.attack, weapon.wtype, wtype.typename ";
                 sqlQuery += "FROM (item INNER JOIN weapon ON item.typeid = weapon.id) INNER JOIN wtype ON weapon.wtype = wtype.id ";
@@ -388,7 +388,7 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
                 itemName.Add((string)record["name"]);
                 itemRank.Add((int)record["rank"]);
 
-                if (General.SelectedItemType == 7)
+                if (General.SelectedItemType == (int)Common.ItemType.weapon)
                 {
                     itemNum.Add((int)record["attack"]);
                     itemType.Add((string)record["typename"]);

@@ -18,7 +18,7 @@ public class ItemUpgradeSort : MonoBehaviour
         int nowtype = General.SelectedItemType;
         if (nowtype == 0)
         {
-            nowtype = 7;
+            nowtype = (int)Common.ItemType.weapon;
         }
         //種別
         switch (nowtype)
@@ -55,7 +55,7 @@ public class ItemUpgradeSort : MonoBehaviour
         //一度も選んでない場合はLv高順
         if (General.SortIndex == 0)
         {
-            General.SortIndex = 1;
+            General.SortIndex = (int)Common.SortIndex.LevelHigh;
         }
 
         comboBox.SelectedIndex = General.SortIndex;

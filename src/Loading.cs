@@ -114,7 +114,7 @@ public class Loading : MonoBehaviour
         //以前のリストを削除
         General.EnemySprite.Clear();
         General.EnemyHP.Clear();
-        General.EnemyPrise.Clear();
+        General.EnemyPrice.Clear();
         General.EnemyPay.Clear();
         General.EnemyAttack.Clear();
         General.EnemyDown.Clear();
@@ -144,7 +144,7 @@ public class Loading : MonoBehaviour
 
             num = new BigInteger((string)record["PRISE"]);
 
-            General.EnemyPrise.Add(num);
+            General.EnemyPrice.Add(num);
 
             num = new BigInteger((string)record["PAY"]);
 

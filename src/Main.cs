@@ -112,8 +112,6 @@ public class Main : MonoBehaviour {
 
 
 		//スプライトを動かす親フレームの準備
-		Vector3 pos = heros.transform.localPosition;
-		float hsPos= pos.y;
 		heros.transform.localPosition=new Vector3(-300f,108.0f);
 		GameObject c = GameObject.Find("BattleCanvas");
 		heros.transform.SetParent(c.transform,false);

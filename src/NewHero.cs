@@ -11,23 +11,23 @@ public class NewHero : MonoBehaviour {
 	void Start () {
 		SqliteDatabase _sd = new SqliteDatabase("GameMaster.db");
 		string sql="SELECT Max(id) AS last FROM Hero WHERE Lv>0;";
-		int p1=0;
+		int lastId=0;
 		DataTable dt=_sd.ExecuteQuery(sql);
 		foreach(DataRow dr in dt.Rows) {
-			p1=(int)dr["last"];
+			lastId=(int)dr["last"];
 		}
-		HeroCount=p1;
-		if(p1==63) {
+		HeroCount=lastId;
+		if(lastId==63) {
 			this.gameObject.SetActive(false);
 		} else {
-			BigInteger _p = HeroPrise(p1);
-			this.gameObject.transform.FindChild("Text").GetComponent<Text>().text="雇佣新的勇者- \r\r" + General.StringFormat(_p) + "G";
+			BigInteger price = HeroPrice(lastId);
+			this.gameObject.transform.FindChild("Text").GetComponent<Text>().text="雇佣新的勇者- \r\r" + General.StringFormat(price) + "G";
 		}
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(General.Money < HeroPrise(HeroCount)){
+		if(General.Money < HeroPrice(HeroCount)){
 			this.gameObject.GetComponent<Button>().interactable = false;
 		}else{
 			this.gameObject.GetComponent<Button>().interactable = true;
@@ -38,46 +38,45 @@ public class NewHero : MonoBehaviour {
 	}
 
 	public void addNewHero() {
-		int p1=1;
+		int lastId=1;
 		SqliteDatabase _sd = new SqliteDatabase("GameMaster.db");
 		string sql="select max(id) as id from Hero where Lv>0";
 		DataTable dt=_sd.ExecuteQuery(sql);
 		foreach(DataRow dr in dt.Rows) {
-			p1=(int)dr["id"];
+			lastId=(int)dr["id"];
 		}
 
-		if(General.Money >= HeroPrise(p1)) {
+		if(General.Money >= HeroPrice(lastId)) {
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_dungeonopen");
 
 			HeroCount++;
-			sql="update Hero set Lv=1 where id=" + (p1+1);
+			sql="update Hero set Lv=1 where id=" + (lastId+1);
 			_sd.ExecuteQuery(sql);
-			BigInteger _p = HeroPrise(p1);
-			this.gameObject.transform.FindChild("Text").GetComponent<Text>().text="雇佣新的勇者- \r\r" + General.StringFormat(_p) + "G";
-			General.AddMoney(-_p);
+			BigInteger price = HeroPrice(lastId);
+			this.gameObject.transform.FindChild("Text").GetComponent<Text>().text="雇佣新的勇者- \r\r" + General.StringFormat(price) + "G";
+			General.AddMoney(-price);
 			General.SavePrefs();
 			SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel ("hero", 0f);
 			//アチーブメント処理
 			string sqlHeroM=@"SELECT Count(Hero.Lv) AS ct FROM Hero WHERE (((Hero.Lv)>0))";
 			DataTable dtm=_sd.ExecuteQuery(sqlHeroM);
-			int _ct=0;
+			int hiredCount=0;
 			int[] heroCount= new int[4]{2,10,30,62};
 			int[] achvtID= new int[4]{1,2,3,4};
 			foreach(DataRow ms in dtm.Rows) {
-				_ct=(int)ms["ct"];
+				hiredCount=(int)ms["ct"];
 			}
-			Debug.Log("雇佣的勇者:" + _ct);
+			Debug.Log("雇佣的勇者:" + hiredCount);
 			for(int i=0;i<heroCount.Length;i++){
-				if(_ct==heroCount[i]){
+				if(hiredCount==heroCount[i]){
 					General.achievement(achvtID[i]);
 				}
 			}
 		}
 	}
 
-	BigInteger HeroPrise(int id) {
-		BigInteger _p=new BigInteger("0");
-		BigInteger[] prise = new BigInteger[63]
+	BigInteger HeroPrice(int id) {
+		BigInteger[] price = new BigInteger[63]
 		{new BigInteger(0),new BigInteger(200),new BigInteger(320),new BigInteger(512),new BigInteger(819)
 			,new BigInteger(1310),new BigInteger(2796),new BigInteger(4474)
 				,new BigInteger(7158),new BigInteger(11453),new BigInteger(18325),new BigInteger(29320),new BigInteger(46912)
@@ -96,8 +95,7 @@ public class NewHero : MonoBehaviour {
 																	,new BigInteger(220638000000000),new BigInteger(355867000000000),new BigInteger(573979000000000)
 																		,new BigInteger(925772000000000)
 		};
-		_p = prise[id];
-		return _p;
+		return price[id];
 	}
 
 

@@ -181,8 +181,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 				sql   = "select id from "+itemstr+" where rank="+rankran;
 				
 			}
-			var reader   = sqlDB.ExecuteQuery(sql);
-			foreach (DataRow row in reader.Rows) {
+			var table   = sqlDB.ExecuteQuery(sql);
+			foreach (DataRow row in table.Rows) {
 				ramItem.Add ((int)row[  "id"  ]);
 				ramiteml++;
 			}
@@ -315,19 +315,19 @@ public class QuestGetItemContoller : MonoBehaviour {
 				}
 			}
 
-			var reader2   = sqlDB.ExecuteQuery(sql);
-			foreach (DataRow reader3 in reader2.Rows) {
-				itemid.Add ((int)reader3[   "id"  ]); 
-				string itemSrc2=(string)reader3[   "src"  ];
+			var itemTable   = sqlDB.ExecuteQuery(sql);
+			foreach (DataRow itemRow in itemTable.Rows) {
+				itemid.Add ((int)itemRow[   "id"  ]); 
+				string itemSrc2=(string)itemRow[   "src"  ];
 				itemSrc2=itemSrc2.Replace(".png",string.Empty);
 				itemSrc.Add (itemSrc2);
-				itemName.Add ((string)reader3[   "name"  ]); 
+				itemName.Add ((string)itemRow[   "name"  ]); 
 				if(itemstr!="weapon"){
-					itemNum.Add ((int)reader3["defence"]);
+					itemNum.Add ((int)itemRow["defence"]);
 				}else{
-					itemNum.Add ((int)reader3["attack"]); 
+					itemNum.Add ((int)itemRow["attack"]); 
 				}
-				itemRank.Add ((int)reader3["rank"]);
+				itemRank.Add ((int)itemRow["rank"]);
 				itemType.Add(itemstr);
 				itemTypeNum.Add(itemran);
 				QuestGetItemContoller.itemSkillID.Add(itemSkillID);
@@ -337,11 +337,11 @@ public class QuestGetItemContoller : MonoBehaviour {
 			//アイテムをＤＢに格納する。
 			sql   = "select max(id) as id from item";
 
-			var reader4   = sqlDB.ExecuteQuery(sql);
+			var maxTable   = sqlDB.ExecuteQuery(sql);
 			int	maxid	=	0;
 			try{
-				foreach (DataRow reader5 in reader4.Rows) {
-					maxid	=	(int)reader5["id"];
+				foreach (DataRow maxRow in maxTable.Rows) {
+					maxid	=	(int)maxRow["id"];
 				}
 			}catch(System.Exception e){
 				Debug.Log(e);

@@ -8,11 +8,11 @@ public class QuestMenuBase : MonoBehaviour {
 
 
 	public static List<int> id = new List<int>();//ID
-	public static List<string> nm = new List<string>();//クエスト名
-	public static List<string> t = new List<string>();//時間
+	public static List<string> questName = new List<string>();//クエスト名
+	public static List<string> questTime = new List<string>();//時間
 	public static List<int> go = new List<int>();//クエストGO
 	public static List<int> goparty = new List<int>();//GO時のパーティ
-	public static List<string> rt = new List<string>();//戻る時間
+	public static List<string> returnTime = new List<string>();//戻る時間
 	public static List<int>	rank = new List<int>();
 	public static int Quest;				//選んだクエスト
 	public static int QuestNum;
@@ -28,23 +28,23 @@ public class QuestMenuBase : MonoBehaviour {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_quest");
 		SqliteDatabase sqlDB    = new SqliteDatabase("GameMaster.db");
 		string sql              = "select * from Quest";
-		var reader              = sqlDB.ExecuteQuery(sql);
+		var table               = sqlDB.ExecuteQuery(sql);
 		int i=0;
 		id.Clear();
-		nm.Clear();
-		t.Clear();
+		questName.Clear();
+		questTime.Clear();
 		go.Clear();
 		goparty.Clear();
-		rt.Clear();
+		returnTime.Clear();
 		rank.Clear();
-		foreach(DataRow reader2 in reader.Rows){
-			id.Add((int)reader2["id"]);
-			nm.Add((string)reader2["Name"]);
-			t.Add((string)reader2["Time"]);
-			go.Add((int)reader2["Go"] == 1 && DateTime.ParseExact((string)reader2["Return"], "yyyy/MM/dd HH:mm", null) <= DateTime.Now ? 2 : (int)reader2["Go"]);
-			goparty.Add((int)reader2["GoParty"]);
-			rt.Add((string)reader2["Return"]);
-			rank.Add((int)reader2["Rank"]);
+		foreach(DataRow row in table.Rows){
+			id.Add((int)row["id"]);
+			questName.Add((string)row["Name"]);
+			questTime.Add((string)row["Time"]);
+			go.Add((int)row["Go"] == 1 && DateTime.ParseExact((string)row["Return"], "yyyy/MM/dd HH:mm", null) <= DateTime.Now ? 2 : (int)row["Go"]);
+			goparty.Add((int)row["GoParty"]);
+			returnTime.Add((string)row["Return"]);
+			rank.Add((int)row["Rank"]);
 			i++;
 		}
 		QuestNum=i;

@@ -16,42 +16,42 @@ public class QuestScrollController : MonoBehaviour {
 			Text	QuestNum	=	item.FindChild("QuestNum").GetComponent<Text>();
 			QuestNum.text	=	"任务:\r\r\r" + i.ToString() ;
 			Text	QuestTitle	=	item.FindChild("QuestTitle").GetComponent<Text>();
-			QuestTitle.text	= ""+QuestMenuBase.nm[i-1];
+			QuestTitle.text	= ""+QuestMenuBase.questName[i-1];
 			Text	QuestTime	=	item.FindChild("QuestTime").GetComponent<Text>();
 			if(QuestMenuBase.go[i-1]>=1){
-				QuestTime.text	= "返回时间:"+QuestMenuBase.rt[i-1];
-				Text retunDate 	= item.FindChild("RetuenDate").GetComponent<Text>();
-				retunDate.text	= ""+QuestMenuBase.rt[i-1];
+				QuestTime.text	= "返回时间:"+QuestMenuBase.returnTime[i-1];
+				Text returnDate 	= item.FindChild("RetuenDate").GetComponent<Text>();
+				returnDate.text	= ""+QuestMenuBase.returnTime[i-1];
 			}else{
-				QuestTime.text	= "所要時間:"+QuestMenuBase.t[i-1];
+				QuestTime.text	= "所要時間:"+QuestMenuBase.questTime[i-1];
 			}
 			Text	Rank = item.FindChild("QuestRANK").GetComponent<Text>();
 			Rank.text	= "任务等级 ☆\r\r\r\r\r\r"+QuestMenuBase.rank[i-1];
 			if(QuestMenuBase.go[i-1] >0){
 				SqliteDatabase sqlDB    = new SqliteDatabase("GameMaster.db");
 				string sql              = "select * from party where id="+QuestMenuBase.goparty[i-1];
-				var reader              = sqlDB.ExecuteQuery(sql);
-				foreach(DataRow reader2 in reader.Rows){
-					int id	=	(int)reader2["id"];
+				var table               = sqlDB.ExecuteQuery(sql);
+				foreach(DataRow row in table.Rows){
+					int id	=	(int)row["id"];
 					int p1 = 0;
 					int p2 = 0;
 					int p3 = 0;
 					int p4 = 0;
 					int p5 = 0;
-					if(reader2["p1"] != null){
-						p1	=	(int)reader2["p1"];
+					if(row["p1"] != null){
+						p1	=	(int)row["p1"];
 					}
-					if(reader2["p2"] != null){
-						p2	=	(int)reader2["p2"];
+					if(row["p2"] != null){
+						p2	=	(int)row["p2"];
 					}
-					if(reader2["p3"] != null){
-						p3	=	(int)reader2["p3"];
+					if(row["p3"] != null){
+						p3	=	(int)row["p3"];
 					}
-					if(reader2["p4"] != null){
-						p4	=	(int)reader2["p4"];
+					if(row["p4"] != null){
+						p4	=	(int)row["p4"];
 					}
-					if(reader2["p5"] != null){
-						p5	=	(int)reader2["p5"];
+					if(row["p5"] != null){
+						p5	=	(int)row["p5"];
 					}
 				
 					HeroSet(p1,1,item);

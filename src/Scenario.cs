@@ -46,14 +46,14 @@ public class Scenario : MonoBehaviour {
         SqliteDatabase sqlDB    = new SqliteDatabase("GameMaster.db");
         string sql              = "select * from scenario where id="+sceneLine[id]+" and scene="+(int.Parse(sceneLine[sceneid])+1);
         
-        var reader              = sqlDB.ExecuteQuery(sql);
+        var table               = sqlDB.ExecuteQuery(sql);
 
         sceneLine.Clear();
         
-        foreach(DataRow reader2 in reader.Rows){
+        foreach(DataRow row in table.Rows){
 
             
-            for(int i=0;i<reader2.Count-1; i++){
+            for(int i=0;i<row.Count-1; i++){
             }
 
         }

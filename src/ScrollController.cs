@@ -10,7 +10,7 @@ public class ScrollController : MonoBehaviour {
 	public static List<int>	HeroIds		=	new List<int>();//レベル0以上のキャラID
 	public static List<int>	SkillIds	=	new List<int>();//セットしているスキルID
 	public static List<int>	HeroSkillIds=	new List<int>();//セットしているスキルのテーブルID
-	public static List<BigInteger>	prise =	new List<BigInteger>();	//スキルを買う値段
+	public static List<BigInteger>	price =	new List<BigInteger>();	//スキルを買う値段
 	public static List<string>SkillName	=	new List<string>();		//スキルの名前
 	public static List<int>	SkillLv		=	new List<int>();		//スキルのＬｖ
 	public static List<string>SkillDesc	=	new List<string>();		//スキルの説明
@@ -27,7 +27,7 @@ public class ScrollController : MonoBehaviour {
 		HeroIds.Clear();
 		SkillIds.Clear();
 		HeroSkillIds.Clear();
-		prise.Clear();
+		price.Clear();
 		SkillName.Clear();
 		SkillLv.Clear();
 		SkillDesc.Clear();
@@ -41,30 +41,30 @@ public class ScrollController : MonoBehaviour {
 		         " WHERE (((hero_skill.hid)=0)) "+
 		         " ORDER BY hero_skill.id";
 
-		var reader              = sqlDB.ExecuteQuery(sql);
-		foreach(DataRow reader2 in reader.Rows){
-			HeroIds.Add((int)reader2["hid"]);
-			SkillIds.Add((int)reader2["sid"]);
-			HeroSkillIds.Add((int)reader2["hsid"]);
-			SkillName.Add((string)reader2["name"]);
-			SkillLv.Add((int)reader2["lv"]);
+		var table               = sqlDB.ExecuteQuery(sql);
+		foreach(DataRow row in table.Rows){
+			HeroIds.Add((int)row["hid"]);
+			SkillIds.Add((int)row["sid"]);
+			HeroSkillIds.Add((int)row["hsid"]);
+			SkillName.Add((string)row["name"]);
+			SkillLv.Add((int)row["lv"]);
 
-			if((int)reader2["sid"] == 52){
+			if((int)row["sid"] == 52){
 				int p = General.Dimengeion + 10;
-				int sprise = (int)reader2["prise"];
-				BigInteger retPrise	= (BigInteger)sprise;
-				retPrise = retPrise * (BigInteger)p / (BigInteger)10;
-				Debug.Log(""+retPrise);
-				skillGold.Add (retPrise);
-				prise.Add(retPrise);
+				int basePrice = (int)row["prise"];
+				BigInteger skillPrice	= basePrice;
+				skillPrice = skillPrice * p / 10;
+				Debug.Log(""+skillPrice);
+				skillGold.Add (skillPrice);
+				price.Add(skillPrice);
 			}else{
-				skillGold.Add(General.roop(new BigInteger(""+(int)reader2["prise"]),(int)reader2["lv"],1.2f ));
-				prise.Add((BigInteger)(int)reader2["prise"]);
+				skillGold.Add(General.roop(new BigInteger(""+(int)row["prise"]),(int)row["lv"],1.2f ));
+				price.Add((int)row["prise"]);
 			}
-			SkillDesc.Add((string)reader2["desc"]);
-			SkillMax.Add((int)reader2["max"]);
+			SkillDesc.Add((string)row["desc"]);
+			SkillMax.Add((int)row["max"]);
 		}
-		reader  =   null;
+		table  =   null;
 		//ヒーローのスキル 活動拠点内
 		sql     =   "SELECT Hero.id, skill.name, hero_skill.lv, desc,hero_skill.id as hsid,sid,prise,max " +
 		        " FROM (Hero INNER JOIN hero_skill ON Hero.id = hero_skill.hid) INNER JOIN " +
@@ -73,21 +73,21 @@ public class ScrollController : MonoBehaviour {
 		        " ORDER BY Hero.id, hero_skill.id";
 
 
-		reader  =   sqlDB.ExecuteQuery(sql);
-		foreach(DataRow reader2 in reader.Rows){
-			HeroIds.Add((int)reader2["id"]);
-			SkillIds.Add((int)reader2["sid"]);
-			HeroSkillIds.Add((int)reader2["hsid"]);
-			prise.Add((BigInteger)(int)reader2["prise"]);
-			SkillName.Add((string)reader2["name"]);
-			SkillLv.Add((int)reader2["lv"]);
-			SkillDesc.Add((string)reader2["desc"]);
-			SkillMax.Add((int)reader2["max"]);
-			skillGold.Add(General.roop(new BigInteger(""+(int)reader2["prise"]),(int)reader2["lv"],1.2f ));
+		table  =   sqlDB.ExecuteQuery(sql);
+		foreach(DataRow row in table.Rows){
+			HeroIds.Add((int)row["id"]);
+			SkillIds.Add((int)row["sid"]);
+			HeroSkillIds.Add((int)row["hsid"]);
+			price.Add((int)row["prise"]);
+			SkillName.Add((string)row["name"]);
+			SkillLv.Add((int)row["lv"]);
+			SkillDesc.Add((string)row["desc"]);
+			SkillMax.Add((int)row["max"]);
+			skillGold.Add(General.roop(new BigInteger(""+(int)row["prise"]),(int)row["lv"],1.2f ));
 		}
 		
 
-		BigInteger	big	=	(BigInteger)0;
+		BigInteger	big	=	0;
 		//リストをアイテムの個数分まわす。
 		for(int i = 0; i < HeroIds.Count ;i++){
 			

@@ -176,7 +176,7 @@ public class TestComboBox : MonoBehaviour
 		
 		// コンボボックスのデフォルト値（今開いてる並べ替え）を保存して、開いたときにそこを選択した状態表示する。
 		if (General.SortIndex == 0)
-			General.SortIndex = 1;
+			General.SortIndex = (int)Common.SortIndex.LevelHigh;
 		// A saved index of 0 was raised to 1 just above, so a fresh start opens on entry 1 rather
 		// than the leading caption.
 		comboBox.SelectedIndex = General.SortIndex;

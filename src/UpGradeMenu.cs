@@ -30,10 +30,9 @@ public class UpGradeMenu : MonoBehaviour {
 	public void PressSkillUpButton(){
 		GameObject.Find("tutorial_main").GetComponent<tutorialButtonShowHide>().showStatus = 1;
 		GameObject content = GameObject.Find ("Canvas/View/content");
-		RectTransform contentT = content.GetComponent<RectTransform> ();
 
 		Transform menu=content.transform.FindChild("Menu");
-		float CanvasX=menu.transform.position.x;
+		float menuX=menu.transform.position.x;
 
 		//SE再生
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
@@ -42,14 +41,11 @@ public class UpGradeMenu : MonoBehaviour {
 		// Passing false keeps the prefab's own local layout under the new parent instead of
 		// holding its world position.
 		clone.SetParent(content.transform, false);//登録する
-		float cloneX=clone.sizeDelta.x;
 		clone.name="LvUpContents"; //名前を決める
 
-		float test=clone.transform.position.x;
-
 		// iTween moves in world space here, so a Menu at x 3 sends content to x 6.
-		float num=(CanvasX)*2;
-		iTween.MoveTo(content,iTween.Hash("x",num,"time",0.3f));		      
+		float contentX=menuX*2;
+		iTween.MoveTo(content,iTween.Hash("x",contentX,"time",0.3f));		      
 	} 
 
 	public void PressSkillUpReturnButton(){

@@ -122,83 +122,83 @@ public class chest : MonoBehaviour
         int spaid = 0;
 
         int rand = UnityEngine.Random.Range(0, 1000);
-        int itemtype = 0;
-        int div = General.EnemyRank[General.NowDungeon - 1];
+        int itemrank = 0;
+        int enemyRank = General.EnemyRank[General.NowDungeon - 1];
 
-        if (div <= 10)
+        if (enemyRank <= 10)
         {
             if (rand <= 700)
-            { itemtype = 0; }
+            { itemrank = 0; }
             else if (rand <= 880)
-            { itemtype = 1; }
+            { itemrank = 1; }
             else if (rand <= 980)
-            { itemtype = 2; }
+            { itemrank = 2; }
             else
-            { itemtype = 3; }
+            { itemrank = 3; }
         }
-        else if (div <= 20)
+        else if (enemyRank <= 20)
         {
 
             if (rand <= 600)
-            { itemtype = 0; }
+            { itemrank = 0; }
             else if (rand <= 850)
-            { itemtype = 1; }
+            { itemrank = 1; }
             else if (rand <= 950)
-            { itemtype = 2; }
+            { itemrank = 2; }
             else if (rand <= 990)
-            { itemtype = 3; }
+            { itemrank = 3; }
             else
-            { itemtype = 4; }
+            { itemrank = 4; }
 
         }
-        else if (div <= 30)
+        else if (enemyRank <= 30)
         {
             if (rand <= 500)
-            { itemtype = 2; }
+            { itemrank = 2; }
             else if (rand <= 780)
-            { itemtype = 3; }
+            { itemrank = 3; }
             else if (rand <= 900)
-            { itemtype = 4; }
+            { itemrank = 4; }
             else if (rand <= 960)
-            { itemtype = 5; }
+            { itemrank = 5; }
             else if (rand <= 990)
-            { itemtype = 6; }
+            { itemrank = 6; }
             else
-            { itemtype = 7; }
+            { itemrank = 7; }
         }
-        else if (div <= 40)
+        else if (enemyRank <= 40)
         {
             if (rand <= 550)
-            { itemtype = 3; }
+            { itemrank = 3; }
             else if (rand <= 780)
-            { itemtype = 4; }
+            { itemrank = 4; }
             else if (rand <= 885)
-            { itemtype = 5; }
+            { itemrank = 5; }
             else if (rand <= 945)
-            { itemtype = 6; }
+            { itemrank = 6; }
             else if (rand <= 980)
-            { itemtype = 7; }
+            { itemrank = 7; }
             else if (rand <= 995)
-            { itemtype = 8; }
+            { itemrank = 8; }
             else
-            { itemtype = 9; }
+            { itemrank = 9; }
         }
         else
         {
             if (rand <= 550)
-            { itemtype = 4; }
+            { itemrank = 4; }
             else if (rand <= 780)
-            { itemtype = 5; }
+            { itemrank = 5; }
             else if (rand <= 885)
-            { itemtype = 6; }
+            { itemrank = 6; }
             else if (rand <= 945)
-            { itemtype = 7; }
+            { itemrank = 7; }
             else if (rand <= 980)
-            { itemtype = 8; }
+            { itemrank = 8; }
             else if (rand <= 995)
-            { itemtype = 9; }
+            { itemrank = 9; }
             else
-            { itemtype = 10; }
+            { itemrank = 10; }
         }
 
         string tablename = string.Empty;
@@ -222,7 +222,6 @@ public class chest : MonoBehaviour
             default: tablename = "weapon";
                 break;
         }
-        string tmp3 = tablename;
         List<int> id_list = new List<int>();
         id_list.Clear();
         string search = string.Empty;
@@ -233,7 +232,7 @@ public class chest : MonoBehaviour
         }
         else
         {
-            search = "select id from " + tablename + " where rank=" + itemtype;
+            search = "select id from " + tablename + " where rank=" + itemrank;
         }
         DataTable resultTable = sqlDB.ExecuteQuery(search);
         foreach (DataRow row in resultTable.Rows)
@@ -252,13 +251,13 @@ public class chest : MonoBehaviour
         }
 
         int reskill = 0;
-        int response = 0;
+        int skilllv = 0;
         if (rand == 6)
         {
             int resrank = 0;
             //アクセサリーのみスペシャルアタックの指定を行う
-            Debug.Log("rank:" + itemtype);
-            switch (itemtype)
+            Debug.Log("rank:" + itemrank);
+            switch (itemrank)
             {
                 case 0:
                     resrank = 1;
@@ -319,83 +318,83 @@ public class chest : MonoBehaviour
             skillrank = UnityEngine.Random.Range(0, 30000);
             if (skillrank < 10)
             {
-                response = 20;
+                skilllv = 20;
             }
             else if (skillrank < 30)
             {
-                response = 19;
+                skilllv = 19;
             }
             else if (skillrank < 70)
             {
-                response = 18;
+                skilllv = 18;
             }
             else if (skillrank < 160)
             {
-                response = 17;
+                skilllv = 17;
             }
             else if (skillrank < 300)
             {
-                response = 16;
+                skilllv = 16;
             }
             else if (skillrank < 500)
             {
-                response = 15;
+                skilllv = 15;
             }
             else if (skillrank < 750)
             {
-                response = 14;
+                skilllv = 14;
             }
             else if (skillrank < 1050)
             {
-                response = 13;
+                skilllv = 13;
             }
             else if (skillrank < 1500)
             {
-                response = 12;
+                skilllv = 12;
             }
             else if (skillrank < 2000)
             {
-                response = 11;
+                skilllv = 11;
             }
             else if (skillrank < 2600)
             {
-                response = 10;
+                skilllv = 10;
             }
             else if (skillrank < 3300)
             {
-                response = 9;
+                skilllv = 9;
             }
             else if (skillrank < 4000)
             {
-                response = 8;
+                skilllv = 8;
             }
             else if (skillrank < 4800)
             {
-                response = 7;
+                skilllv = 7;
             }
             else if (skillrank < 5800)
             {
-                response = 6;
+                skilllv = 6;
             }
             else if (skillrank < 7400)
             {
-                response = 5;
+                skilllv = 5;
             }
             else if (skillrank < 9200)
             {
-                response = 4;
+                skilllv = 4;
             }
             else if (skillrank < 11200)
             {
-                response = 3;
+                skilllv = 3;
             }
             else if (skillrank < 15000)
             {
-                response = 2;
+                skilllv = 2;
             }
             else
             {
-                response = 1;
+                skilllv = 1;
             }
 
         }
@@ -405,7 +404,7 @@ public class chest : MonoBehaviour
             id = (int)row["id"];
             string spr = (string)row["src"];
             spr = spr.Replace(".png", string.Empty);
-            item_sprite = tmp3 + "/" + spr;
+            item_sprite = tablename + "/" + spr;
             item_name2 = (string)row["name"];
             if (tablename != "weapon")
             {
@@ -419,7 +418,7 @@ public class chest : MonoBehaviour
             t_name2 = tablename;
             getitem = rand;
             spaid = set_skill;
-            plus = response;
+            plus = skilllv;
 
         }
 

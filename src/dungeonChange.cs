@@ -116,8 +116,8 @@ public class dungeonChange : MonoBehaviour {
             Object prefab = Resources.Load("Prefab/Lock");
             GameObject obj = Instantiate(prefab) as GameObject;
             obj.gameObject.transform.FindChild("TextFloor").GetComponent<Text>().text = "场景 \r\r\r" + General.NowDungeon;
-            obj.gameObject.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.StringFormat(General.EnemyPrise[General.NowDungeon -1]) + " Gold";
-            obj.gameObject.transform.FindChild("Gold").GetComponent<Text>().text = "" + General.EnemyPrise[General.NowDungeon - 1];
+            obj.gameObject.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.StringFormat(General.EnemyPrice[General.NowDungeon -1]) + " Gold";
+            obj.gameObject.transform.FindChild("Gold").GetComponent<Text>().text = "" + General.EnemyPrice[General.NowDungeon - 1];
             obj.name = "Lock";
             GameObject LockPanel = GameObject.Find("BattleCanvas/BattleScroll");
             obj.transform.SetParent(LockPanel.transform, false);

@@ -36,24 +36,24 @@ public class enemyLibrary : MonoBehaviour {
     }
 
     public void SliderValueChange () {
-        int facilityValue = int.Parse ( "" + GameObject.Find ( "Canvas/GameObject/Slider" ).GetComponent<Slider>().value );
-        facilityValue -- ;
+        int floor = int.Parse ( "" + GameObject.Find ( "Canvas/GameObject/Slider" ).GetComponent<Slider>().value );
+        floor -- ;
 
         Image img = GameObject.Find ( "Canvas/GameObject/Image" ).GetComponent<Image>() ;
-        img.sprite = General.EnemySprite[facilityValue];
+        img.sprite = General.EnemySprite[floor];
         img.SetNativeSize();
 
-        if ( General.EnemyOpen[facilityValue] == 1 ) {
+        if ( General.EnemyOpen[floor] == 1 ) {
             img.color = Color.white;
-            GameObject.Find("Canvas/GameObject/monID").GetComponent<Text>().text = "楼层:\r\r\r" + (facilityValue + 1) ;
-            GameObject.Find("Canvas/GameObject/monHP").GetComponent<Text>().text = "基本HP:" + General.EnemyHP[facilityValue];
-            GameObject.Find("Canvas/GameObject/monDOWN").GetComponent<Text>().text = "击倒数:\r" + General.StringFormat ( (BigInteger)General.EnemyDown[facilityValue] );
-            GameObject.Find("Canvas/GameObject/monGold").GetComponent<Text>().text = "基本Gold:" + General.StringFormat(General.EnemyPay[facilityValue]);
-            GameObject.Find("Canvas/GameObject/monExp").GetComponent<Text>().text = "基本Exp:" + General.StringFormat(((General.EnemyPay[facilityValue] / 10) * (General.EnemyDown[facilityValue] * General.EnemyRank[facilityValue])) + (General.EnemyPay[facilityValue] / 10));
-            GameObject.Find("Canvas/GameObject/monRank").GetComponent<Text>().text = "等级:\r" + General.EnemyRank[facilityValue];
+            GameObject.Find("Canvas/GameObject/monID").GetComponent<Text>().text = "楼层:\r\r\r" + (floor + 1) ;
+            GameObject.Find("Canvas/GameObject/monHP").GetComponent<Text>().text = "基本HP:" + General.EnemyHP[floor];
+            GameObject.Find("Canvas/GameObject/monDOWN").GetComponent<Text>().text = "击倒数:\r" + General.StringFormat ( (BigInteger)General.EnemyDown[floor] );
+            GameObject.Find("Canvas/GameObject/monGold").GetComponent<Text>().text = "基本Gold:" + General.StringFormat(General.EnemyPay[floor]);
+            GameObject.Find("Canvas/GameObject/monExp").GetComponent<Text>().text = "基本Exp:" + General.StringFormat(((General.EnemyPay[floor] / 10) * (General.EnemyDown[floor] * General.EnemyRank[floor])) + (General.EnemyPay[floor] / 10));
+            GameObject.Find("Canvas/GameObject/monRank").GetComponent<Text>().text = "等级:\r" + General.EnemyRank[floor];
         } else {
             img.color = Color.black;
-            GameObject.Find("Canvas/GameObject/monID").GetComponent<Text>().text = "楼层:\r\r\r" + (facilityValue + 1);
+            GameObject.Find("Canvas/GameObject/monID").GetComponent<Text>().text = "楼层:\r\r\r" + (floor + 1);
             GameObject.Find("Canvas/GameObject/monHP").GetComponent<Text>().text = "基本HP:???";
             GameObject.Find("Canvas/GameObject/monDOWN").GetComponent<Text>().text = "击倒数:???\r";
             GameObject.Find("Canvas/GameObject/monGold").GetComponent<Text>().text = "基本Gold:???";

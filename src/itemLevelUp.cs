@@ -80,11 +80,11 @@ public class itemLevelUp : MonoBehaviour {
         int id = int.Parse(target.transform.name);
         target.transform.FindChild("Text").GetComponent<Text>().text = ItemLevelupScrollContoroller.itemName[id] + " Lv" + ItemLevelupScrollContoroller.itemLv[id];
         string EffectText = string.Empty;
-        if (General.SelectedItemType == 7)
+        if (General.SelectedItemType == (int)Common.ItemType.weapon)
         {
             EffectText = "攻击力:" + (ItemLevelupScrollContoroller.itemNum[id] + ItemLevelupScrollContoroller.itemPlus[id]);
         }
-        else if (General.SelectedItemType == 6)
+        else if (General.SelectedItemType == (int)Common.ItemType.accesory)
         {
             EffectText = "技能:\r";
         }

@@ -21,7 +21,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 武器をセットする時の呼び出し
 	/// </summary>
 	public void selectWeapon(){
-		General.SelectedItemType = 7;
+		General.SelectedItemType = (int)Common.ItemType.weapon;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -29,7 +29,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 盾をセットする時の呼び出し
 	/// </summary>
 	public void selectShield(){
-		General.SelectedItemType = 3;
+		General.SelectedItemType = (int)Common.ItemType.SHIELD;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -37,7 +37,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 防具をセットする時の呼び出し
 	/// </summary>
 	public void selectArmor(){
-		General.SelectedItemType = 2;
+		General.SelectedItemType = (int)Common.ItemType.ARMOR;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -45,7 +45,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 兜をセットする時の呼び出し
 	/// </summary>
 	public void selectHelm(){
-		General.SelectedItemType = 1;
+		General.SelectedItemType = (int)Common.ItemType.helm;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -53,7 +53,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 腕輪をセットする時の呼び出し
 	/// </summary>
 	public void selectGlobe(){
-		General.SelectedItemType = 5;
+		General.SelectedItemType = (int)Common.ItemType.globe;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
 		SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -61,7 +61,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// 靴をセットする時の呼び出し
 	/// </summary>
 	public void selectShoes(){
-		General.SelectedItemType = 4;
+		General.SelectedItemType = (int)Common.ItemType.shoes;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
 	}
@@ -69,7 +69,7 @@ public class itemPageSelectButton : MonoBehaviour {
     /// アクセサリーをセットする時の呼び出し
     /// </summary>
     public void selectAccesory(){
-        General.SelectedItemType = 6;
+        General.SelectedItemType = (int)Common.ItemType.accesory;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
         SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("itemList",0f);
     }
@@ -79,7 +79,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	/// </summary>
 	public void ListChangeWeapon(){
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        General.SelectedItemType = 7;
+        General.SelectedItemType = (int)Common.ItemType.weapon;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
 	/// <summary>
@@ -88,7 +88,7 @@ public class itemPageSelectButton : MonoBehaviour {
     public void ListChangeShield()
     {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        General.SelectedItemType = 3;
+        General.SelectedItemType = (int)Common.ItemType.SHIELD;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
 	/// <summary>
@@ -97,7 +97,7 @@ public class itemPageSelectButton : MonoBehaviour {
     public void ListChangeArmor()
     {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        General.SelectedItemType = 2;
+        General.SelectedItemType = (int)Common.ItemType.ARMOR;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
 	/// <summary>
@@ -106,7 +106,7 @@ public class itemPageSelectButton : MonoBehaviour {
     public void ListChangeHelm()
     {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        General.SelectedItemType = 1;
+        General.SelectedItemType = (int)Common.ItemType.helm;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
 	/// <summary>
@@ -115,7 +115,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	public void ListChangeGlobe()
 	{
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-		General.SelectedItemType = 5;
+		General.SelectedItemType = (int)Common.ItemType.globe;
 		ItemLevelupScrollContoroller.LoadItemList2();
 	}
 	/// <summary>
@@ -124,7 +124,7 @@ public class itemPageSelectButton : MonoBehaviour {
 	public void ListChangeShoes()
 	{
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-		General.SelectedItemType = 4;
+		General.SelectedItemType = (int)Common.ItemType.shoes;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
     /// <summary>
@@ -132,7 +132,7 @@ public class itemPageSelectButton : MonoBehaviour {
     /// </summary>
     public void ListChangeAccesory(){
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        General.SelectedItemType = 6;
+        General.SelectedItemType = (int)Common.ItemType.accesory;
         ItemLevelupScrollContoroller.LoadItemList2();
     }
 }
