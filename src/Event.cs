@@ -187,24 +187,24 @@ public class Event : MonoBehaviour {
 			GameObject resource = Resources.Load ("Prefab/Event") as GameObject;
 			
 			// ゲームオブジェクト生成
-			GameObject un = Instantiate(resource) as GameObject;
+			GameObject ev = Instantiate(resource) as GameObject;
 			
 			// 名前を ←  にする
-			un.name = "Event";
+			ev.name = "Event";
 			
 			// 階層を設定（ここでは Canvas の配下に作る）
-			un.transform.SetParent (GameObject.Find("BattleCanvas/BattleScroll/content").gameObject.transform, false);
+			ev.transform.SetParent (GameObject.Find("BattleCanvas/BattleScroll/content").gameObject.transform, false);
 
 			// The new window is renamed MsgWindow so that Update's name check and the
 			// Canvas/MsgWindow path both match it.
 			GameObject resource2 = Resources.Load("Prefab/MsgWindow")as GameObject;
 			
 
-			GameObject un2 = Instantiate(resource2) as GameObject;
+			GameObject msg = Instantiate(resource2) as GameObject;
 
-			un2.name = "MsgWindow";
+			msg.name = "MsgWindow";
 
-			un2.transform.SetParent (GameObject.Find("Canvas").gameObject.transform, false);
+			msg.transform.SetParent (GameObject.Find("Canvas").gameObject.transform, false);
 			
 			// Any Start on the new prefabs runs after this method, so it reads scene 4. The value
 			// is also saved under Event.

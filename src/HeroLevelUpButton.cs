@@ -34,26 +34,26 @@ public class HeroLevelUpButton : MonoBehaviour {
 			Effect();
 			Refresh();
 			
-			General.AddExp ((BigInteger)(-nowlv));
+			General.AddExp (-nowlv);
 			General.SavePrefs ();
 		}
 	}
 	
 	void up (int i) {
-		int ss = Random.Range (0, 10);
-		if (ss <= HeroLevelUpScrollController.atkup[i]) {
-			int sss = Random.Range (1, HeroLevelUpScrollController.rank[i]);
-			HeroLevelUpScrollController.atk[i] += sss;
+		int roll = Random.Range (0, 10);
+		if (roll <= HeroLevelUpScrollController.atkup[i]) {
+			int gain = Random.Range (1, HeroLevelUpScrollController.rank[i]);
+			HeroLevelUpScrollController.atk[i] += gain;
 		}
-		ss = Random.Range (0, 10);
-		if (ss <= HeroLevelUpScrollController.defup[i]) {
-			int sss = Random.Range (1, HeroLevelUpScrollController.rank [i]);
-			HeroLevelUpScrollController.def [i] += sss;
+		roll = Random.Range (0, 10);
+		if (roll <= HeroLevelUpScrollController.defup[i]) {
+			int gain = Random.Range (1, HeroLevelUpScrollController.rank [i]);
+			HeroLevelUpScrollController.def [i] += gain;
 		}
-		ss = Random.Range (0, 10);
-		if (ss <= HeroLevelUpScrollController.schup[i]) {
-			int sss = Random.Range (1, HeroLevelUpScrollController.rank [i]);
-			HeroLevelUpScrollController.sch [i] += sss;
+		roll = Random.Range (0, 10);
+		if (roll <= HeroLevelUpScrollController.schup[i]) {
+			int gain = Random.Range (1, HeroLevelUpScrollController.rank [i]);
+			HeroLevelUpScrollController.sch [i] += gain;
 		}
 		HeroLevelUpScrollController.lv[i]++;
 				SqliteDatabase sqlDB = new SqliteDatabase ("GameMaster.db");	
@@ -139,20 +139,20 @@ public class HeroLevelUpButton : MonoBehaviour {
 		int i = int.Parse (gameObject.transform.parent.name);
 		GameObject p = gameObject.transform.parent.gameObject;
 		LvUpCharAnimation lv = p.transform.FindChild ("Image").GetComponent<LvUpCharAnimation>();
-		bool lu = false;
+		bool levelledUp = false;
 		int num = int.Parse (p.transform.name);
 		for (int ii = 0; ii < 10; ii++) {
 			BigInteger nowlv = new BigInteger (""+gameObject.transform.parent.FindChild("Exp").GetComponent<Text>().text);
 			if (General.Exp >= nowlv) {
 				up (i - 1);
-				General.AddExp ((BigInteger)(-nowlv));
-				p.transform.FindChild("Exp").GetComponent<Text> ().text = "" + General.roop((BigInteger)HeroLevelUpScrollController.exp[num - 1],HeroLevelUpScrollController.lv[num - 1],1.2f);
-				lu = true;
+				General.AddExp (-nowlv);
+				p.transform.FindChild("Exp").GetComponent<Text> ().text = "" + General.roop(HeroLevelUpScrollController.exp[num - 1],HeroLevelUpScrollController.lv[num - 1],1.2f);
+				levelledUp = true;
 				
 			}
 		}
-		Debug.Log("Lvup:" + lu);
-		if (lu) {
+		Debug.Log("Lvup:" + levelledUp);
+		if (levelledUp) {
 			lv.LvUp = 1;
 		SqliteDatabase sqlDB = new SqliteDatabase ("GameMaster.db");
 			string query = "update Hero set " +
@@ -170,17 +170,17 @@ public class HeroLevelUpButton : MonoBehaviour {
 	void Effect() {
 		int i = int.Parse (gameObject.transform.parent.name);
 				GameObject p = gameObject.transform.parent.gameObject;
-				Image im = p.transform.FindChild ("Image").GetComponent<Image> ();
-				Object qtk = Resources.Load ("Prefab/effect_LvUP");
-				GameObject granula = Instantiate (qtk, new Vector3(0, 0), Quaternion.identity) as GameObject;
-				granula.transform.SetParent (im.transform, false);
+				Image image = p.transform.FindChild ("Image").GetComponent<Image> ();
+				Object effectPrefab = Resources.Load ("Prefab/effect_LvUP");
+				GameObject effect = Instantiate (effectPrefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
+				effect.transform.SetParent (image.transform, false);
 	}
 
 	void Refresh() {
 		GameObject p = gameObject.transform.parent.gameObject;
 		int i = int.Parse (p.transform.name);
 		p.transform.FindChild ("Text").GetComponent<Text> ().text = "等级:\r\r\r" + HeroLevelUpScrollController.lv [i - 1];
-		p.transform.FindChild ("LExp").GetComponent<Text> ().text = "Exp:" + General.StringFormat(General.roop ((BigInteger)HeroLevelUpScrollController.exp[i-1],HeroLevelUpScrollController.lv[i-1],1.2f));
-		p.transform.FindChild ("Exp").GetComponent<Text> ().text = "" + General.roop ((BigInteger)HeroLevelUpScrollController.exp[i-1],HeroLevelUpScrollController.lv[i-1],1.2f);
+		p.transform.FindChild ("LExp").GetComponent<Text> ().text = "Exp:" + General.StringFormat(General.roop (HeroLevelUpScrollController.exp[i-1],HeroLevelUpScrollController.lv[i-1],1.2f));
+		p.transform.FindChild ("Exp").GetComponent<Text> ().text = "" + General.roop (HeroLevelUpScrollController.exp[i-1],HeroLevelUpScrollController.lv[i-1],1.2f);
 	}
 }

@@ -23,42 +23,42 @@ public class ItemEquip : MonoBehaviour {
 	{
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
 
-		string T = string.Empty;
+		string column = string.Empty;
 
 		switch(General.SelectedItemType)
 		{
-		case 1:
-			T="helm";
+		case (int)Common.ItemType.helm:
+			column="helm";
 			break;
-		case 2:
-			T="armor";
+		case (int)Common.ItemType.ARMOR:
+			column="armor";
 			break;
-		case 3:
-			T="shield";
+		case (int)Common.ItemType.SHIELD:
+			column="shield";
 			break;
-		case 4:
-			T="shoes";
+		case (int)Common.ItemType.shoes:
+			column="shoes";
 			break;
-		case 5:
-			T="globe";
+		case (int)Common.ItemType.globe:
+			column="globe";
 			break;
-		case 6:
-			T="accesory";
+		case (int)Common.ItemType.accesory:
+			column="accesory";
 			break;
-		case 7:
-			T="weapon";
+		case (int)Common.ItemType.weapon:
+			column="weapon";
 			break;
 		}
 		
-		GameObject go2 = transform.parent.gameObject;
-		Text itemID = go2.transform.FindChild ("id").GetComponent<Text>();
+		GameObject row = transform.parent.gameObject;
+		Text itemID = row.transform.FindChild ("id").GetComponent<Text>();
 		int equipID;
 		if (!int.TryParse(itemID.text, out equipID))
 		{
 			return;
 		}
 		SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
-		string query = "select " + T + " as e from hero where id=" + General.SelectedHero;
+		string query = "select " + column + " as e from hero where id=" + General.SelectedHero;
 
 		DataTable dt = sqlDB.ExecuteQuery (query);
 		int itemNO=0;
@@ -70,7 +70,7 @@ public class ItemEquip : MonoBehaviour {
 		sqlDB.ExecuteQuery (query);
 		//装备
 		query="update Hero set ";
-		query+=T+"="+equipID;
+		query+=column+"="+equipID;
 		query+=" where id=" + General.SelectedHero;
 		sqlDB.ExecuteQuery (query);
 		

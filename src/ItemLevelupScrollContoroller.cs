@@ -107,9 +107,9 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
         item.gameObject.transform.FindChild("TextRank").GetComponent<Text>().text = "★" + itemRank[id];
         //マネー
         //Lv増加分の装備売却額計算用
-        item.gameObject.transform.FindChild("LvlGold").GetComponent<Text>().text = "Gold:" + General.StringFormat(General.roop((BigInteger)500, itemLv[id], 1.2f));
+        item.gameObject.transform.FindChild("LvlGold").GetComponent<Text>().text = "Gold:" + General.StringFormat(General.roop(500, itemLv[id], 1.2f));
 
-        item.gameObject.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.roop((BigInteger)500, itemLv[id], 1.2f);
+        item.gameObject.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.roop(500, itemLv[id], 1.2f);
         //アイコン
 
         //種別
@@ -162,27 +162,27 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         var src = "sprite/item/" + type + "/" + itemSrc[id];
 
-        Image dukImage = item.gameObject.transform.FindChild("Image").GetComponent<Image>();
+        Image iconImage = item.gameObject.transform.FindChild("Image").GetComponent<Image>();
 
-        dukImage.sprite = Resources.Load<Sprite>(src);
+        iconImage.sprite = Resources.Load<Sprite>(src);
 
         //通常、装備書き換え
-        int he = 0;
-        int flag = 0;
+        int heroId = 0;
+        int equipped = 0;
 
         for (int i = 0; i < itemequip.Count; i++)
         {
             if (itemequip[i] == itemid[id])
             {
-                flag = 1;
-                he = itemequipHero[i];
+                equipped = 1;
+                heroId = itemequipHero[i];
             }
         }
 
-        if (flag == 1)
+        if (equipped == 1)
         {
             //勇者アイコン
-            item.gameObject.transform.FindChild("EquipHero").GetComponent<Image>().sprite = Resources.Load<Sprite>("sprite/hero/single/" + he);
+            item.gameObject.transform.FindChild("EquipHero").GetComponent<Image>().sprite = Resources.Load<Sprite>("sprite/hero/single/" + heroId);
 
             //装備中へ変更
             item.gameObject.transform.FindChild("textEquip").GetComponent<Text>().text = "装备中";
@@ -233,7 +233,7 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
         string sqlQuery = string.Empty;
-        DataTable recode;
+        DataTable records;
         string type = string.Empty;
         if (General.SelectedItemType == 0)
         {
@@ -294,9 +294,9 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         sqlQuery = "select id," + type + " as e from Hero where " + type + ">0";
 
-        recode = sqlDB.ExecuteQuery(sqlQuery);
+        records = sqlDB.ExecuteQuery(sqlQuery);
 
-        foreach (DataRow record in recode.Rows)
+        foreach (DataRow record in records.Rows)
         {
             itemequip.Add((int)record["e"]);
             itemequipHero.Add((int)record["id"]);
@@ -374,10 +374,10 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
             itemType.Clear();
             itemRank.Clear();
 
-            recode = sqlDB.ExecuteQuery(sqlQuery);
+            records = sqlDB.ExecuteQuery(sqlQuery);
             int id = 0;
 
-            foreach (DataRow record in recode.Rows)
+            foreach (DataRow record in records.Rows)
             {
                 itemLv.Add((int)record["lv"]);
                 itemid.Add((int)record["id"]);

@@ -92,8 +92,8 @@ public class Loading : MonoBehaviour
         sqlDB.ExecuteQuery(sqlQuery);
 
         //ゴールド初期化
-        BigInteger Money = (BigInteger)0;
-        BigInteger Exp = (BigInteger)0;
+        BigInteger Money = 0;
+        BigInteger Exp = 0;
         PlayerPrefs.SetString("Money", "" + Money);
         PlayerPrefs.SetString("Exp", "" + Exp);
 
@@ -105,8 +105,8 @@ public class Loading : MonoBehaviour
         PlayerPrefs.SetInt("TrainHero", TrainChange.TrainHero);
 
         PlayerPrefs.Save();
-        General.Money = (BigInteger)0;
-        General.Exp = (BigInteger)0;
+        General.Money = 0;
+        General.Exp = 0;
     }
 
     public static void EnemyLoad()
@@ -125,9 +125,9 @@ public class Loading : MonoBehaviour
         SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 
         sqlQuery = "select * from enemyMasterN";
-        DataTable recodeE = sqlDB.ExecuteQuery(sqlQuery);
+        DataTable records = sqlDB.ExecuteQuery(sqlQuery);
 
-        foreach (DataRow record in recodeE.Rows)
+        foreach (DataRow record in records.Rows)
         {
             string img = (string)record["SRC"];
 

@@ -168,16 +168,16 @@ public class Main : MonoBehaviour {
 						General.AddMoney(gold);
 
 						GameObject m = (GameObject)Resources.Load("Prefab/MsgPanel");
-						GameObject c2 = GameObject.Find("Canvas");
+						GameObject canvas = GameObject.Find("Canvas");
 
 						//生成
-						RectTransform _m = m.GetComponent<RectTransform>();
-						RectTransform _m2= Instantiate<RectTransform>( _m );
-						_m2.name="MsgPanel";
-						_m2.SetParent( c2.transform,false);
-						_m2.transform.localPosition = new Vector3(-200f,-0.5f);
+						RectTransform panelPrefab = m.GetComponent<RectTransform>();
+						RectTransform panel= Instantiate<RectTransform>( panelPrefab );
+						panel.name="MsgPanel";
+						panel.SetParent( canvas.transform,false);
+						panel.transform.localPosition = new Vector3(-200f,-0.5f);
 
-						_m2.FindChild("Text").GetComponent<Text>().text = General.StringFormat(gold) + "Gold 得到了！\r\r";
+						panel.FindChild("Text").GetComponent<Text>().text = General.StringFormat(gold) + "Gold 得到了！\r\r";
 					}
 
 				}

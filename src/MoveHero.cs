@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class MoveHero : MonoBehaviour {
 	GameObject mh;
-	HeroMoving Hero;
+	HeroMoving moving;
 	Heros h;
 	SpriteAnimation Anim;
 	Text text;
@@ -13,7 +13,7 @@ public class MoveHero : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mh = GameObject.Find ("MoveHero");
-		Hero = mh.GetComponent<HeroMoving>();
+		moving = mh.GetComponent<HeroMoving>();
 		h = this.gameObject.GetComponent<Heros>();
 		Anim = this.gameObject.GetComponent<SpriteAnimation>();
 	}
@@ -21,7 +21,7 @@ public class MoveHero : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		try {
-			if(Anim.isFinish) Hero.AnimFinish = true;
+			if(Anim.isFinish) moving.AnimFinish = true;
 		}catch{}
 	}
 }

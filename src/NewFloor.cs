@@ -6,7 +6,7 @@ using System.Numerics;
 
 public class NewFloor : MonoBehaviour {
 	private float timer;
-	private bool _n=false;
+	private bool opened=false;
 
 	// Use this for initialization
 	void Start () {
@@ -19,10 +19,10 @@ public class NewFloor : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)) {
 			Vector3 mPos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 
-			Collider2D[] _ary = Physics2D.OverlapPointAll(mPos);
+			Collider2D[] hits = Physics2D.OverlapPointAll(mPos);
 			int isBack=0;
-			if(_ary.Length>0){
-				foreach (var hit in _ary){
+			if(hits.Length>0){
+				foreach (var hit in hits){
 					if(hit.name.ToString()=="DungeonChangeDOWN") isBack=1;
 				}
 			}
@@ -30,12 +30,12 @@ public class NewFloor : MonoBehaviour {
 			Collider2D col = Physics2D.OverlapPoint(mPos);
 			if(col){
 				GameObject obj = col.transform.gameObject;
-				if(obj.name == "Lock" && isBack==0 && _n==false){
+				if(obj.name == "Lock" && isBack==0 && opened==false){
 					_New();
 				}
 			}
 		}
-		if(_n) {
+		if(opened) {
 			timer +=Time.deltaTime;
 			if(timer>=1f) {
 				_finish();
@@ -44,14 +44,14 @@ public class NewFloor : MonoBehaviour {
 	}
 
 	void _New() {
-		BigInteger getgold=new BigInteger(this.gameObject.transform.FindChild("Gold").GetComponent<Text>().text);
-		if(General.Money>=getgold){
-			General.AddMoney(-getgold);
+		BigInteger price=new BigInteger(this.gameObject.transform.FindChild("Gold").GetComponent<Text>().text);
+		if(General.Money>=price){
+			General.AddMoney(-price);
 			General.EnemyOpen[General.NowDungeon-1]=1;
 			string sql="update enemyMasterN set open=1 where id=" + General.NowDungeon;
 			SqliteDatabase _sd = new SqliteDatabase("GameMaster.db");
 			_sd.ExecuteQuery(sql);
-			_n=true;
+			opened=true;
 			this.gameObject.GetComponent<TweenAlphaSprite>().Play();
 
 			//アチーブメント呼出

@@ -231,10 +231,10 @@ public class Party : MonoBehaviour
     public void PartyFrameMoving(int ct)
     {
         float hand, margin;
-        float standerPos = GameObject.Find("Canvas/ScrollView/content/0").transform.position.x;
+        float firstX = GameObject.Find("Canvas/ScrollView/content/0").transform.position.x;
 
-        hand = standerPos * 3;
-        margin = hand + standerPos * (1.5f * ct);
+        hand = firstX * 3;
+        margin = hand + firstX * (1.5f * ct);
         margin = hand;
         //一つ先に移動
         GameObject top = GameObject.Find("Canvas/ScrollView/content");

@@ -77,16 +77,16 @@ public class PartyFrameMove : MonoBehaviour {
     public void PartyFrameMoving()
     {
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
-        float hand, margin;
-        float standerPos = GameObject.Find("Canvas/ScrollView/content/0").transform.position.x;
-        float backPos = GameObject.Find("Canvas/ScrollView/content/1").transform.position.x;
+        float frameWidth, moveX;
+        float firstX = GameObject.Find("Canvas/ScrollView/content/0").transform.position.x;
+        float secondX = GameObject.Find("Canvas/ScrollView/content/1").transform.position.x;
 
-        hand = standerPos - backPos;
-        margin = (-(hand / 2)) + (hand * (Party.PageCnt + 1));
+        frameWidth = firstX - secondX;
+        moveX = (-(frameWidth / 2)) + (frameWidth * (Party.PageCnt + 1));
         //一つ先に移動
         GameObject top = GameObject.Find("Canvas/ScrollView/content");
         iTween.MoveTo(top, iTween.Hash(
-               "x", margin,
+               "x", moveX,
                "time", 0.5f,
                "oncomplete", "OnCompleteHandler",
                "oncompletetarget", gameObject));

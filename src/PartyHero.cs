@@ -41,23 +41,23 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		}
 		// 条件が満たされたら行会員名を表示
 		if(LongTouchFlg == 1){
-			string tmpnum = transform.parent.name;
-			int tmpint = int.Parse(tmpnum);
+			string heroIdText = transform.parent.name;
+			int heroId = int.Parse(heroIdText);
 			GameObject ParentObj = (GameObject)GameObject.Find( "Canvas 1/HeroDesc" );
 			ParentObj.GetComponent<Image>().color = new Color( 231f / 255f, 1f, 1f, 240f / 255f );
-			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().text = "所属行会 [\r" + General.guildName[tmpint-1] + "]";
+			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().text = "所属行会 [\r" + General.guildName[heroId-1] + "]";
 			ParentObj.transform.FindChild( "Text" ).GetComponent<Text>().color = new Color( 0f, 0f, 0f, 1f );
 			if( transform.parent.FindChild( "Pt" ).GetComponent<Text>().text == string.Empty ) {
 			} else{
-				float fw, moveX;
-				float F = GameObject.Find ("Canvas/ScrollView/content/0").transform.position.x;
-                float T = GameObject.Find ("Canvas/ScrollView/content/1").transform.position.x;
-                fw = F - T;
+				float frameWidth, moveX;
+				float firstX = GameObject.Find ("Canvas/ScrollView/content/0").transform.position.x;
+                float secondX = GameObject.Find ("Canvas/ScrollView/content/1").transform.position.x;
+                frameWidth = firstX - secondX;
                 //~ 画面から左にどれほど動かせばよいか計算
-                moveX = -( fw / 2f )+ ( fw * ( General.partyID[tmpint-1] + 1 ) );
+                moveX = -( frameWidth / 2f )+ ( frameWidth * ( General.partyID[heroId-1] + 1 ) );
                 GameObject ContentObj = GameObject.Find("Canvas/ScrollView/content");
                 iTween.MoveTo(ContentObj, iTween.Hash( "x", moveX, "time", 0.5f, "oncomplete", "OnCompleteHandler", "oncompletetarget", gameObject ));
-				Party.PageCnt = General.partyID[tmpint-1];
+				Party.PageCnt = General.partyID[heroId-1];
 			}
 			LongTouchFlg = 2;
 		}
@@ -98,8 +98,8 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			int tmpFlg = 0;
 			int checkFlg = 0;
 			int tmpid = 0;
-		    string tmpnum = transform.parent.name;
-			int tmpint = int.Parse(tmpnum);
+		    string heroIdText = transform.parent.name;
+			int heroId = int.Parse(heroIdText);
 			//~ リストの取得
 			SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 			// パーティメンバー用DBがない場合はDBの作成
@@ -117,11 +117,11 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			//~ エントリents配列の先頭から末尾までループ
 			foreach (DataRow valuesRow in valuesTable.Rows) {
 				ptitem = ( int )valuesRow["id"];
-				if( tmpint == ( int )valuesRow["p1"] ) tmpFlg = 1;
-				if( tmpint == ( int )valuesRow["p2"] ) tmpFlg = 2;
-				if( tmpint == ( int )valuesRow["p3"] ) tmpFlg = 3;
-				if( tmpint == ( int )valuesRow["p4"] ) tmpFlg = 4;
-				if( tmpint == ( int )valuesRow["p5"] ) tmpFlg = 5;
+				if( heroId == ( int )valuesRow["p1"] ) tmpFlg = 1;
+				if( heroId == ( int )valuesRow["p2"] ) tmpFlg = 2;
+				if( heroId == ( int )valuesRow["p3"] ) tmpFlg = 3;
+				if( heroId == ( int )valuesRow["p4"] ) tmpFlg = 4;
+				if( heroId == ( int )valuesRow["p5"] ) tmpFlg = 5;
 				if( tmpFlg >= 1 ) {
 					tmpid = ptitem;
 					checkFlg = 1;
@@ -134,7 +134,7 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 					PartyIn();
 				} else if( tmpid == Party.PageCnt ){
 					// メンバー内
-					PartyOut(tmpint);
+					PartyOut(heroId);
 				} else {
 				}
 			}
@@ -151,27 +151,27 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		    GameObject SpriteObj = ( GameObject )Resources.Load("Prefab/pAnimHero");
 		    RectTransform prefab = SpriteObj.GetComponent<RectTransform>();
 		    SpriteRenderer Shero = prefab.GetComponent<SpriteRenderer>();
-		    string tmpnum = transform.parent.name;
-		    int tmpint = int.Parse(tmpnum);
+		    string heroIdText = transform.parent.name;
+		    int heroId = int.Parse(heroIdText);
 		    //~ PageCntを記憶
-		    General.partyID[tmpint-1] = Party.PageCnt;
+		    General.partyID[heroId-1] = Party.PageCnt;
 			// チャリーン
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip") ;
 		    SpriteAnimation tmpSprite = prefab.GetComponent<SpriteAnimation>();
 			tmpSprite.clips.Clear();
 			tmpSprite.clips = new List<Sprite>();
-            tmpSprite.clips.Add(General.heros[tmpint-1,9]);
-            tmpSprite.clips.Add(General.heros[tmpint-1,10]);
-            tmpSprite.clips.Add(General.heros[tmpint-1,11]);
-            tmpSprite.clips.Add(General.heros[tmpint-1,10]);
+            tmpSprite.clips.Add(General.heros[heroId-1,9]);
+            tmpSprite.clips.Add(General.heros[heroId-1,10]);
+            tmpSprite.clips.Add(General.heros[heroId-1,11]);
+            tmpSprite.clips.Add(General.heros[heroId-1,10]);
 		    tmpSprite.isLoop = true;
 		    Parent = GameObject.Find( "Canvas/ScrollView/content/" + Party.PageCnt + "/Heros" ).gameObject;
 			RectTransform prefab2 = Instantiate( prefab ) as RectTransform;
 			prefab2.transform.localScale = new Vector3(-103, 103);
-			prefab2.name = "" + tmpint;
+			prefab2.name = "" + heroId;
 	    	prefab2.transform.SetParent(Parent.transform, false);
 		    // パーティで使用中であることを表示
-		    Text Pt = GameObject.Find( "Canvas 1/ScrollView/Content/" + tmpnum + "/Pt" ).GetComponent<Text>();
+		    Text Pt = GameObject.Find( "Canvas 1/ScrollView/Content/" + heroIdText + "/Pt" ).GetComponent<Text>();
 		    Pt.text = "使用中";
 			Transform[] tmpT = Parent.transform.GetComponentsInChildren<Transform>();
 			List<int> tmpL = new List<int>();;
@@ -243,28 +243,28 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		}
 		sqlWhere = "select * from guild_hero_master where id=" + num;
 		valuesTable = sqlDB.ExecuteQuery( sqlWhere );
-		int tmpCnt = 0;
+		int guildId = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			tmpCnt = (int)valuesRow["guildid"];
+			guildId = (int)valuesRow["guildid"];
 		}
-		sqlWhere = "select * from guild_hero_master where guildid=" + tmpCnt;
+		sqlWhere = "select * from guild_hero_master where guildid=" + guildId;
 		valuesTable = sqlDB.ExecuteQuery( sqlWhere );
 		tmpParty.Clear();
 		foreach (DataRow valuesRow in valuesTable.Rows) {
 			tmpParty.Add( ( int )valuesRow["id"] );
 		}
-		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + tmpCnt + "))";
+		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + guildId + "))";
 		valuesTable = sqlDB.ExecuteQuery( sqlselect );
-		int tmpmaster = 0;
+		int guildMates = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			tmpmaster = (int)valuesRow["ct"];
+			guildMates = (int)valuesRow["ct"];
 		}
 		for( cnt = 0; cnt < tmpParty.Count; cnt++ ){
 			GameObject SetHero = GameObject.Find( "Canvas/ScrollView/content/" + Party.PageCnt + "/Heros/" + tmpParty[cnt] );
 			if( SetHero != null ) {
 				Transform Up = SetHero.transform.FindChild("effect_up");
 				if( Up != null ) { Destroy( Up.gameObject ); }
-				if( SetHero != null && tmpmaster > 1 ) {
+				if( SetHero != null && guildMates > 1 ) {
 					Vector3 localPos = new Vector3( -0.05f, -0.08f );
 					RectTransform playerHero = Instantiate( Pup, localPos, Quaternion.identity ) as RectTransform;
 					playerHero.name = "effect_up";
@@ -279,19 +279,19 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 		string sqlWhere = "select * from Party where id=" + Party.PageCnt;
 		DataTable valuesTable = sqlDB.ExecuteQuery( sqlWhere );
-		List<int> hitMe = new List<int>();;
+		List<int> members = new List<int>();;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			if( ( int)valuesRow["p1"] != 0 && valuesRow["p1"] != null ) hitMe.Add( ( int )valuesRow["p1"] );
-			if( ( int)valuesRow["p2"] != 0 && valuesRow["p2"] != null ) hitMe.Add( ( int )valuesRow["p2"] );
-			if( ( int)valuesRow["p3"] != 0 && valuesRow["p3"] != null ) hitMe.Add( ( int )valuesRow["p3"] );
-			if( ( int)valuesRow["p4"] != 0 && valuesRow["p4"] != null ) hitMe.Add( ( int )valuesRow["p4"] );
-			if( ( int)valuesRow["p5"] != 0 && valuesRow["p5"] != null ) hitMe.Add( ( int )valuesRow["p5"] );
+			if( ( int)valuesRow["p1"] != 0 && valuesRow["p1"] != null ) members.Add( ( int )valuesRow["p1"] );
+			if( ( int)valuesRow["p2"] != 0 && valuesRow["p2"] != null ) members.Add( ( int )valuesRow["p2"] );
+			if( ( int)valuesRow["p3"] != 0 && valuesRow["p3"] != null ) members.Add( ( int )valuesRow["p3"] );
+			if( ( int)valuesRow["p4"] != 0 && valuesRow["p4"] != null ) members.Add( ( int )valuesRow["p4"] );
+			if( ( int)valuesRow["p5"] != 0 && valuesRow["p5"] != null ) members.Add( ( int )valuesRow["p5"] );
 		}
 
 		// 判定は最後に確定したキャラの行会名で行う
-		if( hitMe.Count > 0 ){
+		if( members.Count > 0 ){
 			// 最後に追加／変更されたキャラのID
-			int id = hitMe[hitMe.Count-1];
+			int id = members[members.Count-1];
 			string tmpName = string.Empty;
 			sqlWhere = "SELECT guild_Name_master.name FROM guild_Name_master INNER JOIN guild_hero_master ON guild_Name_master.id = guild_hero_master.guildid WHERE guild_hero_master.id=" + id;
 			valuesTable = sqlDB.ExecuteQuery( sqlWhere );
@@ -300,11 +300,11 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			}
 			string sqlselect = string.Empty;
 			int cnt;
-			for( cnt = 0; cnt < hitMe.Count; cnt++ ){
-				if( cnt != hitMe.Count - 1 ){
-					sqlselect = sqlselect + "guild_hero_master.id=" + hitMe [cnt] + " Or ";
+			for( cnt = 0; cnt < members.Count; cnt++ ){
+				if( cnt != members.Count - 1 ){
+					sqlselect = sqlselect + "guild_hero_master.id=" + members [cnt] + " Or ";
 				} else {
-					sqlselect = sqlselect + "guild_hero_master.id=" + hitMe [cnt];
+					sqlselect = sqlselect + "guild_hero_master.id=" + members [cnt];
 				}
 			}
 			sqlWhere = "SELECT guild_Name_master.name, Count(guild_Name_master.name) AS cnt FROM guild_Name_master INNER JOIN guild_hero_master ON guild_Name_master.id = guild_hero_master.guildid WHERE " + sqlselect + " GROUP BY guild_Name_master.name;";
@@ -349,21 +349,21 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		string sqlWhere = "select * from Party where id=" + Party.PageCnt;
 		SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 		DataTable valuesTable = sqlDB.ExecuteQuery( sqlWhere );
-		List<int> hitMe = new List<int>();;
+		List<int> members = new List<int>();;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			if( ( int)valuesRow["p1"] != 0 && valuesRow["p1"] != null ) hitMe.Add( ( int )valuesRow["p1"] );
-			if( ( int)valuesRow["p2"] != 0 && valuesRow["p2"] != null ) hitMe.Add( ( int )valuesRow["p2"] );
-			if( ( int)valuesRow["p3"] != 0 && valuesRow["p3"] != null ) hitMe.Add( ( int )valuesRow["p3"] );
-			if( ( int)valuesRow["p4"] != 0 && valuesRow["p4"] != null ) hitMe.Add( ( int )valuesRow["p4"] );
-			if( ( int)valuesRow["p5"] != 0 && valuesRow["p5"] != null ) hitMe.Add( ( int )valuesRow["p5"] );
+			if( ( int)valuesRow["p1"] != 0 && valuesRow["p1"] != null ) members.Add( ( int )valuesRow["p1"] );
+			if( ( int)valuesRow["p2"] != 0 && valuesRow["p2"] != null ) members.Add( ( int )valuesRow["p2"] );
+			if( ( int)valuesRow["p3"] != 0 && valuesRow["p3"] != null ) members.Add( ( int )valuesRow["p3"] );
+			if( ( int)valuesRow["p4"] != 0 && valuesRow["p4"] != null ) members.Add( ( int )valuesRow["p4"] );
+			if( ( int)valuesRow["p5"] != 0 && valuesRow["p5"] != null ) members.Add( ( int )valuesRow["p5"] );
 		}
-		if( hitMe.Count == 0 ) return;
+		if( members.Count == 0 ) return;
 		string sqlselect = string.Empty;
-		for( int cnt = 0; cnt < hitMe.Count; cnt++ ){
-			if( cnt != hitMe.Count - 1 ){
-				sqlselect = sqlselect + "guild_hero_master.id=" + hitMe [cnt] + " Or ";
+		for( int cnt = 0; cnt < members.Count; cnt++ ){
+			if( cnt != members.Count - 1 ){
+				sqlselect = sqlselect + "guild_hero_master.id=" + members [cnt] + " Or ";
 			} else {
-				sqlselect = sqlselect + "guild_hero_master.id=" + hitMe [cnt];
+				sqlselect = sqlselect + "guild_hero_master.id=" + members [cnt];
 			}
 		}
 		// ゲストも含めて判定

@@ -19,9 +19,9 @@ public class PartyHeroOut : MonoBehaviour {
 				Debug.Log( "" + tmpMsg.text );
 				if( tmpMsg.text != "任务出发中\r\r" ){
 					GameObject Target = c2d.transform.gameObject;
-					int tmpCnt = int.Parse( Target.name );
+					int heroId = int.Parse( Target.name );
 					PartyHero tmpSc = GetComponent<PartyHero>();
-					PartyOut( tmpCnt );
+					PartyOut( heroId );
 				}
 			}
 		}
@@ -32,17 +32,17 @@ public class PartyHeroOut : MonoBehaviour {
     void HeroAnimationChange() {
 	    GameObject tmpObject = (GameObject)GameObject.Find( "Canvas/ScrollView/content/" + Party.PageCnt + "/Heros/" + name);
 	    if( tmpObject != null ) {
-			int tmpInt = int.Parse(name);
+			int heroId = int.Parse(name);
 		    SpriteAnimation sp = tmpObject.GetComponent<SpriteAnimation>();
 		    if(sp.isFinish){
 				if( !sp.isLoop ) {
 				    // ループしないアニメーションが終わったら待機アニメーションに戻す
 		            sp.clips.Clear();
 				    sp.clips = new List<Sprite>();
-		            sp.clips.Add(General.heros[tmpInt-1,9]);
-		            sp.clips.Add(General.heros[tmpInt-1,10]);
-		            sp.clips.Add(General.heros[tmpInt-1,11]);
-		            sp.clips.Add(General.heros[tmpInt-1,10]);
+		            sp.clips.Add(General.heros[heroId-1,9]);
+		            sp.clips.Add(General.heros[heroId-1,10]);
+		            sp.clips.Add(General.heros[heroId-1,11]);
+		            sp.clips.Add(General.heros[heroId-1,10]);
 				    sp.isLoop = true;
 				    sp.isFinish = false;
 				}
@@ -94,28 +94,28 @@ public class PartyHeroOut : MonoBehaviour {
 		}
 		sqlWhere = "select * from guild_hero_master where id=" + num;
 		valuesTable = sqlDB.ExecuteQuery( sqlWhere );
-		int tmpCnt = 0;
+		int guildId = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			tmpCnt = (int)valuesRow["guildid"];
+			guildId = (int)valuesRow["guildid"];
 		}
-		sqlWhere = "select * from guild_hero_master where guildid=" + tmpCnt;
+		sqlWhere = "select * from guild_hero_master where guildid=" + guildId;
 		valuesTable = sqlDB.ExecuteQuery( sqlWhere );
 		tmpParty.Clear();
 		foreach (DataRow valuesRow in valuesTable.Rows) {
 			tmpParty.Add( ( int )valuesRow["id"] );
 		}
-		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + tmpCnt + "))";
+		sqlselect = "select count(id) as ct , guildid from guild_hero_master where " + sqlselect + " group by guildid HAVING (((guild_hero_master.guildid)=" + guildId + "))";
 		valuesTable = sqlDB.ExecuteQuery( sqlselect );
-		int tmpmaster = 0;
+		int guildMates = 0;
 		foreach (DataRow valuesRow in valuesTable.Rows) {
-			tmpmaster = (int)valuesRow["ct"];
+			guildMates = (int)valuesRow["ct"];
 		}
 		for( cnt = 0; cnt < tmpParty.Count; cnt++ ){
 			GameObject SetHero = GameObject.Find( "Canvas/ScrollView/content/" + Party.PageCnt + "/Heros/" + tmpParty[cnt] );
 			if( SetHero != null ) {
 				Transform Up = SetHero.transform.FindChild("effect_up");
 				if( Up != null ) { Destroy( Up.gameObject ); }
-				if( SetHero != null && tmpmaster > 1 ) {
+				if( SetHero != null && guildMates > 1 ) {
 					Vector3 localPos = new Vector3( -0.05f, -0.08f );
 					RectTransform playerHero = Instantiate( Pup, localPos, Quaternion.identity ) as RectTransform;
 					playerHero.name = "effect_up";

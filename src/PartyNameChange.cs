@@ -21,11 +21,11 @@ public class PartyNameChange : MonoBehaviour {
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip") ;
 		gameObject.transform.parent.Find ("InputField").GetComponent<InputField>().gameObject.SetActive(false);
 	    string tmpName = string.Empty + gameObject.transform.parent.Find ("InputField").GetComponent<InputField>().text;
-	    int tmpint = int.Parse(gameObject.transform.parent.name);
+	    int partyId = int.Parse(gameObject.transform.parent.name);
 		gameObject.transform.parent.FindChild ("PartyName").GetComponent<Text>().text = string.Empty+tmpName;
-	    string sqlWhere = "update Party set name='" + tmpName.Replace("'", "''") + "' where id=" + tmpint;
+	    string query = "update Party set name='" + tmpName.Replace("'", "''") + "' where id=" + partyId;
 	    SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
-	    sqlDB.ExecuteQuery( sqlWhere );
+	    sqlDB.ExecuteQuery( query );
 		gameObject.transform.parent.Find ("PartyName").GetComponent<Text>().gameObject.SetActive(true);
 		gameObject.transform.parent.Find ("Button").GetComponent<Button>().gameObject.SetActive(true);
     }

@@ -21,9 +21,9 @@ public class PartyScrollController : MonoBehaviour {
 				General.guildName.Add((string)drHero["gname"]);
 				string sqlPT = "select * from Party";
 				DataTable dtPT = sqlDB.ExecuteQuery(sqlPT);
-				int jg = 0;
+				int inParty = 0;
 				int ID = (int)drHero["id"];
-				int ID2 = 0;
+				int partyId = 0;
 				string strName = string.Empty;
 				foreach(DataRow drPT in dtPT.Rows){
 					int p1 = (int)drPT["p1"];
@@ -32,26 +32,26 @@ public class PartyScrollController : MonoBehaviour {
 					int p4 = (int)drPT["p4"];
 					int p5 = (int)drPT["p5"];
 					if(p1 == ID){
-						ID2 = (int)drPT["id"];
-						jg = 1;break;
+						partyId = (int)drPT["id"];
+						inParty = 1;break;
 					}else if(p2 == ID){
-						ID2 = (int)drPT["id"];
-						jg = 1;break;
+						partyId = (int)drPT["id"];
+						inParty = 1;break;
 					}else if(p3 == ID){
-						ID2 = (int)drPT["id"];
-						jg = 1;break;
+						partyId = (int)drPT["id"];
+						inParty = 1;break;
 					}else if(p4 == ID){
-						ID2 = (int)drPT["id"];
-						jg = 1;break;
+						partyId = (int)drPT["id"];
+						inParty = 1;break;
 					}else if(p5 == ID){
-						ID2 = (int)drPT["id"];
-						jg = 1;break;
+						partyId = (int)drPT["id"];
+						inParty = 1;break;
 					}
 				}
-				if(jg == 0){
+				if(inParty == 0){
 					General.partyID.Add(0);
 				}else{
-					General.partyID.Add(ID2);
+					General.partyID.Add(partyId);
 				}
 			}
 			item.name = string.Empty + i;

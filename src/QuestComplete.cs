@@ -90,21 +90,21 @@ public class QuestComplete : MonoBehaviour {
 		BigInteger ctGold=new BigInteger("0");
 		BigInteger ctExp=new BigInteger("0");
 		BigInteger[] ctResult = new BigInteger[15]{
-			(BigInteger)100,
-			(BigInteger)300,
-			(BigInteger)800,
-			(BigInteger)3200,
-			(BigInteger)5000,
-			(BigInteger)7200,
-			(BigInteger)12800,
-			(BigInteger)16200,
-			(BigInteger)20100,
-			(BigInteger)24600,
-			(BigInteger)35400,
-			(BigInteger)42200,
-			(BigInteger)59700,
-			(BigInteger)86700,
-			(BigInteger)106700
+			100,
+			300,
+			800,
+			3200,
+			5000,
+			7200,
+			12800,
+			16200,
+			20100,
+			24600,
+			35400,
+			42200,
+			59700,
+			86700,
+			106700
 		};
 		BigInteger rnd = new BigInteger(UnityEngine.Random.Range(80,120));
 		ctGold = ctResult[qt-1] + General.TotalAtk;

@@ -10,43 +10,41 @@ public class QuestGetItem : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int th = int.Parse (transform.name);
+		int index = int.Parse (transform.name);
 		string typeName = null;
-		string strt = null;
+		string partName = null;
 		GameObject target = GameObject.Find ("Canvas/Panel/Panel/Scroll Content/Item/Button");
-		switch (QuestGetItemContoller.itemTypeNum[th]) {
+		switch (QuestGetItemContoller.itemTypeNum[index]) {
 		case 1:
-			typeName = "helm"; strt="头";
+			typeName = "helm"; partName="头";
 			break;
 		case 2:
-			typeName = "armor";strt="铠";
+			typeName = "armor";partName="铠";
 			break;
 		case 3:
-			typeName = "shield";strt="盾";
+			typeName = "shield";partName="盾";
 			break;
 		case 4:
-			typeName = "shoes";strt="脚";
+			typeName = "shoes";partName="脚";
 			break;
 		case 5:
-			typeName = "globe";strt="手";
+			typeName = "globe";partName="手";
 			break;
 		case 6:
-			typeName = "accesory";strt="装饰";
+			typeName = "accesory";partName="装饰";
 			break;
 		case 7:
-			typeName = "weapon"; strt="武器";
+			typeName = "weapon"; partName="武器";
 			break;
 		}
 		
-		string strItemName = "【" + strt + "】" + QuestGetItemContoller.itemName [th] + "Lv:1";
+		string strItemName = "【" + partName + "】" + QuestGetItemContoller.itemName [index] + "Lv:1";
 		ItemName.text = strItemName;
 		string txt = string.Empty;
-		if (QuestGetItemContoller.itemTypeNum [th] == 7) {
-			string t1 = "攻击力:";
-			int t2 = QuestGetItemContoller.itemNum [th];
-			txt = t1 + t2;
-		} else if(QuestGetItemContoller.itemTypeNum[th] == 6){
-			string sql = "select * from skill where id=" + QuestGetItemContoller.itemSkillID [th];
+		if (QuestGetItemContoller.itemTypeNum [index] == 7) {
+			txt = "攻击力:" + QuestGetItemContoller.itemNum [index];
+		} else if(QuestGetItemContoller.itemTypeNum[index] == 6){
+			string sql = "select * from skill where id=" + QuestGetItemContoller.itemSkillID [index];
 			SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 			var data = sqlDB.ExecuteQuery(sql);
 			string strDB = string.Empty;
@@ -54,14 +52,14 @@ public class QuestGetItem : MonoBehaviour {
 			{
 				strDB = (string)dr2["name"];
 			}	
-			txt = "技能:\r" + strDB + " Lv:" + QuestGetItemContoller.itemSkillLV[th];
+			txt = "技能:\r" + strDB + " Lv:" + QuestGetItemContoller.itemSkillLV[index];
 		}else {
-			txt = "防御力:" + QuestGetItemContoller.itemNum [th];
+			txt = "防御力:" + QuestGetItemContoller.itemNum [index];
 		}
 		ItemNum.text = txt;
-		id.text = "" + QuestGetItemContoller.itemid[th];
-		string ls = "sprite/item/" + typeName + "/" + QuestGetItemContoller.itemSrc [th];
-		uiIcon.sprite = Resources.Load<Sprite>(ls);
+		id.text = "" + QuestGetItemContoller.itemid[index];
+		string path = "sprite/item/" + typeName + "/" + QuestGetItemContoller.itemSrc [index];
+		uiIcon.sprite = Resources.Load<Sprite>(path);
 
 	}
 }

@@ -47,7 +47,7 @@ public class enemyLibrary : MonoBehaviour {
             img.color = Color.white;
             GameObject.Find("Canvas/GameObject/monID").GetComponent<Text>().text = "楼层:\r\r\r" + (floor + 1) ;
             GameObject.Find("Canvas/GameObject/monHP").GetComponent<Text>().text = "基本HP:" + General.EnemyHP[floor];
-            GameObject.Find("Canvas/GameObject/monDOWN").GetComponent<Text>().text = "击倒数:\r" + General.StringFormat ( (BigInteger)General.EnemyDown[floor] );
+            GameObject.Find("Canvas/GameObject/monDOWN").GetComponent<Text>().text = "击倒数:\r" + General.StringFormat ( General.EnemyDown[floor] );
             GameObject.Find("Canvas/GameObject/monGold").GetComponent<Text>().text = "基本Gold:" + General.StringFormat(General.EnemyPay[floor]);
             GameObject.Find("Canvas/GameObject/monExp").GetComponent<Text>().text = "基本Exp:" + General.StringFormat(((General.EnemyPay[floor] / 10) * (General.EnemyDown[floor] * General.EnemyRank[floor])) + (General.EnemyPay[floor] / 10));
             GameObject.Find("Canvas/GameObject/monRank").GetComponent<Text>().text = "等级:\r" + General.EnemyRank[floor];
