@@ -22,11 +22,11 @@ public class Party : MonoBehaviour
     void Start()
     {
         SqliteDatabase sql = new SqliteDatabase("GameMaster.db");
-        int pd = PlayerPrefs.GetInt("PartyDescription", 1);
+        int showDescription = PlayerPrefs.GetInt("PartyDescription", 1);
         GameObject obj = GameObject.Find("tutorial_main/PartyDescription");
 
         desc_flg = 0;
-        if (pd == 1)//初回のみ３秒間説明を表示する
+        if (showDescription == 1)//初回のみ３秒間説明を表示する
         {
             PlayerPrefs.SetInt("PartyDescription", 0);
             PlayerPrefs.Save();
@@ -48,19 +48,19 @@ public class Party : MonoBehaviour
         PartyList = new int[PartyMax, PartyNumMax];
         Partys = new int[PartyMax];
 
-        int tmp = 0;
+        int partyCount = 0;
         string partyCndQuery = "SELECT Count(Party.id) AS ct FROM Party";
 
 
         //パーティが１つもなかったら
-        DataTable Cnt = sql.ExecuteQuery(partyCndQuery);
+        DataTable countTable = sql.ExecuteQuery(partyCndQuery);
 
-        foreach (DataRow record in Cnt.Rows)
+        foreach (DataRow record in countTable.Rows)
         {
-            tmp = (int)record["ct"];
+            partyCount = (int)record["ct"];
         }
 
-        if (tmp == 0)
+        if (partyCount == 0)
         {
             partyCndQuery = "insert into party(id,p1,p2,p3,p4,p5) values(0,1,0,0,0,0)";
             sql.ExecuteQuery(partyCndQuery);
@@ -196,36 +196,35 @@ public class Party : MonoBehaviour
     public static void PartyIn(int page, int num)
     {
         //Resourcesの指定フォルダからプレハブを取得しinstantiate
-        GameObject prefabb = (GameObject)Resources.Load("Prefab/PAnimHero");
-        RectTransform prefab = prefabb.GetComponent<RectTransform>();
+        GameObject prefabObj = (GameObject)Resources.Load("Prefab/PAnimHero");
+        RectTransform prefab = prefabObj.GetComponent<RectTransform>();
         SpriteRenderer spr = prefab.GetComponent<SpriteRenderer>();
-        int n = num;
 
-        SpriteAnimation anmater = prefab.GetComponent<SpriteAnimation>();
+        SpriteAnimation anim = prefab.GetComponent<SpriteAnimation>();
 
         //前のを削除
-        anmater.clips.Clear();
+        anim.clips.Clear();
         //　キャラ画像読込
-        anmater.clips = new List<Sprite>();
-        anmater.clips.Add(General.heros[num - 1, 9]);
-        anmater.clips.Add(General.heros[num - 1, 10]);
-        anmater.clips.Add(General.heros[num - 1, 11]);
-        anmater.clips.Add(General.heros[num - 1, 10]);
+        anim.clips = new List<Sprite>();
+        anim.clips.Add(General.heros[num - 1, 9]);
+        anim.clips.Add(General.heros[num - 1, 10]);
+        anim.clips.Add(General.heros[num - 1, 11]);
+        anim.clips.Add(General.heros[num - 1, 10]);
 
-        anmater.isLoop = true;
+        anim.isLoop = true;
 
         //Heroフレームを探索
         GameObject Slot = GameObject.Find("Canvas/ScrollView/content/" + page + "/Heros").gameObject;
 
         // Instantiate()で生成するとprefabの情報がrectTransform変数に入ります
-        RectTransform rectTransform = (RectTransform)Instantiate(prefab);
+        RectTransform rectTransform = Instantiate(prefab);
 
         // rectTransformの親を指定することで、Hierarchyにも追加され表示される
         rectTransform.transform.localScale = new Vector3(-103f, 103f);
         rectTransform.name = "" + num;
         rectTransform.SetParent(Slot.transform, false);
         //Heroフレームを探索
-        Text obj = GameObject.Find("Canvas 1/ScrollView/Content/" + n + "/Pt").GetComponent<Text>();
+        Text obj = GameObject.Find("Canvas 1/ScrollView/Content/" + num + "/Pt").GetComponent<Text>();
         obj.text = "使用中";
     }
     public void PartyFrameMoving(int ct)
@@ -311,7 +310,7 @@ public class Party : MonoBehaviour
             }
         }
 
-        Vector3 v3 = new Vector3(-0.05f, -0.08f);
+        Vector3 localPos = new Vector3(-0.05f, -0.08f);
         Vector3 v4 = new Vector3(1, 1);
 
         //探して戦闘ユニットにオブジェクトをつける
@@ -320,7 +319,7 @@ public class Party : MonoBehaviour
             GameObject HeroObj = GameObject.Find("Canvas/ScrollView/content/" + PageCnt + "/Heros/" + GuildHeroIDs[i]);
             if (HeroObj != null)
             {
-                RectTransform clone = (RectTransform)Instantiate(Pup, v3, Quaternion.identity);
+                RectTransform clone = (RectTransform)Instantiate(Pup, localPos, Quaternion.identity);
                 clone.SetParent(HeroObj.transform, false);
                 clone.name = "effect_up";
             }

@@ -9,13 +9,13 @@ using System.Numerics;
 public class QuestComplete : MonoBehaviour {
 
 	public RectTransform compText;
-	private string[] s;
-	private string st = "任务成功!\r\r\r\r\r\r\r\r\r";
+	private string[] letters;
+	private string successText = "任务成功!\r\r\r\r\r\r\r\r\r";
 	public static int num = 0;
 
 	void Start () {
-		int qt = QuestMenuBase.Quest;
-		int pty = QuestMenuBase.goparty[qt-1];
+		int quest = QuestMenuBase.Quest;
+		int party = QuestMenuBase.goparty[quest-1];
 		
 		//恒久极值の初期化
 		General.TotalAtk = new BigInteger ("0");
@@ -25,7 +25,7 @@ public class QuestComplete : MonoBehaviour {
 		List<int> partyNums = new List<int> ();
 		
 		SqliteDatabase conn = new SqliteDatabase ("GameMaster.db");
-		string sql = "select * from party where id="+pty;
+		string sql = "select * from party where id="+party;
 		DataTable partyDT = conn.ExecuteQuery (sql);
 		foreach (DataRow drp in partyDT.Rows) {
 			if(drp["p1"] != null){
@@ -70,16 +70,16 @@ public class QuestComplete : MonoBehaviour {
 			General.TotalSch += General.sch;
 		}
 		//成功率
-		int rank = QuestMenuBase.rank [qt-1];
+		int rank = QuestMenuBase.rank [quest-1];
 		int[] rankResult = new int[15]{
 			95,90,84,80,73,67,62,55,50,45,40,35,30,20,10
 		};
 		BigInteger rankPer=new BigInteger(rankResult[rank]*100);		
-		BigInteger pt = rankPer + General.TotalSch/100;
-		pt /= 100;
-		int ctP = UnityEngine.Random.Range(0,100);
+		BigInteger successRate = rankPer + General.TotalSch/100;
+		successRate /= 100;
+		int roll = UnityEngine.Random.Range(0,100);
 		int result = 0;
-		if(pt >= ctP){
+		if(successRate >= roll){
 			result = 1;
 			SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("bgm_quest_comp");
 		}else{
@@ -107,10 +107,10 @@ public class QuestComplete : MonoBehaviour {
 			106700
 		};
 		BigInteger rnd = new BigInteger(UnityEngine.Random.Range(80,120));
-		ctGold = ctResult[qt-1] + General.TotalAtk;
+		ctGold = ctResult[quest-1] + General.TotalAtk;
 		ctGold = (ctGold * rnd)/100;
 		rnd = new BigInteger(UnityEngine.Random.Range(80,120));
-		ctExp = ctResult[qt-1] + General.TotalDef;
+		ctExp = ctResult[quest-1] + General.TotalDef;
 		ctExp = (ctExp * rnd)/100;
 		
 		if(result == 1){
@@ -126,7 +126,7 @@ public class QuestComplete : MonoBehaviour {
 		General.AddExp(ctExp);
 		int rn = UnityEngine.Random.Range(0,100);
 
-		if(qt <= 5){
+		if(quest <= 5){
 			if(rn <= 30){
 				num = 1;
 			}else if(rn > 30 && rn <= 75){
@@ -134,7 +134,7 @@ public class QuestComplete : MonoBehaviour {
 			}else{
 				num = 3;
 			}
-		}else if(qt > 5 && qt <= 9){
+		}else if(quest > 5 && quest <= 9){
 			if(rn <= 25){
 				num = 1;
 			}else if(rn > 25 && rn <= 60){
@@ -167,10 +167,10 @@ public class QuestComplete : MonoBehaviour {
 			GameObject.Find("Canvas/failure").gameObject.SetActive(false);
 			StartCoroutine("PopupStart");
 		}
-		int hs =  partyNums.Count;
-		float hsl = (float)(hs - 1)*(0.125f);
+		int heroCount =  partyNums.Count;
+		float firstX = (heroCount - 1)*(0.125f);
 		for (int t = 0; t < partyNums.Count; t++) {
-			float hx = hsl - (0.25f*(float)t);
+			float x = firstX - (0.25f*t);
 			GameObject heroPref = (GameObject)Resources.Load("Prefab/AnimHero"); 
 			RectTransform rect1 = heroPref.GetComponent<RectTransform>();
 			SpriteRenderer sprit1 = rect1.GetComponent<SpriteRenderer>();
@@ -189,32 +189,32 @@ public class QuestComplete : MonoBehaviour {
 				sp.clips.Add(General.heros[partyNums[t]-1,30]);		
 				sp.isLoop = false;
 			}
-			GameObject cont = (GameObject)GameObject.Find("Canvas/Heros").gameObject;
-			var item = (RectTransform)Instantiate(rect1); 
+			GameObject cont = GameObject.Find("Canvas/Heros").gameObject;
+			var item = Instantiate(rect1); 
 			item.transform.localScale = new Vector3(-103,103);
 			item.transform.SetParent( cont.transform , false); 
 			item.transform.name = "" + partyNums[t];
 		}
 		
-		sql = "update Quest set go=0,goparty=0,return='' where id="+qt;
+		sql = "update Quest set go=0,goparty=0,return='' where id="+quest;
 		conn.ExecuteQuery (sql);
 	}
 	private IEnumerator PopupStart()
 	{
 
 		Vector3 pos = new Vector3 (0.0f, 0.0f);
-		Vector3 tran = new Vector3 (1, 1);
-		s = new string[st.Length];
-		for(int t = 0; t < st.Length; t++){
-			s[t] = st.Substring (t, 1);
+		Vector3 scale = new Vector3 (1, 1);
+		letters = new string[successText.Length];
+		for(int t = 0; t < successText.Length; t++){
+			letters[t] = successText.Substring (t, 1);
 		}
-		for (int t = 0; t < s.Length; t++) {
+		for (int t = 0; t < letters.Length; t++) {
 			var text = Instantiate (compText, pos, Quaternion.identity)as RectTransform; 
 			Text g = text.GetComponent<Text>();
-			GameObject par = GameObject.Find("Canvas/QuestMes"); 
-			text.transform.SetParent(par.transform); 
-			g.text = s[t];
-			text.transform.localScale = tran;
+			GameObject questMes = GameObject.Find("Canvas/QuestMes"); 
+			text.transform.SetParent(questMes.transform); 
+			g.text = letters[t];
+			text.transform.localScale = scale;
 			yield return new WaitForSeconds(0.05f);
 		}
 

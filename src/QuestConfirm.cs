@@ -88,13 +88,13 @@ public class QuestConfirm : MonoBehaviour {
 		string sqlq = "select * from Quest where id="+QuestMenuBase.Quest;
 		var dtq = conn.ExecuteQuery(sqlq);
 		int id1 = 0;
-		string Name = string.Empty;
-		string Time = string.Empty;
+		string questName = string.Empty;
+		string questTime = string.Empty;
 		foreach(DataRow dr in dtq.Rows)
 		{
 			id1 = (int)dr["id"];
-			Name = (String)dr["Name"];
-			Time = (String)dr["Time"];
+			questName = (String)dr["Name"];
+			questTime = (String)dr["Time"];
 		}
 		
 		
@@ -102,31 +102,31 @@ public class QuestConfirm : MonoBehaviour {
 		gameObject.transform.FindChild ("Def").GetComponent<Text> ().text = "防御力：" + General.TotalDef/100;
 		gameObject.transform.FindChild ("Sch").GetComponent<Text> ().text = "探索力：" + General.TotalSch/100;
 		
-		double Sctime = (double)(General.TotalSch/100);
-		int cnh,cnm,cns;
-		string[] sp = Time.Split (":"[0]);
-		cnh = int.Parse (sp [0]);
-		cnm = int.Parse (sp [1]);
-		cns = int.Parse (sp [2]);
-		double ctnm = (double)cnh * 3600 + (double)cnm * 60 + cns;
-		double Unzan = Sctime + 100;
-		ctnm = ctnm / Unzan;
-		ctnm *= 100;
-		int setnum = (int)ctnm;
-		GameObject.Find("Canvas/returnSec").GetComponent<Text>().text = "" + (int)ctnm;
-		cnh = setnum / 3600;
-		setnum -= cnh * 3600;
-		cnm = setnum / 60;
-		setnum -= cnm * 60;
-		cns = setnum;
+		double search = (double)(General.TotalSch/100);
+		int hours,minutes,seconds;
+		string[] sp = questTime.Split (":"[0]);
+		hours = int.Parse (sp [0]);
+		minutes = int.Parse (sp [1]);
+		seconds = int.Parse (sp [2]);
+		double totalSeconds = (double)hours * 3600 + (double)minutes * 60 + seconds;
+		double divisor = search + 100;
+		totalSeconds = totalSeconds / divisor;
+		totalSeconds *= 100;
+		int remaining = (int)totalSeconds;
+		GameObject.Find("Canvas/returnSec").GetComponent<Text>().text = "" + (int)totalSeconds;
+		hours = remaining / 3600;
+		remaining -= hours * 3600;
+		minutes = remaining / 60;
+		remaining -= minutes * 60;
+		seconds = remaining;
 		
 		System.DateTime dtNow = System.DateTime.Now;  // 現在日時取得
-		TimeSpan ts = new TimeSpan (cnh, cnm, cns);
+		TimeSpan ts = new TimeSpan (hours, minutes, seconds);
 		DateTime end = dtNow + ts;
 
 		ReturnDate = end.ToString("yyyy/MM/dd HH:mm");   // 出力書式を指定できる
-		Text Tm = GameObject.Find ("Canvas/Time").GetComponent<Text>();
-		Tm.text = "任务完成時間： \r\r" + ReturnDate;
+		Text timeText = GameObject.Find ("Canvas/Time").GetComponent<Text>();
+		timeText.text = "任务完成時間： \r\r" + ReturnDate;
 
 		Debug.Log("" + SceneChangeList.SceneChangeArray[SceneChangeList.SceneChangeArray.Count - 1]);
 	}
@@ -147,18 +147,18 @@ public class QuestConfirm : MonoBehaviour {
 		SpriteRenderer sprit1 = rect1.GetComponent<SpriteRenderer>();
 		int nummove = num - 1;
 
-		Sprite[] hspri = Resources.LoadAll<Sprite>("sprite/hero/" + num);
+		Sprite[] sprites = Resources.LoadAll<Sprite>("sprite/hero/" + num);
 		SpriteAnimation sp = rect1.GetComponent<SpriteAnimation>();
 		sp.clips.Clear();
 		sp.clips = new List<Sprite>();
-		sp.clips.Add(hspri[9]);
-		sp.clips.Add(hspri[10]);
-		sp.clips.Add(hspri[11]);	
-		sp.clips.Add(hspri[10]);	
+		sp.clips.Add(sprites[9]);
+		sp.clips.Add(sprites[10]);
+		sp.clips.Add(sprites[11]);	
+		sp.clips.Add(sprites[10]);	
 		sp.isLoop = true;
 
-		GameObject cont = (GameObject)GameObject.Find("Canvas/PartyFrame/Heros").gameObject;
-		RectTransform item = (RectTransform)Instantiate(rect1); 
+		GameObject cont = GameObject.Find("Canvas/PartyFrame/Heros").gameObject;
+		RectTransform item = Instantiate(rect1); 
 		item.transform.localScale = new Vector3(-103,103);
 		item.transform.name = "" + num;
 		item.transform.SetParent( cont.transform , false);

@@ -114,11 +114,11 @@ public class Train : MonoBehaviour
 		// tap.
 		if (Input.GetMouseButtonDown (0) && !IsPointerOverGameObject ()) {	
 			Vector2 tapPoint = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			Collider2D collition2d = Physics2D.OverlapPoint (tapPoint);
+			Collider2D collider2d = Physics2D.OverlapPoint (tapPoint);
 			
-			if (collition2d != null) {
+			if (collider2d != null) {
 			
-				GameObject clickObject = collition2d.transform.gameObject;
+				GameObject clickObject = collider2d.transform.gameObject;
 			
 				if (clickObject.name == "bg3") {
 					if (GameObject.Find("MoveHero").GetComponent<HeroMoving>().state == HeroMoving.Hero_State.Move){
@@ -128,8 +128,7 @@ public class Train : MonoBehaviour
 						GameObject.Find("MoveHero").GetComponent<HeroMoving>().Move();	
 					}
 		
-					System.Numerics.BigInteger addExp = new System.Numerics.BigInteger(0);
-					addExp = getExp;
+					System.Numerics.BigInteger addExp = getExp;
 				
 					General.AddExp (addExp);
 					GameObject prefab = (GameObject)Instantiate (Resources.Load ("Prefab/ExpText"));
@@ -137,7 +136,7 @@ public class Train : MonoBehaviour
 					prefab.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 					// Only a tap while waiting starts an attack; taps during an attack still give
 					// experience but don't queue another one.
-					if ((int)trainstate == (int)Train_State.wait) {
+					if (trainstate == Train_State.wait) {
 						trainstate = Train_State.start;
 					}
 					General.TapPower++;
@@ -217,13 +216,13 @@ public class Train : MonoBehaviour
 				talking = false;
 				i = 0;
 				
-				List <int> sakutyou = new List<int>();
+				List <int> friendIds = new List<int>();
 				for (int t=1; t<64; t++) {
 					if (TrainChange.TrainHero!=t) {
-						sakutyou.Add(t);
+						friendIds.Add(t);
 					}
 				}
-				int heroid = sakutyou [Random.Range (0, sakutyou.Count)] - 1;
+				int heroid = friendIds [Random.Range (0, friendIds.Count)] - 1;
 				
 				trainstate = Train_State.talk;
 				TweenMove = 0;
@@ -235,8 +234,8 @@ public class Train : MonoBehaviour
 				}catch{
 					
 				}
-				GameObject trha = GameObject.Find("Train/TrainHero");
-				iTween.MoveTo (trha, iTween.Hash ("x", -25d, "time", 0.2f));
+				GameObject heroObj = GameObject.Find("Train/TrainHero");
+				iTween.MoveTo (heroObj, iTween.Hash ("x", -25d, "time", 0.2f));
 
 				Heros hr3 = trainHero.GetComponent<Heros> ();
 				hr3.State_Wait (1);
@@ -244,7 +243,7 @@ public class Train : MonoBehaviour
 				trainenemy.gameObject.SetActive (false);
 				
 				Object move = Resources.Load ("Prefab/MoveHero");
-				GameObject friend = (GameObject)(Instantiate (move) as GameObject);
+				GameObject friend = Instantiate (move) as GameObject;
 				friend.transform.SetParent (Train.transform, false);
 				friend.transform.localPosition = new Vector3 (200, -65f);
 				friend.transform.localScale = new Vector3 (80, 80);
@@ -290,23 +289,23 @@ public class Train : MonoBehaviour
 				
 				GameObject Prefab = (GameObject)Resources.Load ("Prefab/MsgPanel");
 				Train = GameObject.Find ("Canvas");
-				RectTransform momo = Prefab.GetComponent<RectTransform> ();
+				RectTransform panelPrefab = Prefab.GetComponent<RectTransform> ();
 				
 				// DropMoney is 80 to 119 plus TotalSch/100. The reward is EnemyPay for the current
 				// dungeon (NowDungeon counts from 1) times DropMoney, divided by 100; for example,
 				// pay 500 with DropMoney 100 gives 500 gold.
-				System.Numerics.BigInteger DropMoney = (System.Numerics.BigInteger)Random.Range (80, 120);
+				System.Numerics.BigInteger DropMoney = Random.Range (80, 120);
 				DropMoney += General.TotalSch/100;
 				System.Numerics.BigInteger getMoney = General.EnemyPay [General.NowDungeon - 1] * DropMoney;
 
 				getMoney = getMoney/100;
-				RectTransform RT = (RectTransform)(Instantiate (momo) as RectTransform);
-				RT.name = "MsgPanel";
+				RectTransform panel = Instantiate (panelPrefab) as RectTransform;
+				panel.name = "MsgPanel";
 				General.AddMoney (getMoney);
-				RT.SetParent (Train.transform, false);
+				panel.SetParent (Train.transform, false);
 
-				RT.transform.localPosition = new Vector3 (-200, -0.5f);
-				RT.FindChild ("Text").GetComponent<Text> ().text = "" + General.StringFormat(getMoney) + "Gold 得到了！\r\r";
+				panel.transform.localPosition = new Vector3 (-200, -0.5f);
+				panel.FindChild ("Text").GetComponent<Text> ().text = "" + General.StringFormat(getMoney) + "Gold 得到了！\r\r";
 
 				GameObject Friend2 = GameObject.Find ("Train/friend");
 				// The negative x scale turns the friend around as it leaves. Talkstate 4 has no
@@ -349,26 +348,26 @@ public class Train : MonoBehaviour
 	/// </summary>
 	IEnumerator Talk (int i)
 	{
-		GameObject heromove;
+		GameObject speaker;
 		if (i % 2 == 0) {
-			heromove = GameObject.Find ("Train/friend");
+			speaker = GameObject.Find ("Train/friend");
 		} else {
-			heromove = GameObject.Find ("Train/TrainHero");
+			speaker = GameObject.Find ("Train/TrainHero");
 		}
 		GameObject emote = (GameObject)Resources.Load ("Prefab/emote");
 		GameObject balloon = GameObject.Instantiate (emote) as GameObject;
-		SpriteRenderer bospriteRederer = balloon.GetComponent<SpriteRenderer> ();
+		SpriteRenderer balloonRenderer = balloon.GetComponent<SpriteRenderer> ();
 		string str = "sprite/game/emote/emote_" + Random.Range (0, 9);
 		if (i % 2 == 0) {
 			balloon.transform.localScale = new Vector3 (1, 1);
 		} else {
 			balloon.transform.localScale = new Vector3 (-1, 1);
 		}
-		Sprite clippingHandle = Resources.Load<Sprite> (str);
+		Sprite emoteSprite = Resources.Load<Sprite> (str);
 		
-		bospriteRederer.sprite = clippingHandle;
+		balloonRenderer.sprite = emoteSprite;
 		
-		balloon.transform.SetParent (heromove.transform, false);
+		balloon.transform.SetParent (speaker.transform, false);
 		balloon.transform.localPosition = new Vector3 (0, 0.4f);
 		
 		yield return new WaitForSeconds (1f);
