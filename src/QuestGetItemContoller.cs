@@ -31,8 +31,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 		SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
 		string sql = string.Empty;
 
-		int itemlv = QuestMenuBase.Quest;
-		if (itemlv == 0) itemlv = 1;
+		int quest = QuestMenuBase.Quest;
+		if (quest == 0) quest = 1;
 
 		itemid.Clear();
 		itemLv.Clear();
@@ -48,8 +48,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 		itemSkillLV.Clear();
 
 
-		string		itemstr	= string.Empty;
-		int	ram	= 0;
+		string		tablename	= string.Empty;
+		int	pick	= 0;
 		int	num= 0;
 		if (type == 1) {
 			num=QuestComplete.num;
@@ -63,75 +63,75 @@ public class QuestGetItemContoller : MonoBehaviour {
 			//アイテムの抽選。
 			int	itemran	=	Random.Range (0, 1000);	//	0〜999
 
-			int	rankran=0;
+			int	itemrank=0;
 
-			if (itemlv <= 2) {
+			if (quest <= 2) {
 				if (itemran <= 700) {
-					rankran = 0;
+					itemrank = 0;
 				} else if (itemran <= 880) {
-					rankran = 1;
+					itemrank = 1;
 				} else if (itemran <= 980) {
-					rankran = 2;
+					itemrank = 2;
 				} else {
-					rankran = 3;
+					itemrank = 3;
 				}
-			} else if (itemlv <= 5) {
+			} else if (quest <= 5) {
 				if (itemran <= 600) {
-					rankran = 0;
+					itemrank = 0;
 				} else if (itemran <= 850) {
-					rankran = 1;
+					itemrank = 1;
 				} else if (itemran <= 950) {
-					rankran = 2;
+					itemrank = 2;
 				} else if (itemran <= 990) {
-					rankran = 3;
+					itemrank = 3;
 				} else {
-					rankran = 4;
+					itemrank = 4;
 				}
-			} else if (itemlv <= 8) {
+			} else if (quest <= 8) {
 				if (itemran <= 500) {
-					rankran = 2;
+					itemrank = 2;
 				} else if (itemran <= 780) {
-					rankran = 3;
+					itemrank = 3;
 				} else if (itemran <= 900) {
-					rankran = 4;
+					itemrank = 4;
 				} else if (itemran <= 960) {
-					rankran = 5;
+					itemrank = 5;
 				} else if (itemran <= 990) {
-					rankran = 6;
+					itemrank = 6;
 				} else {
-					rankran = 7;
+					itemrank = 7;
 				}
-			} else if(itemlv <= 11) {
+			} else if(quest <= 11) {
 				if (itemran <= 550) {
-					rankran = 3;
+					itemrank = 3;
 				} else if (itemran <= 780) {
-					rankran = 4;
+					itemrank = 4;
 				} else if (itemran <= 885) {
-					rankran = 5;
+					itemrank = 5;
 				} else if (itemran <= 945) {
-					rankran = 6;
+					itemrank = 6;
 				}else if (itemran <= 980) {
-					rankran = 7;
+					itemrank = 7;
 				}else if (itemran <= 995) {
-					rankran = 8;
+					itemrank = 8;
 				} else {
-					rankran = 9;
+					itemrank = 9;
 				}
 			} else {
 				if (itemran <= 550) {
-					rankran = 4;
+					itemrank = 4;
 				} else if (itemran <= 780) {
-					rankran = 5;
+					itemrank = 5;
 				} else if (itemran <= 885) {
-					rankran = 6;
+					itemrank = 6;
 				} else if (itemran <= 945) {
-					rankran = 7;
+					itemrank = 7;
 				}else if (itemran <= 980) {
-					rankran = 8;
+					itemrank = 8;
 				}else if (itemran <= 995) {
-					rankran = 9;
+					itemrank = 9;
 				} else {
-					rankran = 10;
+					itemrank = 10;
 				}
 			}
 			
@@ -139,57 +139,57 @@ public class QuestGetItemContoller : MonoBehaviour {
 			
 			switch (itemran) {
 				case 1:
-					itemstr = "helm";
+					tablename = "helm";
 					break;
 				
 				case 2:
-					itemstr = "armor";
+					tablename = "armor";
 					break;
 				
 				case 3:
-					itemstr = "shield";
+					tablename = "shield";
 					break;
 				
 				case 4:
-					itemstr = "shoes";
+					tablename = "shoes";
 					break;
 				
 				case 5:
-					itemstr = "globe";
+					tablename = "globe";
 					break;
 				
 				case 6:
-					itemstr = "accesory";
+					tablename = "accesory";
 					break;
 				
 				case 7:
-					itemstr = "weapon";
+					tablename = "weapon";
 					break;
 				default:
-					itemstr = "weapon";
+					tablename = "weapon";
 					break;
 			}
 			
 			//アイテム抽選用リストにつめない。
-			List<int>  ramItem = new List<int>();
-			ramItem.Clear();
-			int	ramiteml	= 0;
+			List<int>  idList = new List<int>();
+			idList.Clear();
+			int	idCount	= 0;
 			if (itemran == 6) {
-				sql   = "select id from "+itemstr;
+				sql   = "select id from "+tablename;
 				
 			}else {
-				sql   = "select id from "+itemstr+" where rank="+rankran;
+				sql   = "select id from "+tablename+" where rank="+itemrank;
 				
 			}
 			var table   = sqlDB.ExecuteQuery(sql);
 			foreach (DataRow row in table.Rows) {
-				ramItem.Add ((int)row[  "id"  ]);
-				ramiteml++;
+				idList.Add ((int)row[  "id"  ]);
+				idCount++;
 			}
-			ram = Random.Range (0, ramiteml);
+			pick = Random.Range (0, idCount);
 
 			try{
-				sql   = "select * from " +itemstr+ " where id="+ramItem[ram];
+				sql   = "select * from " +tablename+ " where id="+idList[pick];
 			}catch(System.Exception e){
 				Debug.Log(e);
 			}
@@ -200,8 +200,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 
 			if (itemran == 6) {
 				int	skillLvRank = 0;
-				Debug.Log ("rank:"+rankran);
-				switch(rankran){
+				Debug.Log ("rank:"+itemrank);
+				switch(itemrank){
 					case 0:
 					skillLvRank = 1;
 					break;
@@ -322,13 +322,13 @@ public class QuestGetItemContoller : MonoBehaviour {
 				itemSrc2=itemSrc2.Replace(".png",string.Empty);
 				itemSrc.Add (itemSrc2);
 				itemName.Add ((string)itemRow[   "name"  ]); 
-				if(itemstr!="weapon"){
+				if(tablename!="weapon"){
 					itemNum.Add ((int)itemRow["defence"]);
 				}else{
 					itemNum.Add ((int)itemRow["attack"]); 
 				}
 				itemRank.Add ((int)itemRow["rank"]);
-				itemType.Add(itemstr);
+				itemType.Add(tablename);
 				itemTypeNum.Add(itemran);
 				QuestGetItemContoller.itemSkillID.Add(itemSkillID);
 				QuestGetItemContoller.itemSkillLV.Add(itemSkillLv);

@@ -27,11 +27,11 @@ public class SkillLvUp : MonoBehaviour
     /// </summary>
     public void SkillUp()
     {
-        int gid = int.Parse(gameObject.transform.parent.name);
+        int index = int.Parse(gameObject.transform.parent.name);
         // Read before LvUP raises the price, so the player pays the old cost: at a cost of 100 the
         // player is charged 100 and the next level then costs 120.
-        System.Numerics.BigInteger need_gold = ScrollController.skillGold[gid];
-        if (ScrollController.SkillIds[gid] == 52)
+        System.Numerics.BigInteger need_gold = ScrollController.skillGold[index];
+        if (ScrollController.SkillIds[index] == 52)
         {
             if (General.Money >= need_gold)
             {
@@ -43,11 +43,11 @@ public class SkillLvUp : MonoBehaviour
             if (General.Money >= need_gold)
             {
                 SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
-                int hid = ScrollController.HeroIds[gid];
-                int hsid = ScrollController.HeroSkillIds[gid];
-                int sid = ScrollController.SkillIds[gid];
-                LvUpSkillAnimation Lvobj = gameObject.transform.parent.FindChild("Image").GetComponent<LvUpSkillAnimation>();
-                Lvobj.LvUp = 1;
+                int hid = ScrollController.HeroIds[index];
+                int hsid = ScrollController.HeroSkillIds[index];
+                int sid = ScrollController.SkillIds[index];
+                LvUpSkillAnimation anim = gameObject.transform.parent.FindChild("Image").GetComponent<LvUpSkillAnimation>();
+                anim.LvUp = 1;
                 // LvUP must run before Refresh so the label shows the new level and the new cost.
                 LvUP(hid, sid, hsid);
                 Effect();
@@ -68,19 +68,19 @@ public class SkillLvUp : MonoBehaviour
         try
         {
             bool flg = false;
-            int gid = int.Parse(gameObject.transform.parent.name);
-            int hid = ScrollController.HeroIds[gid];
-            int hsid = ScrollController.HeroSkillIds[gid];
-            int sid = ScrollController.SkillIds[gid];
-            GameObject Prefab = gameObject.transform.parent.transform.gameObject;
+            int index = int.Parse(gameObject.transform.parent.name);
+            int hid = ScrollController.HeroIds[index];
+            int hsid = ScrollController.HeroSkillIds[index];
+            int sid = ScrollController.SkillIds[index];
+            GameObject row = gameObject.transform.parent.transform.gameObject;
             for (int i = 0; i < 10; i++)
             {
-                System.Numerics.BigInteger need_gold = ScrollController.skillGold[gid];
+                System.Numerics.BigInteger need_gold = ScrollController.skillGold[index];
                 if (General.Money >= need_gold)
                 {
-                    int gids = int.Parse(Prefab.name);
-                    int Lv = ScrollController.SkillLv[gids];
-                    if (Lv < ScrollController.SkillMax[gids])
+                    int rowIndex = int.Parse(row.name);
+                    int Lv = ScrollController.SkillLv[rowIndex];
+                    if (Lv < ScrollController.SkillMax[rowIndex])
                     {
 
                         General.AddMoney(-need_gold);
@@ -92,8 +92,8 @@ public class SkillLvUp : MonoBehaviour
             if (flg)
             {
                 SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
-                LvUpSkillAnimation Lvobj = gameObject.transform.parent.FindChild("Image").GetComponent<LvUpSkillAnimation>();
-                Lvobj.LvUp = 1;
+                LvUpSkillAnimation anim = gameObject.transform.parent.FindChild("Image").GetComponent<LvUpSkillAnimation>();
+                anim.LvUp = 1;
                 Effect();
                 flg = false;
                 Refresh(hid, sid, hsid);
@@ -116,12 +116,12 @@ public class SkillLvUp : MonoBehaviour
     {
         try
         {
-            GameObject Prefab = gameObject.transform.parent.transform.gameObject;
-            int gid = int.Parse(Prefab.name);
-            ScrollController.SkillLv[gid]++;
-            int Lv = ScrollController.SkillLv[gid];
-            ScrollController.skillGold[gid] = ScrollController.skillGold[gid] * 12 / 10;
-            Debug.Log("必要Gold:" + ScrollController.skillGold[gid]);
+            GameObject row = gameObject.transform.parent.transform.gameObject;
+            int index = int.Parse(row.name);
+            ScrollController.SkillLv[index]++;
+            int Lv = ScrollController.SkillLv[index];
+            ScrollController.skillGold[index] = ScrollController.skillGold[index] * 12 / 10;
+            Debug.Log("必要Gold:" + ScrollController.skillGold[index]);
             SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
             string query = string.Empty;
             DataTable dataTable = null;
@@ -178,11 +178,11 @@ public class SkillLvUp : MonoBehaviour
     /// </summary>
     void showDialog()
     {
-        GameObject Prefab = Instantiate(Resources.Load("Prefab/DimengeonDialog")) as GameObject;
-        Prefab.transform.SetParent(GameObject.Find("Canvas").transform);
-        Prefab.GetComponent<RectTransform>().position = new Vector3(0, 0, 0);
-        Prefab.GetComponent<RectTransform>().sizeDelta = new Vector3(0, 0, 0);
-        Prefab.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        GameObject dialog = Instantiate(Resources.Load("Prefab/DimengeonDialog")) as GameObject;
+        dialog.transform.SetParent(GameObject.Find("Canvas").transform);
+        dialog.GetComponent<RectTransform>().position = new Vector3(0, 0, 0);
+        dialog.GetComponent<RectTransform>().sizeDelta = new Vector3(0, 0, 0);
+        dialog.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
     }
     /// <summary>
     /// Passing false to SetParent keeps the effect's local position, so it appears at the origin of
@@ -192,12 +192,12 @@ public class SkillLvUp : MonoBehaviour
     {
         try
         {
-            int gid = int.Parse(gameObject.transform.parent.name);
-            GameObject Prefab = gameObject.transform.parent.gameObject;
-            Image rs = Prefab.transform.FindChild("Image").GetComponent<Image>();
-            Object effects = Resources.Load("Prefab/effect_LvUP");
-            GameObject effect = (GameObject)Instantiate(effects, new Vector3(0, 0), Quaternion.identity);
-            effect.transform.SetParent(rs.transform, false);
+            int index = int.Parse(gameObject.transform.parent.name);
+            GameObject row = gameObject.transform.parent.gameObject;
+            Image image = row.transform.FindChild("Image").GetComponent<Image>();
+            Object effectPrefab = Resources.Load("Prefab/effect_LvUP");
+            GameObject effect = (GameObject)Instantiate(effectPrefab, new Vector3(0, 0), Quaternion.identity);
+            effect.transform.SetParent(image.transform, false);
         }
         catch (UnityException e)
         {
@@ -212,18 +212,17 @@ public class SkillLvUp : MonoBehaviour
     {
         try
         {
-            GameObject Prefab = gameObject.transform.parent.transform.gameObject;
-            int gid = int.Parse(Prefab.name);
+            GameObject row = gameObject.transform.parent.transform.gameObject;
+            int index = int.Parse(row.name);
 			SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
-			string query = "update hero_skill set lv=" + ScrollController.SkillLv[gid] + " where hid=" + hid + " and id=" + id + " and sid=" + sid;
+			string query = "update hero_skill set lv=" + ScrollController.SkillLv[index] + " where hid=" + hid + " and id=" + id + " and sid=" + sid;
 			sqlDB.ExecuteQuery(query);
-            Text name = Prefab.transform.FindChild("TextName").GetComponent<Text>();
-            Prefab.transform.FindChild("TextName").GetComponent<Text>().text = ScrollController.SkillName[gid] + " Lv:" + ScrollController.SkillLv[gid];
-            Prefab.transform.FindChild("LvlGold").GetComponent<Text>().text = "Gold:" + General.StringFormat(ScrollController.skillGold[gid]);
-			if (ScrollController.SkillLv[gid] >= ScrollController.SkillMax[gid])
+            row.transform.FindChild("TextName").GetComponent<Text>().text = ScrollController.SkillName[index] + " Lv:" + ScrollController.SkillLv[index];
+            row.transform.FindChild("LvlGold").GetComponent<Text>().text = "Gold:" + General.StringFormat(ScrollController.skillGold[index]);
+			if (ScrollController.SkillLv[index] >= ScrollController.SkillMax[index])
 			{
-				Prefab.transform.FindChild("btnLvUP").gameObject.SetActive(false);
-				Prefab.transform.FindChild("btnLvUP10").gameObject.SetActive(false);
+				row.transform.FindChild("btnLvUP").gameObject.SetActive(false);
+				row.transform.FindChild("btnLvUP10").gameObject.SetActive(false);
 			}
     }
     catch (UnityException e)

@@ -192,7 +192,7 @@ public class ViewHeroStatus : MonoBehaviour {
 		
 		dt = sqlDB.ExecuteQuery(sql);
 		GameObject weaponContent=GameObject.Find("Canvas/View/content/StatusContents/Equip/Weapon");
-		float defatk=0f;
+		float newAtk=0f;
 
 		// Only the last weapon row is used; the path drops .png because Resources.Load takes paths
 		// without an extension.
@@ -205,15 +205,15 @@ public class ViewHeroStatus : MonoBehaviour {
 			powerText="攻击力:+"+((int)dr["attack"]+(int)dr["plus"])+"%";
 			int specialAtk = 100+(int)dr["attack"]+(int)dr["plus"];
 			// The weapon bonus is a percentage on base attack: atk 50 with attack 20 and plus 5
-			// gives specialAtk 125 and defatk 62.5.
-			defatk = (float)atk*(float)specialAtk/100;
+			// gives specialAtk 125 and newAtk 62.5.
+			newAtk = (float)atk*(float)specialAtk/100;
 		}
-		// With no weapon row defatk stays 0, so the base attack is shown unchanged.
-		if(defatk==0){
-			defatk=atk;
+		// With no weapon row newAtk stays 0, so the base attack is shown unchanged.
+		if(newAtk==0){
+			newAtk=atk;
 		}
 
-		atkT.text="攻击力:"+defatk.ToString("F2");
+		atkT.text="攻击力:"+newAtk.ToString("F2");
 		SpriteRenderer weaponSpriteRenderer=weaponContent.transform.FindChild("110").GetComponent<SpriteRenderer>();
 		weaponSpriteRenderer.sprite=sprite;
 		Text weaponNameText=weaponContent.transform.FindChild("itenName").GetComponent<Text>();
@@ -226,40 +226,40 @@ public class ViewHeroStatus : MonoBehaviour {
 		// Slots 1 to 6 run helm, armor, shield, shoes, globe, accesory; the slot number decides
 		// below which total its bonus joins.
 		for(int i=1; i<7; i++){
-			string classString=string.Empty;
-			string uiString=string.Empty;
+			string tableName=string.Empty;
+			string slotName=string.Empty;
 			
 			switch(i){
 			case 1:
-				classString="helm";
-				uiString="Head";
+				tableName="helm";
+				slotName="Head";
 				break;
 			case 2:
-				classString="armor";
-				uiString="Armor";
+				tableName="armor";
+				slotName="Armor";
 				break;
 			case 3:
-				classString="shield";
-				uiString="Shield";
+				tableName="shield";
+				slotName="Shield";
 				break;
 			case 4:
-				classString="shoes";
-				uiString="Shoes";
+				tableName="shoes";
+				slotName="Shoes";
 				break;
 			case 5:
-				classString="globe";
-				uiString="Globe";
+				tableName="globe";
+				slotName="Globe";
 				break;
 			case 6:
-				classString="accesory";
-				uiString="Accesory";
+				tableName="accesory";
+				slotName="Accesory";
 				break;
 			}
 			
 			sql="SELECT item.id,item.lv, item.plus, src, defence,  name ";
-			// The Hero column and the table are both named by classString; SQLite matches
+			// The Hero column and the table are both named by tableName; SQLite matches
 			// identifiers regardless of case, so helm finds Helm.
-			sql=sql+"FROM (Hero INNER JOIN item ON Hero."+classString+" = item.id) INNER JOIN "+classString+" ON item.typeid = "+classString+".id ";
+			sql=sql+"FROM (Hero INNER JOIN item ON Hero."+tableName+" = item.id) INNER JOIN "+tableName+" ON item.typeid = "+tableName+".id ";
 			sql=sql+"WHERE Hero.id=" + General.SelectedHero;
 			
 			sprite = null;
@@ -267,12 +267,12 @@ public class ViewHeroStatus : MonoBehaviour {
 			powerText=string.Empty;
 			
 			dt = sqlDB.ExecuteQuery(sql);
-			GameObject equipContent=GameObject.Find("Canvas/View/content/StatusContents/Equip/"+uiString);
+			GameObject equipContent=GameObject.Find("Canvas/View/content/StatusContents/Equip/"+slotName);
 			foreach(DataRow dr in dt.Rows){
 				string src = (string)dr["src"];
 				src = src.Replace(".png",string.Empty);
 				
-				sprite = Resources.Load<Sprite>("sprite/item/"+classString+"/"+src);
+				sprite = Resources.Load<Sprite>("sprite/item/"+tableName+"/"+src);
 				weaponName= (string)dr["name"]+"Lv:"+(int)dr["lv"]; 
 				// Slots 1 to 3 add to defence, 4 and 5 to search, and the accessory slot shows its
 				// item's skill instead of a bonus.
@@ -284,20 +284,20 @@ public class ViewHeroStatus : MonoBehaviour {
 					EquipPowerTotalSch+=(int)dr["defence"]+(int)dr["plus"];
 				}else if(i==6){
 					//スキル
-					string name=string.Empty;
+					string skillText=string.Empty;
 					// The accessory row's item.id finds the skill granted by that item and its
 					// level.
 					string sql2="SELECT skill.name AS sname,skill.desc, item.skilllv FROM item INNER JOIN skill ON item.skillid = skill.id WHERE item.id="+(int)dr["id"];
 					Debug.Log(sql2);
 					DataTable dt2 = sqlDB.ExecuteQuery(sql2);
 					foreach(DataRow dr2 in dt2.Rows){
-						name=(string)dr2["sname"] + " Lv:"+(int)dr2["skilllv"];
+						skillText=(string)dr2["sname"] + " Lv:"+(int)dr2["skilllv"];
 						// The accessory's skill overwrites the third skill slot's labels written
 						// earlier.
 						skill3name_text.text=(string)dr2["sname"] + " Lv"+(int)dr2["skilllv"];
 						skill3desc_text.text =(string)dr2["desc"];
 					}
-					powerText="技能:\r"+name;
+					powerText="技能:\r"+skillText;
 
 				}
 				SpriteRenderer accessorySpriteRenderer=equipContent.transform.FindChild("110").GetComponent<SpriteRenderer>();

@@ -45,14 +45,14 @@ public class test : MonoBehaviour {
         GameObject.Find("BattleCanvas/DungeonChangeDOWN").gameObject.transform.position = new UnityEngine.Vector3(300, 0);
         //背景にMsgWindowをかぶせる
         UnityEngine.Object prefab = Resources.Load("Prefab/Event");
-        GameObject msg_window = Instantiate(prefab) as GameObject;
-        msg_window.name = "Event";
-        msg_window.transform.SetParent(GameObject.Find("BattleCanvas/BattleScroll/content").gameObject.transform, false);
+        GameObject ev = Instantiate(prefab) as GameObject;
+        ev.name = "Event";
+        ev.transform.SetParent(GameObject.Find("BattleCanvas/BattleScroll/content").gameObject.transform, false);
 
-        UnityEngine.Object prefab_boss = Resources.Load("Prefab/MsgWindow");
-        GameObject res = Instantiate(prefab_boss) as GameObject;
-        res.name = "MsgWindow";
-        res.transform.SetParent(GameObject.Find("Canvas").gameObject.transform, false);
+        UnityEngine.Object prefabMsg = Resources.Load("Prefab/MsgWindow");
+        GameObject msg = Instantiate(prefabMsg) as GameObject;
+        msg.name = "MsgWindow";
+        msg.transform.SetParent(GameObject.Find("Canvas").gameObject.transform, false);
     }
 
     public void EventEnd() {
@@ -87,14 +87,13 @@ public class test : MonoBehaviour {
     public void PartyMsgTest(){
         GameObject msgPanel = (GameObject)Resources.Load("Prefab/MsgPanel");
         GameObject canvas = GameObject.Find("Canvas");
-        RectTransform tt = msgPanel.GetComponent<RectTransform>();
-        RectTransform obj = (RectTransform)GameObject.Instantiate(tt);
-        obj.name = "MsgPanel";
-        obj.transform.SetParent(canvas.transform, false);
-        Text text_msg = obj.FindChild("Text").GetComponent<Text>();
-        string Tips = "";
-        Tips = "试炼\r";
-        text_msg.text = Tips;
+        RectTransform panelPrefab = msgPanel.GetComponent<RectTransform>();
+        RectTransform panel = GameObject.Instantiate(panelPrefab);
+        panel.name = "MsgPanel";
+        panel.transform.SetParent(canvas.transform, false);
+        Text text_msg = panel.FindChild("Text").GetComponent<Text>();
+        string tips = "试炼\r";
+        text_msg.text = tips;
 
     }
     public void ChangeClip(int state) {
@@ -230,8 +229,8 @@ public class test : MonoBehaviour {
 	}
 
 	public void spatktest () {
-		GameObject MultipleCanvas = GameObject.Find("MoveHero");
-		foreach (Transform child in MultipleCanvas.transform)
+		GameObject moveHero = GameObject.Find("MoveHero");
+		foreach (Transform child in moveHero.transform)
 		{
 			int heroid = int.Parse (child.name) + 1;
 			int chance = General.SPAttackRate (heroid);
@@ -254,11 +253,11 @@ public class test : MonoBehaviour {
         PlayerPrefs.Save();
     }
     public void HeroAchivTest(){
-        GameObject EventPanel = (GameObject)Resources.Load("Prefab/msgCanvas");
-        GameObject res = GameObject.Instantiate(EventPanel);
-        Camera _eventCanvas = GameObject.Find("Main Camera").GetComponent<Camera>();
+        GameObject msgCanvas = (GameObject)Resources.Load("Prefab/msgCanvas");
+        GameObject res = GameObject.Instantiate(msgCanvas);
+        Camera mainCamera = GameObject.Find("Main Camera").GetComponent<Camera>();
         Canvas wCanvas = res.gameObject.GetComponent<Canvas>();
-        wCanvas.worldCamera = _eventCanvas;
+        wCanvas.worldCamera = mainCamera;
         res.transform.FindChild("MsgPanel/Text").GetComponent<Text>().text = "获得新的战果！\r\r";
     }
 
