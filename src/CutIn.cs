@@ -15,17 +15,17 @@ public class CutIn : MonoBehaviour {
 	GameObject _cutin;
 	RectTransform _bg1,_bg2;
 	RectTransform cutinHero;
-	Text t;
-	fade tf;
+	Text nameText;
+	fade nameFade;
 	/// <summary>
 	/// Width of bg1's sprite bounds. It sets the spacing when one banner wraps around behind the
 	/// other.
 	/// </summary>
-	float w = 0.0f;
+	float bgWidth = 0.0f;
 	/// <summary>
 	/// Stays 0 until the name fade has been started, so OnCompleteHandler1 runs only once.
 	/// </summary>
-	int tflg;
+	int nameFadeFlg;
 
 	private float timer;
 
@@ -36,7 +36,7 @@ public class CutIn : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Seconds before the name starts fading in, counted down in Update while tflg is 0.
+		// Seconds before the name starts fading in, counted down in Update while nameFadeFlg is 0.
 		timer = 0.1f;
 
 		//Initial
@@ -44,13 +44,13 @@ public class CutIn : MonoBehaviour {
 		_bg1 = (RectTransform)_cutin.transform.FindChild("bg1");
 		_bg2 = (RectTransform)_cutin.transform.FindChild("bg2");
 		cutinHero = (RectTransform)_cutin.transform.FindChild("CutInHero");
-		t = _cutin.transform.FindChild("TCanvas/Text").GetComponent<Text>();
+		nameText = _cutin.transform.FindChild("TCanvas/Text").GetComponent<Text>();
 		SpriteRenderer bg =  _bg1.GetComponent<SpriteRenderer>();
-		tf = t.GetComponent<fade>();
+		nameFade = nameText.GetComponent<fade>();
 		// The text is held in WAIT so it stays unchanged until the timer starts its fade-in.
-		tf.fadeState = fade.FADE_STATE.WAIT;
+		nameFade.fadeState = fade.FADE_STATE.WAIT;
 
-		w = bg.bounds.size.x;
+		bgWidth = bg.bounds.size.x;
 
 		//Aciton
 		iTween.MoveTo(cutinHero.gameObject,iTween.Hash("x", 0f, "time", 0.8f, "delay",0.2f,
@@ -63,8 +63,8 @@ public class CutIn : MonoBehaviour {
 		chara.State_Wait(2);
 
 		//Text設定
-		int ST = General.SPAchar;
-		Debug.Log("SPAttack:" + ST);
+		int spChar = General.SPAchar;
+		Debug.Log("SPAttack:" + spChar);
 
 		// Index 0 is empty, so an SPAchar of 0 shows no name.
 		SPName[0] = string.Empty;
@@ -132,9 +132,9 @@ public class CutIn : MonoBehaviour {
 		SPName[62] = "第十曲・如梦如幻\r";
 		SPName[63] = "逃亡势力・失落\r\r\r\r\r\r\r\r\r";
 
-		// ST must be 0 to 63. Any other value throws IndexOutOfRangeException here and the rest of
-		// Start does not run.
-		t.text = SPName[ST];
+		// spChar must be 0 to 63. Any other value throws IndexOutOfRangeException here and the
+		// rest of Start does not run.
+		nameText.text = SPName[spChar];
 
 		
 	}
@@ -149,22 +149,22 @@ public class CutIn : MonoBehaviour {
 
 		//反復
 		if(_bg1.transform.localPosition.x >= 830){
-			// Once a banner passes local x 830, it is placed w to the left of the other one. For
-			// example, if bg2 is at 100 and w is 900, bg1 jumps to -800, and the pair keep
-			// alternating.
-			_bg1.transform.localPosition = new Vector3(_bg2.transform.localPosition.x -w,0f);
+			// Once a banner passes local x 830, it is placed bgWidth to the left of the other one.
+			// For example, if bg2 is at 100 and bgWidth is 900, bg1 jumps to -800, and the pair
+			// keep alternating.
+			_bg1.transform.localPosition = new Vector3(_bg2.transform.localPosition.x -bgWidth,0f);
 		}
 		if(_bg2.transform.localPosition.x >= 830){
-			_bg2.transform.localPosition = new Vector3(_bg1.transform.localPosition.x - w,0f);
+			_bg2.transform.localPosition = new Vector3(_bg1.transform.localPosition.x - bgWidth,0f);
 		}
 
 		// This is checked every frame once the fade finishes. The 0.5 s alpha fade's oncomplete
 		// destroys this object.
-		if(tf.finish){
+		if(nameFade.finish){
 			iTween.FadeTo(this.gameObject,iTween.Hash("alpha", 0, "time", 0.5f,"oncomplete", "OnCompleteHandler2", "oncompletetarget", this.gameObject));
 		}
 
-		if(tflg == 0){
+		if(nameFadeFlg == 0){
 			timer -= Time.deltaTime;
 			if (timer <= 0f){
 				OnCompleteHandler1();
@@ -184,9 +184,9 @@ public class CutIn : MonoBehaviour {
 
 	void OnCompleteHandler1(){
 		// The text is moved into place just before it starts fading in.
-		t.transform.localPosition = new Vector3(340f,145f,0f);
-		tf.fadeState = fade.FADE_STATE.FADE_IN;
-		tflg = 1;
+		nameText.transform.localPosition = new Vector3(340f,145f,0f);
+		nameFade.fadeState = fade.FADE_STATE.FADE_IN;
+		nameFadeFlg = 1;
 	}
 
 	void OnCompleteHandler2(){

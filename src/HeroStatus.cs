@@ -34,8 +34,8 @@ public class HeroStatus : MonoBehaviour {
 						GameObject contentObj = GameObject.Find ("Canvas/View/content");
 			iTween.MoveTo (contentObj, iTween.Hash ("x", 0, "time", 0.3f));
 			
-			GameObject AddMain = GameObject.Find ("Canvas/View/content/StatusContents");
-			Destroy (AddMain);
+			GameObject statusContents = GameObject.Find ("Canvas/View/content/StatusContents");
+			Destroy (statusContents);
 		} else {
 			SingletonMonoBehaviour<FadeManager>.Instance.ReturnLevel (0.2f);
 				}
@@ -45,36 +45,36 @@ public class HeroStatus : MonoBehaviour {
 
 	public void ChangeWeapon()
 	{
-		int item = 0;
+		int itemType = 0;
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_yes");
 
 		string btnName=transform.name;
 		switch(btnName)
 		{
 		case "Weapon":
-			item=7;
+			itemType=(int)Common.ItemType.weapon;
 			break;
 		case "Shield":
-			item=3;
+			itemType=(int)Common.ItemType.SHIELD;
 			break;
 		case "Armor":
-			item=2;
+			itemType=(int)Common.ItemType.ARMOR;
 			break;
 		case "Head":
-			item=1;
+			itemType=(int)Common.ItemType.helm;
 			break;
 		case "Globe":
-			item=5;
+			itemType=(int)Common.ItemType.globe;
 			break;
 		case "Shoes":
-			item=4;
+			itemType=(int)Common.ItemType.shoes;
 			break;
 		case "Accesory":
-			item=6;
+			itemType=(int)Common.ItemType.accesory;
 			break;
 		}
 
-		General.SelectedItemType=item;
+		General.SelectedItemType=itemType;
 		SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel("ItemList" , 0.2f);
 	}
 }

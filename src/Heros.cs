@@ -44,7 +44,7 @@ public class Heros : MonoBehaviour {
 
 	private GameObject hero;
 	private SpriteAnimation heroAnim;
-	private HeroMoving h;
+	private HeroMoving moving;
 
 	// Use this for initialization
 	void Start () {
@@ -54,7 +54,7 @@ public class Heros : MonoBehaviour {
 		heroAnim=hero.GetComponent<SpriteAnimation>();
 		try
 		{
-			h=gameObject.transform.parent.GetComponent<HeroMoving>();
+			moving=gameObject.transform.parent.GetComponent<HeroMoving>();
 		} catch
 		{
 		}
@@ -66,7 +66,7 @@ public class Heros : MonoBehaviour {
 		if(heroAnim.isFinish)
 			try{
 		{
-				h.AnimFinish=true;
+				moving.AnimFinish=true;
 		}
 			}catch
 		{}

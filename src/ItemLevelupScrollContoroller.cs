@@ -117,43 +117,43 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         switch (General.SelectedItemType)
         {
-            case 1:
+            case (int)Common.ItemType.helm:
 
                 type = "helm";
 
                 break;
 
-            case 2:
+            case (int)Common.ItemType.ARMOR:
 
                 type = "armor";
 
                 break;
 
-            case 3:
+            case (int)Common.ItemType.SHIELD:
 
                 type = "shield";
 
                 break;
 
-            case 4:
+            case (int)Common.ItemType.shoes:
 
                 type = "shoes";
 
                 break;
 
-            case 5:
+            case (int)Common.ItemType.globe:
 
                 type = "globe";
 
                 break;
 
-            case 6:
+            case (int)Common.ItemType.accesory:
 
                 type = "accesory";
 
                 break;
 
-            case 7:
+            case (int)Common.ItemType.weapon:
 
                 type = "weapon";
 
@@ -242,43 +242,43 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
         switch (General.SelectedItemType)
         {
-            case 1:
+            case (int)Common.ItemType.helm:
 
                 type = "helm";
 
                 break;
 
-            case 2:
+            case (int)Common.ItemType.ARMOR:
 
                 type = "armor";
 
                 break;
 
-            case 3:
+            case (int)Common.ItemType.SHIELD:
 
                 type = "shield";
 
                 break;
 
-            case 4:
+            case (int)Common.ItemType.shoes:
 
                 type = "shoes";
 
                 break;
 
-            case 5:
+            case (int)Common.ItemType.globe:
 
                 type = "globe";
 
                 break;
 
-            case 6:
+            case (int)Common.ItemType.accesory:
 
                 type = "accesory";
 
                 break;
 
-            case 7:
+            case (int)Common.ItemType.weapon:
 
                 type = "weapon";
 
@@ -316,43 +316,43 @@ public class ItemLevelupScrollContoroller : MonoBehaviour
 
                 switch (General.SelectedItemType)
                 {
-                    case 1:
+                    case (int)Common.ItemType.helm:
 
                         type = "helm";
 
                         break;
 
-                    case 2:
+                    case (int)Common.ItemType.ARMOR:
 
                         type = "armor";
 
                         break;
 
-                    case 3:
+                    case (int)Common.ItemType.SHIELD:
 
                         type = "shield";
 
                         break;
 
-                    case 4:
+                    case (int)Common.ItemType.shoes:
 
                         type = "shoes";
 
                         break;
 
-                    case 5:
+                    case (int)Common.ItemType.globe:
 
                         type = "globe";
 
                         break;
 
-                    case 6:
+                    case (int)Common.ItemType.accesory:
 
                         type = "accesory";
 
                         break;
 
-                    case 7:
+                    case (int)Common.ItemType.weapon:
 
                         type = "weapon";
 

@@ -23,31 +23,31 @@ public class ItemUpgradeSort : MonoBehaviour
         //種別
         switch (nowtype)
         {
-            case 1:
+            case (int)Common.ItemType.helm:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 2:
+            case (int)Common.ItemType.ARMOR:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 3:
+            case (int)Common.ItemType.SHIELD:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 4:
+            case (int)Common.ItemType.shoes:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "探索力高顺序", "探索力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 5:
+            case (int)Common.ItemType.globe:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "探索力高顺序", "探索力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 6:
+            case (int)Common.ItemType.accesory:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "技能等级高顺序\r\r", "技能等级低顺序\r\r", "熟练度高顺序", "熟练度低顺序");
                 break;
 
-            case 7:
+            case (int)Common.ItemType.weapon:
                 comboBox.AddItems("全部替换", "Lv高顺序", "Lv低顺序", "攻击力高顺序", "攻击力低顺序", "熟练度高顺序", "熟练度低顺序");
                 break;
         }

@@ -133,12 +133,10 @@ public class Loading : MonoBehaviour
 
             img = img.Replace(".png", string.Empty);
 
-            Sprite src = Resources.Load<Sprite>("sprite/enemy/" + img);
-            General.EnemySprite.Add(src);
+            Sprite sprite = Resources.Load<Sprite>("sprite/enemy/" + img);
+            General.EnemySprite.Add(sprite);
 
-            BigInteger num = new BigInteger("0");
-
-            num = new BigInteger((string)record["HP"]);
+            BigInteger num = new BigInteger((string)record["HP"]);
 
             General.EnemyHP.Add(num);
 

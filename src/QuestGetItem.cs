@@ -15,25 +15,25 @@ public class QuestGetItem : MonoBehaviour {
 		string partName = null;
 		GameObject target = GameObject.Find ("Canvas/Panel/Panel/Scroll Content/Item/Button");
 		switch (QuestGetItemContoller.itemTypeNum[index]) {
-		case 1:
+		case (int)Common.ItemType.helm:
 			typeName = "helm"; partName="头";
 			break;
-		case 2:
+		case (int)Common.ItemType.ARMOR:
 			typeName = "armor";partName="铠";
 			break;
-		case 3:
+		case (int)Common.ItemType.SHIELD:
 			typeName = "shield";partName="盾";
 			break;
-		case 4:
+		case (int)Common.ItemType.shoes:
 			typeName = "shoes";partName="脚";
 			break;
-		case 5:
+		case (int)Common.ItemType.globe:
 			typeName = "globe";partName="手";
 			break;
-		case 6:
+		case (int)Common.ItemType.accesory:
 			typeName = "accesory";partName="装饰";
 			break;
-		case 7:
+		case (int)Common.ItemType.weapon:
 			typeName = "weapon"; partName="武器";
 			break;
 		}

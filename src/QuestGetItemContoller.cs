@@ -138,31 +138,31 @@ public class QuestGetItemContoller : MonoBehaviour {
 			itemran	=	Random.Range (0, 7) + 1;
 			
 			switch (itemran) {
-				case 1:
+				case (int)Common.ItemType.helm:
 					tablename = "helm";
 					break;
 				
-				case 2:
+				case (int)Common.ItemType.ARMOR:
 					tablename = "armor";
 					break;
 				
-				case 3:
+				case (int)Common.ItemType.SHIELD:
 					tablename = "shield";
 					break;
 				
-				case 4:
+				case (int)Common.ItemType.shoes:
 					tablename = "shoes";
 					break;
 				
-				case 5:
+				case (int)Common.ItemType.globe:
 					tablename = "globe";
 					break;
 				
-				case 6:
+				case (int)Common.ItemType.accesory:
 					tablename = "accesory";
 					break;
 				
-				case 7:
+				case (int)Common.ItemType.weapon:
 					tablename = "weapon";
 					break;
 				default:

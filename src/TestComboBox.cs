@@ -146,30 +146,30 @@ public class TestComboBox : MonoBehaviour
 		// Zero means no type has been chosen yet and falls back to the weapon captions; only this
 		// local copy changes, and General.SelectedItemType keeps its value.
 		if (itemType == 0)
-			itemType = 7;
+			itemType = (int)Common.ItemType.weapon;
 		switch (itemType) {
-			case 1:	// 兜
+			case (int)Common.ItemType.helm:	// 兜
 				// Every list has the same first caption, and entries 1 to 6 alternate high and low
 				// orders, so an index picks the same kind of sort whatever the type; only the stat
 				// named in entries 3 and 4 differs.
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 2:	// 鎧
+			case (int)Common.ItemType.ARMOR:	// 鎧
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 3:	// 盾
+			case (int)Common.ItemType.SHIELD:	// 盾
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "防御力高顺序", "防御力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 4:	// 靴
+			case (int)Common.ItemType.shoes:	// 靴
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "探索力高顺序", "探索力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 5:	// 手袋
+			case (int)Common.ItemType.globe:	// 手袋
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "探索力高顺序", "探索力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 6:	// 飾
+			case (int)Common.ItemType.accesory:	// 飾
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "技能等级高顺序\r\r", "技能等级低顺序\r\r", "熟练度高顺序", "熟练度低顺序");
 				break;
-			case 7:	// 武器
+			case (int)Common.ItemType.weapon:	// 武器
 				comboBox.AddItems ("全部替换", "Lv高顺序", "Lv低顺序", "攻击力高顺序", "攻击力低顺序", "熟练度高顺序", "熟练度低顺序");
 				break;
 		}

@@ -205,19 +205,19 @@ public class chest : MonoBehaviour
         rand = UnityEngine.Random.Range(0, 7) + 1;
         switch (rand)
         {
-            case 1: tablename = "helm";
+            case (int)Common.ItemType.helm: tablename = "helm";
                 break;
-            case 2: tablename = "armor";
+            case (int)Common.ItemType.ARMOR: tablename = "armor";
                 break;
-            case 3: tablename = "shield"; ;
+            case (int)Common.ItemType.SHIELD: tablename = "shield"; ;
                 break;
-            case 4: tablename = "shoes";
+            case (int)Common.ItemType.shoes: tablename = "shoes";
                 break;
-            case 5: tablename = "globe";
+            case (int)Common.ItemType.globe: tablename = "globe";
                 break;
-            case 6: tablename = "accesory";
+            case (int)Common.ItemType.accesory: tablename = "accesory";
                 break;
-            case 7: tablename = "weapon";
+            case (int)Common.ItemType.weapon: tablename = "weapon";
                 break;
             default: tablename = "weapon";
                 break;

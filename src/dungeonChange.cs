@@ -119,8 +119,8 @@ public class dungeonChange : MonoBehaviour {
             obj.gameObject.transform.FindChild("TextGold").GetComponent<Text>().text = "" + General.StringFormat(General.EnemyPrice[General.NowDungeon -1]) + " Gold";
             obj.gameObject.transform.FindChild("Gold").GetComponent<Text>().text = "" + General.EnemyPrice[General.NowDungeon - 1];
             obj.name = "Lock";
-            GameObject LockPanel = GameObject.Find("BattleCanvas/BattleScroll");
-            obj.transform.SetParent(LockPanel.transform, false);
+            GameObject battleScroll = GameObject.Find("BattleCanvas/BattleScroll");
+            obj.transform.SetParent(battleScroll.transform, false);
             GameObject.Find("BattleCanvas/DungeonChangeUP").gameObject.transform.position = new Vector3(300, 0);
             move.state = HeroMoving.Hero_State.Wait;
         }

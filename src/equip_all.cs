@@ -110,30 +110,30 @@ public class equip_all : MonoBehaviour {
 		}
 
 		for(int type=1;type<6;type++){
-			string equ = "";
+			string tablename = "";
 			switch(type){
-			case 1:
-				equ = "helm";
+			case (int)Common.ItemType.helm:
+				tablename = "helm";
 				break;
-			case 2:
-				equ = "armor";
+			case (int)Common.ItemType.ARMOR:
+				tablename = "armor";
 				break;
-			case 3:
-				equ = "shield";
+			case (int)Common.ItemType.SHIELD:
+				tablename = "shield";
 				break;
-			case 4:
-				equ = "shoes";
+			case (int)Common.ItemType.shoes:
+				tablename = "shoes";
 				break;
-			case 5:
-				equ = "globe";
+			case (int)Common.ItemType.globe:
+				tablename = "globe";
 				break;				
 			}
-			query ="SELECT "+ equ +".id AS eqid, Max([defence]+[plus]) AS atk, item.id as itemid , name FROM "+ equ +" INNER JOIN item ON "+ equ +".id = item.typeid WHERE (((item.type)="+ type +") AND ((item.equip)=0)) GROUP BY "+ equ +".id, item.id ORDER BY Max([defence]+[plus]) DESC , item.id DESC;";
+			query ="SELECT "+ tablename +".id AS eqid, Max([defence]+[plus]) AS atk, item.id as itemid , name FROM "+ tablename +" INNER JOIN item ON "+ tablename +".id = item.typeid WHERE (((item.type)="+ type +") AND ((item.equip)=0)) GROUP BY "+ tablename +".id, item.id ORDER BY Max([defence]+[plus]) DESC , item.id DESC;";
 			DataTable dataTable_dif = sqlDB.ExecuteQuery(query);
 			
 			foreach(DataRow row in dataTable_dif.Rows){
 				itemid = (int)row["itemid"];
-				string query_set = "update hero set "+ equ +"="+itemid+" where id="+id;
+				string query_set = "update hero set "+ tablename +"="+itemid+" where id="+id;
 				sqlDB.ExecuteQuery(query_set);
 				
 				query_set = "update item set equip="+id+" where id="+itemid;

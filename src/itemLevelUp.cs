@@ -68,10 +68,10 @@ public class itemLevelUp : MonoBehaviour {
     {
         int id = int.Parse(transform.parent.gameObject.name);
         GameObject g = transform.parent.gameObject;
-        Image Image = g.transform.FindChild("Image").GetComponent<Image>();
+        Image image = g.transform.FindChild("Image").GetComponent<Image>();
         Object prefab = Resources.Load("Prefab/effect_LvUP");
-        GameObject prop = Instantiate(prefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
-        prop.transform.SetParent(Image.transform, false);
+        GameObject effect = Instantiate(prefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
+        effect.transform.SetParent(image.transform, false);
     }
 
     private void Refresh()
