@@ -113,10 +113,10 @@ public class Event : MonoBehaviour {
 			// advances the dialogue.
 			Vector3 tapPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			
-			Collider2D isTapCollider = Physics2D.OverlapPoint((Vector2)tapPos);
-			if (isTapCollider != null) {
+			Collider2D tapCollider = Physics2D.OverlapPoint((Vector2)tapPos);
+			if (tapCollider != null) {
 				
-				GameObject hitObj = isTapCollider.transform.gameObject; //hitObjがクリックしたオブジェクト
+				GameObject hitObj = tapCollider.transform.gameObject; //hitObjがクリックしたオブジェクト
 				if(hitObj.name == "MsgWindow"){
 					ct++;
 					// ct is incremented before the check, so the line after the shown one is

@@ -16,8 +16,8 @@ public class HeroLevelUpButton : MonoBehaviour {
 	}
 
 	public void LvUp () {
-		BigInteger nowlv = new BigInteger(""+gameObject.transform.parent.FindChild("Exp").GetComponent<Text>().text);
-		if (General.Exp >= nowlv) {
+		BigInteger needExp = new BigInteger(""+gameObject.transform.parent.FindChild("Exp").GetComponent<Text>().text);
+		if (General.Exp >= needExp) {
 			SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_equip");
 			int i = int.Parse (gameObject.transform.parent.name);
 			GameObject p = gameObject.transform.parent.gameObject;
@@ -34,7 +34,7 @@ public class HeroLevelUpButton : MonoBehaviour {
 			Effect();
 			Refresh();
 			
-			General.AddExp (-nowlv);
+			General.AddExp (-needExp);
 			General.SavePrefs ();
 		}
 	}
@@ -142,10 +142,10 @@ public class HeroLevelUpButton : MonoBehaviour {
 		bool levelledUp = false;
 		int num = int.Parse (p.transform.name);
 		for (int ii = 0; ii < 10; ii++) {
-			BigInteger nowlv = new BigInteger (""+gameObject.transform.parent.FindChild("Exp").GetComponent<Text>().text);
-			if (General.Exp >= nowlv) {
+			BigInteger needExp = new BigInteger (""+gameObject.transform.parent.FindChild("Exp").GetComponent<Text>().text);
+			if (General.Exp >= needExp) {
 				up (i - 1);
-				General.AddExp (-nowlv);
+				General.AddExp (-needExp);
 				p.transform.FindChild("Exp").GetComponent<Text> ().text = "" + General.roop(HeroLevelUpScrollController.exp[num - 1],HeroLevelUpScrollController.lv[num - 1],1.2f);
 				levelledUp = true;
 				
@@ -172,8 +172,8 @@ public class HeroLevelUpButton : MonoBehaviour {
 				GameObject p = gameObject.transform.parent.gameObject;
 				Image image = p.transform.FindChild ("Image").GetComponent<Image> ();
 				Object effectPrefab = Resources.Load ("Prefab/effect_LvUP");
-				GameObject effect = Instantiate (effectPrefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
-				effect.transform.SetParent (image.transform, false);
+				GameObject lvUpEffect = Instantiate (effectPrefab, new Vector3(0, 0), Quaternion.identity) as GameObject;
+				lvUpEffect.transform.SetParent (image.transform, false);
 	}
 
 	void Refresh() {

@@ -95,9 +95,9 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 		}
 		// ちょっとした長さで押したかどうかを判定
 		if( _nextTime < LongTouchTime && Party.onCondition == 0 ) {
-			int tmpFlg = 0;
+			int slot = 0;
 			int checkFlg = 0;
-			int tmpid = 0;
+			int heroParty = 0;
 		    string heroIdText = transform.parent.name;
 			int heroId = int.Parse(heroIdText);
 			//~ リストの取得
@@ -113,26 +113,26 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			}
 			string sqlWhere = "select * from Party";
 			DataTable valuesTable = sqlDB.ExecuteQuery( sqlWhere );
-			int ptitem = 0;
+			int rowPartyId = 0;
 			//~ エントリents配列の先頭から末尾までループ
 			foreach (DataRow valuesRow in valuesTable.Rows) {
-				ptitem = ( int )valuesRow["id"];
-				if( heroId == ( int )valuesRow["p1"] ) tmpFlg = 1;
-				if( heroId == ( int )valuesRow["p2"] ) tmpFlg = 2;
-				if( heroId == ( int )valuesRow["p3"] ) tmpFlg = 3;
-				if( heroId == ( int )valuesRow["p4"] ) tmpFlg = 4;
-				if( heroId == ( int )valuesRow["p5"] ) tmpFlg = 5;
-				if( tmpFlg >= 1 ) {
-					tmpid = ptitem;
+				rowPartyId = ( int )valuesRow["id"];
+				if( heroId == ( int )valuesRow["p1"] ) slot = 1;
+				if( heroId == ( int )valuesRow["p2"] ) slot = 2;
+				if( heroId == ( int )valuesRow["p3"] ) slot = 3;
+				if( heroId == ( int )valuesRow["p4"] ) slot = 4;
+				if( heroId == ( int )valuesRow["p5"] ) slot = 5;
+				if( slot >= 1 ) {
+					heroParty = rowPartyId;
 					checkFlg = 1;
-					tmpFlg = 0;
+					slot = 0;
 				}
 			}
 			if( flg == 0 ){
 				if( checkFlg == 0 ) {
 		            // メンバー外
 					PartyIn();
-				} else if( tmpid == Party.PageCnt ){
+				} else if( heroParty == Party.PageCnt ){
 					// メンバー内
 					PartyOut(heroId);
 				} else {
@@ -330,15 +330,15 @@ public class PartyHero : MonoBehaviour , IPointerDownHandler , IPointerUpHandler
 			Destroy(ExistMsgPanel);
 		}
         // パネル生成
-        GameObject predisp = (GameObject)Resources.Load("Prefab/MsgPanel");
+        GameObject panelObj = (GameObject)Resources.Load("Prefab/MsgPanel");
         GameObject parentCanvas = GameObject.Find("PanelCanvas");
-        RectTransform pane = predisp.GetComponent<RectTransform>();
-        RectTransform disp = Instantiate (pane) as RectTransform;
-        disp.name = "MsgPanel";
-        disp.transform.localPosition = new Vector3( 0, 480f );
-	    disp.transform.SetParent(parentCanvas.transform, false);
-        Text dtext = disp.transform.FindChild("Text").GetComponent<Text> ();
-		dtext.text = GuildNames[GuildNames.Count-1];
+        RectTransform panelPrefab = panelObj.GetComponent<RectTransform>();
+        RectTransform panel = Instantiate (panelPrefab) as RectTransform;
+        panel.name = "MsgPanel";
+        panel.transform.localPosition = new Vector3( 0, 480f );
+	    panel.transform.SetParent(parentCanvas.transform, false);
+        Text panelText = panel.transform.FindChild("Text").GetComponent<Text> ();
+		panelText.text = GuildNames[GuildNames.Count-1];
 		
 		// エフェクトを追加
 		GuildCheck();

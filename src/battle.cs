@@ -8,7 +8,7 @@ public class battle : MonoBehaviour {
 
     public bool BattleFlg;
     public int turn;
-    GameObject g;
+    GameObject panel;
     private Text hp;
     private Text atk;
     private Text rank;
@@ -26,10 +26,10 @@ public class battle : MonoBehaviour {
     void Start()
     {
         dead = 0;
-        g = GameObject.Find("BattleCanvas/BattleScroll/content/0");
-        hp = g.gameObject.transform.FindChild("enemyHP").GetComponent<Text>();
-        atk = g.gameObject.transform.FindChild("enemyAtk").GetComponent<Text>();
-        g.transform.FindChild("Text").GetComponent<Text>().text = "场景 \r\r\r" + nm;
+        panel = GameObject.Find("BattleCanvas/BattleScroll/content/0");
+        hp = panel.gameObject.transform.FindChild("enemyHP").GetComponent<Text>();
+        atk = panel.gameObject.transform.FindChild("enemyAtk").GetComponent<Text>();
+        panel.transform.FindChild("Text").GetComponent<Text>().text = "场景 \r\r\r" + nm;
         turn = 0;
         BattleFlg = false;
         atkflg = false;
@@ -51,13 +51,13 @@ public class battle : MonoBehaviour {
             BigInteger e_hp = 0;
             BigInteger e_atk = 0;
 
-            e_hp = g.transform.FindChild("Enemy").GetComponent<enemy>().hp;
-            e_atk = g.transform.FindChild("Enemy").GetComponent<enemy>().atk;
+            e_hp = panel.transform.FindChild("Enemy").GetComponent<enemy>().hp;
+            e_atk = panel.transform.FindChild("Enemy").GetComponent<enemy>().atk;
 
             hp.text = "HP:" + e_hp;
             atk.text = "ATK:" + e_atk;
 
-            g.transform.FindChild("HeroDef").GetComponent<Text>().text = "HP:" + General.HitPoint;
+            panel.transform.FindChild("HeroDef").GetComponent<Text>().text = "HP:" + General.HitPoint;
 
             if (BattleFlg)
             {
@@ -114,8 +114,8 @@ public class battle : MonoBehaviour {
             if (dead_status == 1)
             {
                 dead_count -= Time.deltaTime;
-                var _Text = this.gameObject.transform.FindChild("counter").GetComponent<Text>();
-                _Text.text = "" + dead_count.ToString("f1");
+                var counterText = this.gameObject.transform.FindChild("counter").GetComponent<Text>();
+                counterText.text = "" + dead_count.ToString("f1");
                 if (dead_count <= 0)
                 {
                     dead_status = 2;
@@ -127,8 +127,8 @@ public class battle : MonoBehaviour {
                 GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_h").GetComponent<Slider>().value = float.Parse("" + General.TotalDef);
                 Text deadtext = this.gameObject.transform.FindChild("counter").GetComponent<Text>();
                 Destroy(deadtext.gameObject);
-                RectTransform mheroobj = GameObject.Find("MoveHero").GetComponent<RectTransform>();
-                mheroobj.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Die;
+                RectTransform moveHero = GameObject.Find("MoveHero").GetComponent<RectTransform>();
+                moveHero.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Die;
 
             }
         }
@@ -141,8 +141,8 @@ public class battle : MonoBehaviour {
         SqliteDatabase sqlDB = new SqliteDatabase("GameMaster.db");
         for (int i = 0; i < General.SPARate.Count; i++)
         {
-            int onpu = UnityEngine.Random.Range(0, 50);
-            if (onpu < General.SPARate[i])
+            int roll = UnityEngine.Random.Range(0, 50);
+            if (roll < General.SPARate[i])
             {
                 spa = 1;
                 spachar = General.SPAid[i];
@@ -174,8 +174,8 @@ public class battle : MonoBehaviour {
         prefab.transform.localPosition = new Vector3(118, -3);
         prefab.transform.localScale = new Vector3(-60, 60);
         prefab.transform.SetParent(this.gameObject.transform, false);
-        RectTransform mheroobj = GameObject.Find("MoveHero").GetComponent<RectTransform>();
-        foreach (Transform child in mheroobj)
+        RectTransform moveHero = GameObject.Find("MoveHero").GetComponent<RectTransform>();
+        foreach (Transform child in moveHero)
         {
             Heros heros = child.GetComponent<Heros>();
             heros.herostate = Heros.Hero_State.Attack1;
@@ -183,11 +183,11 @@ public class battle : MonoBehaviour {
         }
         yield return new WaitForSeconds(.5f);
         BigInteger atk = General.TotalAtk * (General.TapPower + 100) / 100;
-        g.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk;
+        panel.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
-        _slider.maxValue = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
-        _slider.value = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hp);
-        if (g.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
+        _slider.maxValue = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
+        _slider.value = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hp);
+        if (panel.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
         {
             atkflg = false;
             BattleFlg = false;
@@ -207,7 +207,7 @@ public class battle : MonoBehaviour {
                 getGold = getGold *ratio/100;
                 getExp = getExp *ratio /100;
             }
-            if (g.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
+            if (panel.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
             {
                 General.AddMoney(getGold * 3);
                 General.AddExp(getExp * 3);
@@ -227,8 +227,8 @@ public class battle : MonoBehaviour {
 
             }
 
-            mheroobj.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Win;
-            foreach (Transform child in mheroobj)
+            moveHero.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Win;
+            foreach (Transform child in moveHero)
             {
                 Heros heros = child.GetComponent<Heros>();
                 heros.herostate = Heros.Hero_State.Win;
@@ -277,7 +277,7 @@ public class battle : MonoBehaviour {
             yield return new WaitForSeconds(.5f);
         }
         Debug.Log("SpAttack!");
-        RectTransform mheroobj = GameObject.Find("MoveHero").GetComponent<RectTransform>();
+        RectTransform moveHero = GameObject.Find("MoveHero").GetComponent<RectTransform>();
         UnityEngine.Object effect;
         GameObject prefab2;
         effect = Resources.Load("Prefab/HeroAttack_SP");
@@ -286,7 +286,7 @@ public class battle : MonoBehaviour {
         prefab2.transform.localPosition = new Vector3(118, -3);
         prefab2.transform.localScale = new Vector3(-60, 60);
         prefab2.transform.SetParent(this.gameObject.transform, false);
-        foreach (Transform child in mheroobj)
+        foreach (Transform child in moveHero)
         {
             Heros heros = child.GetComponent<Heros>();
             heros.herostate = Heros.Hero_State.Attack1;
@@ -294,11 +294,11 @@ public class battle : MonoBehaviour {
         }
         yield return new WaitForSeconds(.5f);
         BigInteger atk = General.TotalAtk * (General.TapPower + 100) / 100;
-        g.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk * 5;
+        panel.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk * 5;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
-        _slider.maxValue = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
-        _slider.value = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hp);
-        if (g.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
+        _slider.maxValue = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
+        _slider.value = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hp);
+        if (panel.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
         {
             atkflg = false;
             BattleFlg = false;
@@ -318,7 +318,7 @@ public class battle : MonoBehaviour {
                 getGold = getGold *ratio/100;
                 getExp = getExp *ratio /100;
             }
-            if (g.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
+            if (panel.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
             {
                 if (General.Spattack_Skip == 0)
                 {
@@ -362,8 +362,8 @@ public class battle : MonoBehaviour {
                 }
             }
 
-            mheroobj.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Win;
-            foreach (Transform child in mheroobj)
+            moveHero.GetComponent<HeroMoving>().state = HeroMoving.Hero_State.Win;
+            foreach (Transform child in moveHero)
             {
                 Heros heros = child.GetComponent<Heros>();
                 heros.herostate = Heros.Hero_State.Win;
@@ -388,8 +388,8 @@ public class battle : MonoBehaviour {
         prefab.transform.localPosition = new Vector3(99, -24);
         prefab.transform.localScale = new Vector3(60, 60);
         prefab.transform.SetParent(this.gameObject.transform, false);
-        RectTransform mheroobj = GameObject.Find("MoveHero").GetComponent<RectTransform>();
-        General.HitPoint -=  g.transform.FindChild("Enemy").GetComponent<enemy>().atk;
+        RectTransform moveHero = GameObject.Find("MoveHero").GetComponent<RectTransform>();
+        General.HitPoint -=  panel.transform.FindChild("Enemy").GetComponent<enemy>().atk;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_h").GetComponent<Slider>();
         _slider.maxValue = float.Parse("" + General.TotalDef);
         _slider.value = float.Parse("" + General.HitPoint);
@@ -404,7 +404,7 @@ public class battle : MonoBehaviour {
             dead_count = 10;
             battleCounter = 0;
             SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_down");
-            foreach (Transform child in mheroobj)
+            foreach (Transform child in moveHero)
             {
                 Heros heros = child.GetComponent<Heros>();
                 heros.herostate = Heros.Hero_State.Die;
@@ -413,7 +413,7 @@ public class battle : MonoBehaviour {
         }
         else
         {
-            foreach (Transform child in mheroobj)
+            foreach (Transform child in moveHero)
             {
                 Heros heros = child.GetComponent<Heros>();
                 heros.herostate = Heros.Hero_State.Damage;

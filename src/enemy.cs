@@ -37,15 +37,15 @@ public class enemy : MonoBehaviour {
         }
         rare = 0;
         hpMax = General.EnemyHP[fieldid];
-        GameObject g = null;
+        GameObject rareMark = null;
         try
         {
-            g = GameObject.Find("BattleCanvas/BattleScroll/content/0/Enemy/rare");
+            rareMark = GameObject.Find("BattleCanvas/BattleScroll/content/0/Enemy/rare");
         }
         catch
         {
         }
-        if ( g != null)
+        if ( rareMark != null)
         {
             Destroy(GameObject.Find("BattleCanvas/BattleScroll/content/0/Enemy/rare").gameObject);
         }
@@ -105,22 +105,22 @@ public class enemy : MonoBehaviour {
         tweenAlpha.Play();
 
         rare = 0;
-        GameObject g = null;
+        GameObject rareMark = null;
         try
         {
-            g = GameObject.Find("BattleCanvas/BattleScroll/content/0/Enemy/rare");
+            rareMark = GameObject.Find("BattleCanvas/BattleScroll/content/0/Enemy/rare");
         }
         catch
         {
         }
-        if (g != null)
+        if (rareMark != null)
         {
-            Destroy(g.gameObject);
+            Destroy(rareMark.gameObject);
         }
         // チェスト
-        int ch = 100 - General.EnemyRank[General.NowDungeon - 1];
-        int pal = UnityEngine.Random.Range(0,  10000);
-        if (ch + General.TotalSch > pal)
+        int chestChance = 100 - General.EnemyRank[General.NowDungeon - 1];
+        int roll = UnityEngine.Random.Range(0,  10000);
+        if (chestChance + General.TotalSch > roll)
         {
             Object prefab = Resources.Load("Prefab/chest");
             Object obj = Instantiate(prefab);
@@ -136,10 +136,10 @@ public class enemy : MonoBehaviour {
         dflg = 2 ;                                                  // 降下フラグ
         hp = hpMax;
         rare = 0;
-        int ran = UnityEngine.Random.Range(0, 1000);
+        int rareRoll = UnityEngine.Random.Range(0, 1000);
         BigInteger total = 1 + General.TotalSch / 100;
 
-        if (ran <= total)
+        if (rareRoll <= total)
         {
             rare = 1;
             hpMax = General.EnemyHP[fieldid] * 3;
@@ -167,9 +167,9 @@ public class enemy : MonoBehaviour {
         tweenAlpha.Play();
         gameObject.transform.localPosition = new Vector3(enemyX, 120f);
 
-        Slider e = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
-        e.maxValue = float.Parse("" + hpMax);
-        e.value = float.Parse("" + hp);
+        Slider hpBar = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
+        hpBar.maxValue = float.Parse("" + hpMax);
+        hpBar.value = float.Parse("" + hp);
 
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ( "poyo" ) ;
     }
