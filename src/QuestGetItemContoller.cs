@@ -48,8 +48,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 		itemSkillLV.Clear();
 
 
-		string		tablename	= string.Empty;
-		int	pick	= 0;
+		string		itemstr	= string.Empty;
+		int	ram	= 0;
 		int	num= 0;
 		if (type == 1) {
 			num=QuestComplete.num;
@@ -63,75 +63,75 @@ public class QuestGetItemContoller : MonoBehaviour {
 			//アイテムの抽選。
 			int	itemran	=	Random.Range (0, 1000);	//	0〜999
 
-			int	itemrank=0;
+			int	rankran=0;
 
 			if (quest <= 2) {
 				if (itemran <= 700) {
-					itemrank = 0;
+					rankran = 0;
 				} else if (itemran <= 880) {
-					itemrank = 1;
+					rankran = 1;
 				} else if (itemran <= 980) {
-					itemrank = 2;
+					rankran = 2;
 				} else {
-					itemrank = 3;
+					rankran = 3;
 				}
 			} else if (quest <= 5) {
 				if (itemran <= 600) {
-					itemrank = 0;
+					rankran = 0;
 				} else if (itemran <= 850) {
-					itemrank = 1;
+					rankran = 1;
 				} else if (itemran <= 950) {
-					itemrank = 2;
+					rankran = 2;
 				} else if (itemran <= 990) {
-					itemrank = 3;
+					rankran = 3;
 				} else {
-					itemrank = 4;
+					rankran = 4;
 				}
 			} else if (quest <= 8) {
 				if (itemran <= 500) {
-					itemrank = 2;
+					rankran = 2;
 				} else if (itemran <= 780) {
-					itemrank = 3;
+					rankran = 3;
 				} else if (itemran <= 900) {
-					itemrank = 4;
+					rankran = 4;
 				} else if (itemran <= 960) {
-					itemrank = 5;
+					rankran = 5;
 				} else if (itemran <= 990) {
-					itemrank = 6;
+					rankran = 6;
 				} else {
-					itemrank = 7;
+					rankran = 7;
 				}
 			} else if(quest <= 11) {
 				if (itemran <= 550) {
-					itemrank = 3;
+					rankran = 3;
 				} else if (itemran <= 780) {
-					itemrank = 4;
+					rankran = 4;
 				} else if (itemran <= 885) {
-					itemrank = 5;
+					rankran = 5;
 				} else if (itemran <= 945) {
-					itemrank = 6;
+					rankran = 6;
 				}else if (itemran <= 980) {
-					itemrank = 7;
+					rankran = 7;
 				}else if (itemran <= 995) {
-					itemrank = 8;
+					rankran = 8;
 				} else {
-					itemrank = 9;
+					rankran = 9;
 				}
 			} else {
 				if (itemran <= 550) {
-					itemrank = 4;
+					rankran = 4;
 				} else if (itemran <= 780) {
-					itemrank = 5;
+					rankran = 5;
 				} else if (itemran <= 885) {
-					itemrank = 6;
+					rankran = 6;
 				} else if (itemran <= 945) {
-					itemrank = 7;
+					rankran = 7;
 				}else if (itemran <= 980) {
-					itemrank = 8;
+					rankran = 8;
 				}else if (itemran <= 995) {
-					itemrank = 9;
+					rankran = 9;
 				} else {
-					itemrank = 10;
+					rankran = 10;
 				}
 			}
 			
@@ -139,57 +139,57 @@ public class QuestGetItemContoller : MonoBehaviour {
 			
 			switch (itemran) {
 				case (int)Common.ItemType.helm:
-					tablename = "helm";
+					itemstr = "helm";
 					break;
 				
 				case (int)Common.ItemType.ARMOR:
-					tablename = "armor";
+					itemstr = "armor";
 					break;
 				
 				case (int)Common.ItemType.SHIELD:
-					tablename = "shield";
+					itemstr = "shield";
 					break;
 				
 				case (int)Common.ItemType.shoes:
-					tablename = "shoes";
+					itemstr = "shoes";
 					break;
 				
 				case (int)Common.ItemType.globe:
-					tablename = "globe";
+					itemstr = "globe";
 					break;
 				
 				case (int)Common.ItemType.accesory:
-					tablename = "accesory";
+					itemstr = "accesory";
 					break;
 				
 				case (int)Common.ItemType.weapon:
-					tablename = "weapon";
+					itemstr = "weapon";
 					break;
 				default:
-					tablename = "weapon";
+					itemstr = "weapon";
 					break;
 			}
 			
 			//アイテム抽選用リストにつめない。
-			List<int>  idList = new List<int>();
-			idList.Clear();
-			int	idCount	= 0;
+			List<int>  ramItem = new List<int>();
+			ramItem.Clear();
+			int	ramiteml	= 0;
 			if (itemran == 6) {
-				sql   = "select id from "+tablename;
+				sql   = "select id from "+itemstr;
 				
 			}else {
-				sql   = "select id from "+tablename+" where rank="+itemrank;
+				sql   = "select id from "+itemstr+" where rank="+rankran;
 				
 			}
 			var table   = sqlDB.ExecuteQuery(sql);
 			foreach (DataRow row in table.Rows) {
-				idList.Add ((int)row[  "id"  ]);
-				idCount++;
+				ramItem.Add ((int)row[  "id"  ]);
+				ramiteml++;
 			}
-			pick = Random.Range (0, idCount);
+			ram = Random.Range (0, ramiteml);
 
 			try{
-				sql   = "select * from " +tablename+ " where id="+idList[pick];
+				sql   = "select * from " +itemstr+ " where id="+ramItem[ram];
 			}catch(System.Exception e){
 				Debug.Log(e);
 			}
@@ -200,8 +200,8 @@ public class QuestGetItemContoller : MonoBehaviour {
 
 			if (itemran == 6) {
 				int	skillLvRank = 0;
-				Debug.Log ("rank:"+itemrank);
-				switch(itemrank){
+				Debug.Log ("rank:"+rankran);
+				switch(rankran){
 					case 0:
 					skillLvRank = 1;
 					break;
@@ -322,13 +322,13 @@ public class QuestGetItemContoller : MonoBehaviour {
 				itemSrc2=itemSrc2.Replace(".png",string.Empty);
 				itemSrc.Add (itemSrc2);
 				itemName.Add ((string)itemRow[   "name"  ]); 
-				if(tablename!="weapon"){
+				if(itemstr!="weapon"){
 					itemNum.Add ((int)itemRow["defence"]);
 				}else{
 					itemNum.Add ((int)itemRow["attack"]); 
 				}
 				itemRank.Add ((int)itemRow["rank"]);
-				itemType.Add(tablename);
+				itemType.Add(itemstr);
 				itemTypeNum.Add(itemran);
 				QuestGetItemContoller.itemSkillID.Add(itemSkillID);
 				QuestGetItemContoller.itemSkillLV.Add(itemSkillLv);

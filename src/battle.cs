@@ -8,7 +8,7 @@ public class battle : MonoBehaviour {
 
     public bool BattleFlg;
     public int turn;
-    GameObject panel;
+    GameObject g;
     private Text hp;
     private Text atk;
     private Text rank;
@@ -26,10 +26,10 @@ public class battle : MonoBehaviour {
     void Start()
     {
         dead = 0;
-        panel = GameObject.Find("BattleCanvas/BattleScroll/content/0");
-        hp = panel.gameObject.transform.FindChild("enemyHP").GetComponent<Text>();
-        atk = panel.gameObject.transform.FindChild("enemyAtk").GetComponent<Text>();
-        panel.transform.FindChild("Text").GetComponent<Text>().text = "场景 \r\r\r" + nm;
+        g = GameObject.Find("BattleCanvas/BattleScroll/content/0");
+        hp = g.gameObject.transform.FindChild("enemyHP").GetComponent<Text>();
+        atk = g.gameObject.transform.FindChild("enemyAtk").GetComponent<Text>();
+        g.transform.FindChild("Text").GetComponent<Text>().text = "场景 \r\r\r" + nm;
         turn = 0;
         BattleFlg = false;
         atkflg = false;
@@ -51,13 +51,13 @@ public class battle : MonoBehaviour {
             BigInteger e_hp = 0;
             BigInteger e_atk = 0;
 
-            e_hp = panel.transform.FindChild("Enemy").GetComponent<enemy>().hp;
-            e_atk = panel.transform.FindChild("Enemy").GetComponent<enemy>().atk;
+            e_hp = g.transform.FindChild("Enemy").GetComponent<enemy>().hp;
+            e_atk = g.transform.FindChild("Enemy").GetComponent<enemy>().atk;
 
             hp.text = "HP:" + e_hp;
             atk.text = "ATK:" + e_atk;
 
-            panel.transform.FindChild("HeroDef").GetComponent<Text>().text = "HP:" + General.HitPoint;
+            g.transform.FindChild("HeroDef").GetComponent<Text>().text = "HP:" + General.HitPoint;
 
             if (BattleFlg)
             {
@@ -183,11 +183,11 @@ public class battle : MonoBehaviour {
         }
         yield return new WaitForSeconds(.5f);
         BigInteger atk = General.TotalAtk * (General.TapPower + 100) / 100;
-        panel.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk;
+        g.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
-        _slider.maxValue = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
-        _slider.value = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hp);
-        if (panel.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
+        _slider.maxValue = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
+        _slider.value = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hp);
+        if (g.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
         {
             atkflg = false;
             BattleFlg = false;
@@ -207,7 +207,7 @@ public class battle : MonoBehaviour {
                 getGold = getGold *ratio/100;
                 getExp = getExp *ratio /100;
             }
-            if (panel.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
+            if (g.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
             {
                 General.AddMoney(getGold * 3);
                 General.AddExp(getExp * 3);
@@ -294,11 +294,11 @@ public class battle : MonoBehaviour {
         }
         yield return new WaitForSeconds(.5f);
         BigInteger atk = General.TotalAtk * (General.TapPower + 100) / 100;
-        panel.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk * 5;
+        g.transform.FindChild("Enemy").GetComponent<enemy>().hp -= atk * 5;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_e").GetComponent<Slider>();
-        _slider.maxValue = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
-        _slider.value = float.Parse("" + panel.transform.FindChild("Enemy").GetComponent<enemy>().hp);
-        if (panel.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
+        _slider.maxValue = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hpMax);
+        _slider.value = float.Parse("" + g.transform.FindChild("Enemy").GetComponent<enemy>().hp);
+        if (g.transform.FindChild("Enemy").GetComponent<enemy>().hp <= 0)
         {
             atkflg = false;
             BattleFlg = false;
@@ -318,7 +318,7 @@ public class battle : MonoBehaviour {
                 getGold = getGold *ratio/100;
                 getExp = getExp *ratio /100;
             }
-            if (panel.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
+            if (g.transform.FindChild("Enemy").GetComponent<enemy>().rare == 1)
             {
                 if (General.Spattack_Skip == 0)
                 {
@@ -389,7 +389,7 @@ public class battle : MonoBehaviour {
         prefab.transform.localScale = new Vector3(60, 60);
         prefab.transform.SetParent(this.gameObject.transform, false);
         RectTransform moveHero = GameObject.Find("MoveHero").GetComponent<RectTransform>();
-        General.HitPoint -=  panel.transform.FindChild("Enemy").GetComponent<enemy>().atk;
+        General.HitPoint -=  g.transform.FindChild("Enemy").GetComponent<enemy>().atk;
         Slider _slider = GameObject.Find("BattleCanvas/BattleScroll/content/0/hp_bar_h").GetComponent<Slider>();
         _slider.maxValue = float.Parse("" + General.TotalDef);
         _slider.value = float.Parse("" + General.HitPoint);
