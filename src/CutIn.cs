@@ -52,7 +52,7 @@ public class CutIn : MonoBehaviour {
 
 		bgWidth = bg.bounds.size.x;
 
-		//Aciton
+		//Action
 		iTween.MoveTo(cutinHero.gameObject,iTween.Hash("x", 0f, "time", 0.8f, "delay",0.2f,
 		                                               "oncomplete", "OnCompleteHandlerHero", "oncompletetarget", this.gameObject));
 
